@@ -1,0 +1,1 @@
+namespace ObveDex.Mobile.Common { internal static class TmpMarker { } }

@@ -1,0 +1,56 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ObveDex.Mobile.UIParts
+{
+    /// <summary>
+    /// A button with an icon.
+    /// </summary>
+    public class BaseButton : Button
+    {
+        private Icon m_Icon;
+        private Icon m_IconDisable;
+        private ImagePosition m_ImagePosition;
+
+        public ButtonType ButtonType { get; set; }
+
+        public Icon Icon
+        {
+            get { return m_Icon; }
+            set { m_Icon = value; this.ShowIcon(); }
+        }
+
+        /// <summary>
+        /// The icon shown while the button is disabled; the Icon when null.
+        /// </summary>
+        public Icon Icon_Disable
+        {
+            get { return m_IconDisable; }
+            set { m_IconDisable = value; this.ShowIcon(); }
+        }
+
+        public ImagePosition ImagePosition
+        {
+            get { return m_ImagePosition; }
+            set
+            {
+                m_ImagePosition = value;
+                this.ImageAlign = value == ImagePosition.Left ? ContentAlignment.MiddleLeft : ContentAlignment.MiddleCenter;
+                this.TextImageRelation = value == ImagePosition.Left ? TextImageRelation.ImageBeforeText
+                    : value == ImagePosition.CenterV ? TextImageRelation.ImageAboveText : TextImageRelation.Overlay;
+            }
+        }
+
+        protected override void OnEnabledChanged(System.EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            this.ShowIcon();
+        }
+
+        private void ShowIcon()
+        {
+            Icon icon = !this.Enabled && m_IconDisable != null ? m_IconDisable : m_Icon;
+            this.Image = icon == null ? null : icon.ToBitmap();
+        }
+    }
+}

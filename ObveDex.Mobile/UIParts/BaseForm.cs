@@ -1,0 +1,152 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ObveDex.Mobile.UIParts
+{
+    /// <summary>
+    /// The program's forms: a handheld page of 240 by 294 with an OK and a Cancel button.
+    /// </summary>
+    public class BaseForm : Form
+    {
+        /// <summary>
+        /// The width of the panel that the handheld's hard buttons stand beside.
+        /// </summary>
+        public const int HardButtonPanelWidth = 0;
+
+        private ButtonOKType m_ButtonOKType;
+        private ButtonCancelType m_ButtonCancelType;
+
+        public BaseForm()
+        {
+            this.ButtonOK = new BaseButton() { Name = "ButtonOK", Size = new Size(76, 24) };
+            this.ButtonCancel = new BaseButton() { Name = "ButtonCancel", Size = new Size(76, 24) };
+            this.ButtonOK.Click += (sender, e) => this.OnButtonOKClick(e);
+            this.ButtonCancel.Click += (sender, e) => this.OnButtonCancelClick(e);
+            this.ButtonOKType = ButtonOKType.OK;
+            this.ButtonCancelType = ButtonCancelType.Cancel;
+            this.Font = new Font(FontFamily.GenericSansSerif, 8.25F);
+            this.ClientSize = new Size(240, 294);
+            this.StartPosition = FormStartPosition.CenterScreen;
+        }
+
+        /// <summary>
+        /// Raised by the OK button; with no handler the form closes with OK.
+        /// </summary>
+        public event System.EventHandler ButtonOKClick;
+
+        /// <summary>
+        /// Raised by the Cancel button; with no handler the form closes with Cancel.
+        /// </summary>
+        public event System.EventHandler ButtonCancelClick;
+
+        public BaseButton ButtonOK { get; private set; }
+
+        public BaseButton ButtonCancel { get; private set; }
+
+        /// <summary>
+        /// The help page of the form.
+        /// </summary>
+        public string HelpContents { get; set; }
+
+        public ButtonOKType ButtonOKType
+        {
+            get { return m_ButtonOKType; }
+            set
+            {
+                m_ButtonOKType = value;
+                this.ButtonOK.Text = GetButtonOKCaption(value);
+            }
+        }
+
+        public ButtonCancelType ButtonCancelType
+        {
+            get { return m_ButtonCancelType; }
+            set
+            {
+                m_ButtonCancelType = value;
+                this.ButtonCancel.Text = GetButtonCancelCaption(value);
+                this.ButtonCancel.Visible = value != ButtonCancelType.None;
+            }
+        }
+
+        public static string GetButtonOKCaption(ButtonOKType type)
+        {
+            switch (type)
+            {
+                case ButtonOKType.Next:
+                case ButtonOKType.NextPic:
+                case ButtonOKType.Next03:
+                    return "Next";
+                case ButtonOKType.Calc:
+                    return "Calc";
+                case ButtonOKType.Record:
+                    return "Record";
+                case ButtonOKType.Execute:
+                    return "Execute";
+                case ButtonOKType.MovePage:
+                    return "Move";
+                case ButtonOKType.OfRemote:
+                    return "Remote";
+                case ButtonOKType.End:
+                    return "End";
+                default:
+                    return "OK";
+            }
+        }
+
+        public static string GetButtonCancelCaption(ButtonCancelType type)
+        {
+            switch (type)
+            {
+                case ButtonCancelType.Prev:
+                case ButtonCancelType.Previous:
+                case ButtonCancelType.PrevPic:
+                case ButtonCancelType.PrevIcon2:
+                case ButtonCancelType.Prev05:
+                    return "Prev";
+                case ButtonCancelType.Back:
+                case ButtonCancelType.Return:
+                    return "Back";
+                case ButtonCancelType.Esc:
+                    return "Esc";
+                case ButtonCancelType.MenuEnd:
+                case ButtonCancelType.EndAdd:
+                    return "End";
+                case ButtonCancelType.None:
+                    return string.Empty;
+                default:
+                    return "Cancel";
+            }
+        }
+
+        /// <summary>
+        /// Closes the form with OK.
+        /// </summary>
+        public void CloseOK()
+        {
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
+
+        protected virtual void OnButtonOKClick(System.EventArgs e)
+        {
+            if (this.ButtonOKClick != null)
+                this.ButtonOKClick(this, e);
+            else
+                this.CloseOK();
+        }
+
+        protected virtual void OnButtonCancelClick(System.EventArgs e)
+        {
+            if (this.ButtonCancelClick != null)
+            {
+                this.ButtonCancelClick(this, e);
+            }
+            else
+            {
+                this.DialogResult = DialogResult.Cancel;
+                this.Close();
+            }
+        }
+    }
+}

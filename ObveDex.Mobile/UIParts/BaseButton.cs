@@ -54,3 +54,13 @@ namespace ObveDex.Mobile.UIParts
         }
     }
 }
+
+namespace ObveDex.Mobile.UIParts
+{
+    /// <summary>
+    /// The OK and Cancel buttons of a page, which stand where the handheld's hard buttons are.
+    /// </summary>
+    public class BaseButtonLap : BaseButton
+    {
+    }
+}

@@ -18,8 +18,8 @@ namespace ObveDex.Mobile.UIParts
 
         public BaseForm()
         {
-            this.ButtonOK = new BaseButton() { Name = "ButtonOK", Size = new Size(76, 24) };
-            this.ButtonCancel = new BaseButton() { Name = "ButtonCancel", Size = new Size(76, 24) };
+            this.ButtonOK = new BaseButtonLap() { Name = "ButtonOK", Size = new Size(76, 24) };
+            this.ButtonCancel = new BaseButtonLap() { Name = "ButtonCancel", Size = new Size(76, 24) };
             this.ButtonOK.Click += (sender, e) => this.OnButtonOKClick(e);
             this.ButtonCancel.Click += (sender, e) => this.OnButtonCancelClick(e);
             this.ButtonOKType = ButtonOKType.OK;
@@ -39,9 +39,19 @@ namespace ObveDex.Mobile.UIParts
         /// </summary>
         public event System.EventHandler ButtonCancelClick;
 
-        public BaseButton ButtonOK { get; private set; }
+        public BaseButtonLap ButtonOK { get; private set; }
 
-        public BaseButton ButtonCancel { get; private set; }
+        protected bool HasButtonOKClick
+        {
+            get { return this.ButtonOKClick != null; }
+        }
+
+        protected bool HasButtonCancelClick
+        {
+            get { return this.ButtonCancelClick != null; }
+        }
+
+        public BaseButtonLap ButtonCancel { get; private set; }
 
         /// <summary>
         /// The help page of the form.

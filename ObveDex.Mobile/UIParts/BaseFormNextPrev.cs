@@ -48,7 +48,7 @@ namespace ObveDex.Mobile.UIParts
             this.Controls.Add(this.panel_OKCancel);
 
             this.menuItem_End = new MenuItem("End");
-            this.menuItem_End.Click += (sender, e) => this.OnMenuItemEndClick(e);
+            this.menuItem_End.Click += (sender, e) => this.OnMenuItemEndClick(sender, e);
             this.BaseFormMenu = new MenuItem("Menu");
             this.BaseFormMenu.MenuItems.Add(this.menuItem_End);
             this.Menu = new MainMenu(new MenuItem[] { this.BaseFormMenu });
@@ -78,6 +78,75 @@ namespace ObveDex.Mobile.UIParts
         }
 
         /// <summary>
+        /// The page manager that shows this page; null for a page shown on its own.
+        /// </summary>
+        public BaseFormPageManage PageManage { get; internal set; }
+
+        /// <summary>
+        /// The page's number in its page manager.
+        /// </summary>
+        public int Page
+        {
+            get { return this.PageManage == null ? 0 : this.PageManage.IndexOf(this); }
+        }
+
+        /// <summary>
+        /// Converts a position on the 96-dpi page to the screen's.
+        /// </summary>
+        public Point NewLocation(int x, int y)
+        {
+            return new Point(DPITool.GetWidth(x), DPITool.GetHeight(y));
+        }
+
+        /// <summary>
+        /// Moves a control up (negative) or down by the 96-dpi distance.
+        /// </summary>
+        public void ShiftControlVertical(Control control, int shift)
+        {
+            control.Top += DPITool.GetHeight(shift);
+        }
+
+        /// <summary>
+        /// Shows the page over this one; closing it comes back here.
+        /// </summary>
+        public void MoveToThePage(BaseFormNextPrev page)
+        {
+            this.PageManage.MoveTo(page, true);
+        }
+
+        /// <summary>
+        /// Goes to the page of that number, closing the pages over it, and loads it anew.
+        /// </summary>
+        public void MoveToThePage(int page)
+        {
+            this.MoveToThePage(page, true);
+        }
+
+        /// <summary>
+        /// Goes to the page of that number, closing the pages over it; reload loads it anew.
+        /// </summary>
+        public void MoveToThePage(int page, bool reload)
+        {
+            this.PageManage.MoveTo(this.PageManage[page], reload);
+        }
+
+        /// <summary>
+        /// Closes every page and ends the page manager's dialog: with OK when mode is true, else Cancel.
+        /// </summary>
+        public void CloseAll(bool mode)
+        {
+            if (this.PageManage != null)
+            {
+                this.PageManage.CloseAll(mode);
+            }
+            else
+            {
+                this.DialogResult = mode ? DialogResult.OK : DialogResult.Cancel;
+                this.Close();
+            }
+        }
+
+        /// <summary>
         /// Called when the page is shown, in place of Form_Load.
         /// </summary>
         protected virtual void OnPageLoad()
@@ -87,18 +156,73 @@ namespace ObveDex.Mobile.UIParts
         }
 
         /// <summary>
-        /// End in the menu closes the page with Cancel.
+        /// Called each time the page becomes the active window.
         /// </summary>
-        protected virtual void OnMenuItemEndClick(EventArgs e)
+        protected virtual void OnActivated()
         {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
+        }
+
+        /// <summary>
+        /// Called each time the page stops being the active window.
+        /// </summary>
+        protected virtual void OnDeactivate()
+        {
+        }
+
+        internal void PageLoad()
+        {
+            this.OnPageLoad();
+        }
+
+        /// <summary>
+        /// End in the menu closes the page, or all the pages of its page manager, with Cancel.
+        /// </summary>
+        protected virtual void OnMenuItemEndClick(object sender, EventArgs e)
+        {
+            this.CloseAll(false);
+        }
+
+        /// <summary>
+        /// In a page manager, OK with no handler goes to the next page, or ends the dialog with OK on the last.
+        /// </summary>
+        protected override void OnButtonOKClick(EventArgs e)
+        {
+            if (this.PageManage == null || this.HasButtonOKClick)
+                base.OnButtonOKClick(e);
+            else if (this.Page + 1 < this.PageManage.Count)
+                this.MoveToThePage(this.PageManage[this.Page + 1]);
+            else
+                this.CloseAll(true);
+        }
+
+        /// <summary>
+        /// In a page manager, Cancel with no handler goes back to the page before.
+        /// </summary>
+        protected override void OnButtonCancelClick(EventArgs e)
+        {
+            if (this.PageManage == null || this.HasButtonCancelClick)
+                base.OnButtonCancelClick(e);
+            else
+                this.Close();
         }
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            this.OnPageLoad();
+            if (this.PageManage == null)
+                this.OnPageLoad();
+        }
+
+        protected override void OnActivated(EventArgs e)
+        {
+            base.OnActivated(e);
+            this.OnActivated();
+        }
+
+        protected override void OnDeactivate(EventArgs e)
+        {
+            base.OnDeactivate(e);
+            this.OnDeactivate();
         }
     }
 }

@@ -1,1 +1,0 @@
-namespace ObveDex.Mobile.Common { internal static class TmpMarker { } }

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using Microsoft.Win32;
+using ObveDex.Mobile.Common;
 
 namespace ObveDex.Mobile.App
 {
@@ -9,17 +9,15 @@ namespace ObveDex.Mobile.App
     /// </summary>
     public static class JobInfoPrmIO
     {
-        private const string KeyName = @"HKEY_CURRENT_USER\Software\ObveDex\JobInfo";
-
         /// <summary>
-        /// The folder that holds the jobs, a folder each (registry value JobPath; by default ObveDex/Jobs in the user's documents).
+        /// The folder that holds the jobs, a folder each (registry value JobPath; by default ObveDex/Jobs in the user's home).
         /// </summary>
         public static string JobPath
         {
             get
             {
                 string defaultPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ObveDex", "Jobs");
-                return Registry.GetValue(KeyName, "JobPath", null) as string ?? defaultPath;
+                return (string)RegistryMgr.GetValue("JobInfo", "JobPath", defaultPath);
             }
         }
     }

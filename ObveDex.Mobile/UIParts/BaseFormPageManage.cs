@@ -87,11 +87,15 @@ namespace ObveDex.Mobile.UIParts
                 m_Shown[m_Shown.Count - 1].Close();
         }
 
-        protected override void OnLoad(EventArgs e)
+        public BaseFormPageManage()
         {
             this.StartPosition = FormStartPosition.Manual;
             this.Location = new Point(-10000, -10000);
             this.ShowInTaskbar = false;
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
             base.OnLoad(e);
             this.BeginInvoke(new MethodInvoker(this.Run));
         }

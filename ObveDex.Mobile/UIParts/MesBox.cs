@@ -12,7 +12,12 @@ namespace ObveDex.Mobile.UIParts
         public static DialogResult Show(string text, MessageBoxIcon icon)
         {
             MessageBoxButtons buttons = icon == MessageBoxIcon.Question ? MessageBoxButtons.YesNo : MessageBoxButtons.OK;
-            return MessageBox.Show(text, Application.ProductName, buttons, icon);
+            return Show(text, Application.ProductName, buttons, icon);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(text, caption, buttons, icon);
         }
     }
 

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace ObveDex.Tests
+{
+    /// <summary>
+    /// Drives modal dialogs from a test: each step runs on a timer tick inside whatever modal loop
+    /// is open then, after the forms that the step before opened have shown.
+    /// </summary>
+    internal static class Dialogs
+    {
+        /// <summary>
+        /// Runs the action (which opens a modal dialog) and then the steps, one a tick. Each step has
+        /// a timer of its own, as a step that opens a dialog does not return until the dialog closes.
+        /// </summary>
+        public static void Run(Action action, params Action[] steps)
+        {
+            HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            Exception failure = null;
+            int done = 0;
+            Action<int> schedule = null;
+            schedule = i =>
+            {
+                if (i >= steps.Length)
+                    return;
+                Timer timer = new Timer() { Interval = 150 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Dispose();
+                    if (failure != null)
+                        return;
+                    schedule(i + 1);
+                    try
+                    {
+                        steps[i]();
+                        done++;
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failed step closes every form the test opened, so the dialog returns.
+                        failure = ex;
+                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => !before.Contains(x)).Reverse().ToList())
+                            form.Close();
+                    }
+                };
+                timer.Start();
+            };
+            schedule(0);
+            action();
+            if (failure != null)
+                throw new InvalidOperationException("a step failed", failure);
+            if (done < steps.Length)
+                throw new InvalidOperationException((steps.Length - done) + " steps did not run");
+        }
+
+        /// <summary>
+        /// Runs the action and closes each message box or form that it opens.
+        /// </summary>
+        /// <returns>the number of forms closed</returns>
+        public static int Dismiss(Action action)
+        {
+            HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            int closed = 0;
+            using (Timer timer = new Timer() { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form opened = Application.OpenForms.Cast<Form>().LastOrDefault(x => !before.Contains(x) && x.Visible);
+                    if (opened != null)
+                    {
+                        opened.Close();
+                        closed++;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return closed;
+        }
+    }
+}

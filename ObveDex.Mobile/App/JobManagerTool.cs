@@ -28,15 +28,23 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
-        /// True when the open job holds a road; otherwise tells the user.
+        /// True when the open job holds a road whose centre line can be read (road.xml, see
+        /// <see cref="AppCmn.RoadManager.LandXML.CenterLine"/>); otherwise tells the user.
         /// </summary>
         public bool CheckSelected_JobRoad()
         {
             if (!this.CheckSelected_JobInfo())
                 return false;
-            if (File.Exists(m_DataCenter.GetPath(DataCenter.RoadFile)))
+            if (!File.Exists(m_DataCenter.GetPath(DataCenter.RoadFile)))
+            {
+                MesBox.Show("The job holds no road.", MessageBoxIcon.Warning);
+                return false;
+            }
+            AppCmn.RoadManager.LandXML.CenterLine centerLine;
+            string error;
+            if (AppCmn.RoadManager.LandXML.CenterLine.TryRead(m_DataCenter, out centerLine, out error))
                 return true;
-            MesBox.Show("The job holds no road.", MessageBoxIcon.Warning);
+            MesBox.Show("The job's road cannot be read. " + error, MessageBoxIcon.Warning);
             return false;
         }
     }

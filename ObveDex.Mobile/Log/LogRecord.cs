@@ -186,7 +186,7 @@ namespace ObveDex.Mobile
         /// <summary>
         /// A staked point of a corner cut-off by line: the target, the observation and the measured point.
         /// </summary>
-        public void LogChildStkCornerL(SurveyCoordinate target, TSRawData rawData, Coordinate measured)
+        public void LogChildStkCornerL(SurveyCoordinate target, TSRawData rawData, SurveyCoordinate measured)
         {
             this.Child(TagNo.StkCornerL, null, FormatStake(target, rawData, measured));
         }
@@ -194,7 +194,7 @@ namespace ObveDex.Mobile
         /// <summary>
         /// A staked point of a corner cut-off by curve.
         /// </summary>
-        public void LogChildStkCornerC(SurveyCoordinate target, TSRawData rawData, Coordinate measured)
+        public void LogChildStkCornerC(SurveyCoordinate target, TSRawData rawData, SurveyCoordinate measured)
         {
             this.Child(TagNo.StkCornerC, null, FormatStake(target, rawData, measured));
         }
@@ -202,7 +202,7 @@ namespace ObveDex.Mobile
         /// <summary>
         /// A staked COGO result point.
         /// </summary>
-        public void LogChildStkDivision(SurveyCoordinate target, TSRawData rawData, Coordinate measured)
+        public void LogChildStkDivision(SurveyCoordinate target, TSRawData rawData, SurveyCoordinate measured)
         {
             this.Child(TagNo.StkDivision, null, FormatStake(target, rawData, measured));
         }
@@ -227,14 +227,14 @@ namespace ObveDex.Mobile
             m_Writer.WriteLine(new string(' ', 2 * m_Open.Count) + line);
         }
 
-        private static string[] FormatStake(SurveyCoordinate target, TSRawData rawData, Coordinate measured)
+        private static string[] FormatStake(SurveyCoordinate target, TSRawData rawData, SurveyCoordinate measured)
         {
             return new[]
             {
                 "Target=" + FormatCoord(target.PointName, target.Coordinate, true),
                 FormatRaw(rawData),
-                "Measured=" + FormatCoord(rawData.PointName, measured, true),
-                "dN=" + Format((Distance)(measured.N - target.Coordinate.N)) + ",dE=" + Format((Distance)(measured.E - target.Coordinate.E)),
+                "Measured=" + FormatCoord(measured.PointName, measured.Coordinate, true),
+                "dN=" + Format((Distance)(measured.Coordinate.N - target.Coordinate.N)) + ",dE=" + Format((Distance)(measured.Coordinate.E - target.Coordinate.E)),
             };
         }
 

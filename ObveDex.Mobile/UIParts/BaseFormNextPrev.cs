@@ -107,6 +107,14 @@ namespace ObveDex.Mobile.UIParts
         }
 
         /// <summary>
+        /// Adds a page to this page's page manager.
+        /// </summary>
+        public void Add(BaseFormNextPrev page)
+        {
+            this.PageManage.Add(page);
+        }
+
+        /// <summary>
         /// Shows the page over this one; closing it comes back here.
         /// </summary>
         public void MoveToThePage(BaseFormNextPrev page)

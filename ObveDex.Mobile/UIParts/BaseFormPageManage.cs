@@ -38,7 +38,7 @@ namespace ObveDex.Mobile.UIParts
         /// <summary>
         /// Adds a page; a page is added once.
         /// </summary>
-        public void Add(BaseFormNextPrev page)
+        public new void Add(BaseFormNextPrev page)
         {
             if (!m_Pages.Contains(page))
             {

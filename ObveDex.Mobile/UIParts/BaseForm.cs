@@ -121,7 +121,11 @@ namespace ObveDex.Mobile.UIParts
                     return "Esc";
                 case ButtonCancelType.MenuEnd:
                 case ButtonCancelType.EndAdd:
+                case ButtonCancelType.CloseAndMenuEnd:
+                case ButtonCancelType.ConfigurationAndMenuEnd:
                     return "End";
+                case ButtonCancelType.Close:
+                    return "Close";
                 case ButtonCancelType.None:
                     return string.Empty;
                 default:

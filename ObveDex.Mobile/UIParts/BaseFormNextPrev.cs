@@ -18,6 +18,7 @@ namespace ObveDex.Mobile.UIParts
         protected BaseButton button_Second;
         protected BaseButton button_Third;
         protected BaseButton button_Fourth;
+        private BaseButton button_TS;
         private MenuItem menuItem_End;
         private bool m_PanelBottom = true;
         private bool m_PanelButton = true;
@@ -41,7 +42,10 @@ namespace ObveDex.Mobile.UIParts
             this.ButtonCancel.Location = new Point(2, 2);
             this.ButtonOK.Location = new Point(162, 2);
             this.panel_OKCancel.Controls.Add(this.ButtonCancel);
+            this.button_TS = new BaseButton() { Name = "button_TS", Text = "TS", Bounds = new Rectangle(82, 2, 76, 24), Visible = false };
+            this.button_TS.Click += (sender, e) => this.OnButtonTSClicked();
             this.panel_OKCancel.Controls.Add(this.ButtonOK);
+            this.panel_OKCancel.Controls.Add(this.button_TS);
             this.Controls.Add(this.panel_Top);
             this.Controls.Add(this.panel_Bottom);
             this.Controls.Add(this.panel_Button);
@@ -70,6 +74,11 @@ namespace ObveDex.Mobile.UIParts
             get { return m_PanelButton; }
             set { m_PanelButton = value; this.panel_Button.Visible = value; }
         }
+
+        /// <summary>
+        /// The instrument button at the page's foot; it shows on a page that handles OnButtonTSClicked.
+        /// </summary>
+        public MapTsType MapTsIcon { get; set; }
 
         public bool MenuItemEndVisible
         {
@@ -177,9 +186,28 @@ namespace ObveDex.Mobile.UIParts
         {
         }
 
+        /// <summary>
+        /// Called when the page shows again, the page over it having gone back.
+        /// </summary>
+        protected virtual void OnPageDecrement()
+        {
+        }
+
+        /// <summary>
+        /// The instrument button at the page's foot was tapped.
+        /// </summary>
+        protected virtual void OnButtonTSClicked()
+        {
+        }
+
         internal void PageLoad()
         {
             this.OnPageLoad();
+        }
+
+        internal void PageDecrement()
+        {
+            this.OnPageDecrement();
         }
 
         /// <summary>
@@ -216,6 +244,8 @@ namespace ObveDex.Mobile.UIParts
 
         protected override void OnLoad(EventArgs e)
         {
+            System.Reflection.MethodInfo handler = this.GetType().GetMethod("OnButtonTSClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            this.button_TS.Visible = this.MapTsIcon != MapTsType.None && handler.DeclaringType != typeof(BaseFormNextPrev);
             base.OnLoad(e);
             if (this.PageManage == null)
                 this.OnPageLoad();

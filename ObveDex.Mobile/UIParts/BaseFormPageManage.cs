@@ -126,6 +126,12 @@ namespace ObveDex.Mobile.UIParts
                 m_BackTo = null;
                 if (m_BackToReload)
                     top.PageLoad();
+                else
+                    top.PageDecrement();
+            }
+            else
+            {
+                top.PageDecrement();
             }
         }
     }

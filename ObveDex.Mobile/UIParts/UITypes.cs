@@ -57,6 +57,18 @@ namespace ObveDex.Mobile.UIParts
         Esc,
         MenuEnd,
         EndAdd,
+        Close,
+        CloseAndMenuEnd,
+        ConfigurationAndMenuEnd,
+    }
+
+    /// <summary>
+    /// The instrument button of a page's foot: TS shows it, None hides it.
+    /// </summary>
+    public enum MapTsType
+    {
+        TS,
+        None,
     }
 
     /// <summary>

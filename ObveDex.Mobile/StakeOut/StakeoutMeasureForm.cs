@@ -304,7 +304,7 @@ namespace ObveDex.Mobile.App
     /// job (BasicMeasureSaveCoordDataForm) and tells RecordClicked; RecordedPointName is the name
     /// it was recorded under.
     /// </summary>
-    public class StakeoutRecordForm : BasicMeasureSaveCoordDataForm
+    public class StakeoutRecordForm : CoordinateControlEx.RecordSuperClass
     {
         private readonly Label label_Stakeout;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ObveDex.Mobile.Cad.App;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.StakeOut;

@@ -1,6 +1,5 @@
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataCenter;
-using SharedData;
 
 namespace ObveDex.Mobile.App
 {

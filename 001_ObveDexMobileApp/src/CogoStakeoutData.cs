@@ -1,8 +1,6 @@
-using ObveDex.Mobile.Base;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.DataCenter;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.StationSetup;
 
 namespace ObveDex.Mobile.App

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataExchange;
 using ObveDex.Mobile.Cad;
-using ObveDex.Mobile.DataManagement;
 using ObveDex.Mobile.RoadManager;
 using ObveDex.Mobile.DataCenter;
 

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.DataManagement;
-using ObveDex.Mobile.DataExchange;
 
 namespace ObveDex.Mobile.App
 {

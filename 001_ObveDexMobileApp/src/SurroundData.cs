@@ -1,5 +1,4 @@
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.Cad;
 
 namespace ObveDex.Mobile.App

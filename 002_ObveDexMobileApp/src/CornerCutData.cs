@@ -4,7 +4,6 @@ using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
 using ObveDex.Mobile.DataCenter;
 using AppResource = ObveDex.Mobile.App.Properties.Resources;
-using AppDataOperation = ObveDex.Mobile.DataOperation;
 
 namespace ObveDex.Mobile.App
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.AppUnit.DataCenter;
 using ObveDex.Mobile.AppUnit.Stakeout;
 
 using ObveDex.Mobile.App.Properties;

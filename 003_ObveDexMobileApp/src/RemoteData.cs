@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ObveDex.Mobile.AppCommon;
 using ObveDex.Mobile.Common;
 
 namespace ObveDex.Mobile.App

@@ -1,4 +1,3 @@
-using ObveDex.Mobile.AppCommon;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.Common;
 

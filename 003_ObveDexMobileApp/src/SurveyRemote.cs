@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ObveDex.Mobile.UIParts;
 using ObveDex.Mobile.App.Properties;
-using ObveDex.Mobile.CommunicationsControl;
 using ObveDex.Mobile.SharedData;
 
 

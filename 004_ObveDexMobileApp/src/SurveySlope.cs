@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.IO;
 using Common = ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using Area = ObveDex.Mobile.Cad.Area;
 
 namespace ObveDex.Mobile.App
 {

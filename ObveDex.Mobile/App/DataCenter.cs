@@ -6,7 +6,9 @@ using System.Linq;
 using System.Text;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Communications;
+using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.DBManager;
+using ObveDex.Mobile.LogFile;
 
 namespace ObveDex.Mobile.App
 {
@@ -184,22 +186,6 @@ namespace ObveDex.Mobile.App
     }
 
     /// <summary>
-    /// What is known of a job besides its data.
-    /// </summary>
-    public class JobInfo
-    {
-        public JobInfo(string name)
-        {
-            this.Name = name;
-            this.StructureType = StructureType.None;
-        }
-
-        public string Name { get; private set; }
-
-        public StructureType StructureType { get; set; }
-    }
-
-    /// <summary>
     /// Numbers in the job's files: invariant culture, empty for an unset value, angles in degrees.
     /// </summary>
     internal static class JobText
@@ -223,6 +209,25 @@ namespace ObveDex.Mobile.App
         {
             return text.Trim().Length == 0 ? Angle.DataEmpty : (Angle)(double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture) * Math.PI / 180.0);
         }
+    }
+}
+
+namespace ObveDex.Mobile.DataCenter
+{
+    /// <summary>
+    /// What is known of a job besides its data.
+    /// </summary>
+    public class JobInfo
+    {
+        public JobInfo(string name)
+        {
+            this.Name = name;
+            this.StructureType = StructureType.None;
+        }
+
+        public string Name { get; private set; }
+
+        public StructureType StructureType { get; set; }
     }
 }
 

@@ -6,9 +6,9 @@ using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
 using ObveDex.Mobile.Communications;
-using ObveDex.Mobile.Log;
+using ObveDex.Mobile.LogFile;
 
-namespace ObveDex.Mobile
+namespace ObveDex.Mobile.LogFile
 {
     /// <summary>
     /// Appends lines to a job's log file (log.txt).
@@ -27,7 +27,10 @@ namespace ObveDex.Mobile
             File.AppendAllText(this.Path, line + Environment.NewLine);
         }
     }
+}
 
+namespace ObveDex.Mobile.Log
+{
     /// <summary>
     /// Writes tagged records into the job's log. LogStart opens a record, "[Tag] time station";
     /// its attributes follow, "Name=value", indented by the depth of the records open; LogEnd closes
@@ -261,10 +264,7 @@ namespace ObveDex.Mobile
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
     }
-}
 
-namespace ObveDex.Mobile.Log
-{
     /// <summary>
     /// The kinds of log record.
     /// </summary>

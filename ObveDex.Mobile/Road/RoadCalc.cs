@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ObveDex.Mobile.AppCmn.RoadManager.LandXML;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
+using ObveDex.Mobile.RoadManager;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App
@@ -43,25 +44,6 @@ namespace ObveDex.Mobile.App
         /// station.
         /// </summary>
         public Distance CumulativeDist { get; set; } = Distance.DataEmpty;
-    }
-
-    /// <summary>
-    /// A road calculation that cannot be done, with a message for the user that says why.
-    /// </summary>
-    public class RoadCalcException : BasicCalc2DException
-    {
-        private readonly string m_Message;
-
-        public RoadCalcException(string message)
-            : base(BasicCalc2D.Status.InvalidCoordinates)
-        {
-            m_Message = message;
-        }
-
-        public override string Message
-        {
-            get { return m_Message; }
-        }
     }
 
     /// <summary>
@@ -267,6 +249,28 @@ namespace ObveDex.Mobile.App
         {
             MesBox.Show(string.IsNullOrEmpty(message) ? reason : message + "\r\n" + reason, MessageBoxIcon.Warning);
             return false;
+        }
+    }
+}
+
+namespace ObveDex.Mobile.RoadManager
+{
+    /// <summary>
+    /// A road calculation that cannot be done, with a message for the user that says why.
+    /// </summary>
+    public class RoadCalcException : BasicCalc2DException
+    {
+        private readonly string m_Message;
+
+        public RoadCalcException(string message)
+            : base(BasicCalc2D.Status.InvalidCoordinates)
+        {
+            m_Message = message;
+        }
+
+        public override string Message
+        {
+            get { return m_Message; }
         }
     }
 }

@@ -10,6 +10,8 @@ using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.StationSetup
 {
+    using DataCenter = ObveDex.Mobile.App.DataCenter;
+
     /// <summary>
     /// Sets the station up: the instrument on a job point with its height, and a backsight job point
     /// with the horizontal angle read on it. The backsight angle is then the azimuth to the backsight

@@ -224,6 +224,62 @@ namespace ObveDex.Mobile.UIParts
     }
 
     /// <summary>
+    /// A combo box of whole numbers from Min to Max; a text that is none keeps the last good number,
+    /// and the box says so.
+    /// </summary>
+    public class ComboBoxInt : BaseComboBox
+    {
+        private int m_Value;
+
+        public ComboBoxInt()
+        {
+            this.Max = int.MaxValue;
+        }
+
+        public ComboBoxInt(IContainer container)
+            : base(container)
+        {
+            this.Max = int.MaxValue;
+        }
+
+        public int Min { get; set; }
+
+        public int Max { get; set; }
+
+        public int Data
+        {
+            get
+            {
+                int value;
+                return int.TryParse(this.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) && value >= this.Min && value <= this.Max ? value : m_Value;
+            }
+            set
+            {
+                m_Value = value;
+                this.Text = value.ToString(CultureInfo.InvariantCulture);
+            }
+        }
+
+        public void ReadStack(string stackKey, int defaultValue)
+        {
+            this.ReadStackText(stackKey, defaultValue.ToString(CultureInfo.InvariantCulture));
+            this.Data = this.Data;
+        }
+
+        protected override void OnValidated(EventArgs e)
+        {
+            base.OnValidated(e);
+            int value = this.Data;
+            if (this.Text != value.ToString(CultureInfo.InvariantCulture))
+            {
+                InputParser.Refuse(this, "a whole number from " + this.Min + " to " + this.Max);
+                this.Text = value.ToString(CultureInfo.InvariantCulture);
+            }
+            m_Value = value;
+        }
+    }
+
+    /// <summary>
     /// A text box of a distance in metres.
     /// </summary>
     public class TextBoxDistance : TextBox

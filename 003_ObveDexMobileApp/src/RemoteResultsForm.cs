@@ -1404,7 +1404,7 @@ namespace ObveDex.Mobile.App
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RemoteResultsForm));
-            this.listView = new ObveDex.Mobile.App.BaseListView(this.components);
+            this.listView = new ObveDex.Mobile.UIParts.BaseListView(this.components);
             this.roadCadControl = new ObveDex.Mobile.App.RoadCadControl();
             this.label_HT = new System.Windows.Forms.Label();
             this.comboBox_HT = new ObveDex.Mobile.UIParts.ComboBoxDistance(this.components);

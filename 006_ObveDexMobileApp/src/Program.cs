@@ -35,7 +35,7 @@ namespace ObveDex.Mobile.App
             {
                 RootModule = new RootModule[][]
                 {
-                    new RootModule[0],
+                    new RootModule[] { new SurveyRemote(), new SurveySlope() },
                     new RootModule[0],
                     new RootModule[0],
                 },

@@ -162,13 +162,40 @@ namespace ObveDex.Mobile.App
         {
             SurveyCoordinate added = new SurveyCoordinate(point);
             added.CoordID = m_Points.Count + 1;
-            File.AppendAllText(this.GetPath(PointFile), string.Join(",", new[]
-            {
-                added.PointName, JobText.Format(added.Coordinate.N), JobText.Format(added.Coordinate.E), JobText.Format(added.Coordinate.Z),
-            }) + Environment.NewLine);
+            File.AppendAllText(this.GetPath(PointFile), FormatPoint(added) + Environment.NewLine);
             m_Points.Add(added);
             point.CoordID = added.CoordID;
             return added.CoordID;
+        }
+
+        /// <summary>
+        /// Changes a point of the job (the one of its CoordID) to the point's name and coordinate,
+        /// in its line of the job's file.
+        /// </summary>
+        public void UpdatePoint(SurveyCoordinate point)
+        {
+            string path = this.GetPath(PointFile);
+            List<string> lines = File.ReadAllLines(path).ToList();
+            int number = 0;
+            for (int i = 0; i < lines.Count; i++)
+            {
+                if (lines[i].Trim().Length == 0 || lines[i].TrimStart().StartsWith("#") || ++number != point.CoordID)
+                    continue;
+                lines[i] = FormatPoint(point);
+                File.WriteAllLines(path, lines);
+                SurveyCoordinate updated = new SurveyCoordinate(point);
+                m_Points[number - 1] = updated;
+                return;
+            }
+            throw new ArgumentException("the job has no point " + point.CoordID);
+        }
+
+        private static string FormatPoint(SurveyCoordinate point)
+        {
+            return string.Join(",", new[]
+            {
+                point.PointName, JobText.Format(point.Coordinate.N), JobText.Format(point.Coordinate.E), JobText.Format(point.Coordinate.Z),
+            });
         }
 
         /// <summary>

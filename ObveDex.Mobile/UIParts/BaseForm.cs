@@ -115,6 +115,7 @@ namespace ObveDex.Mobile.UIParts
                 case ButtonCancelType.Prev05:
                     return "Prev";
                 case ButtonCancelType.Back:
+                case ButtonCancelType.BackMenu:
                 case ButtonCancelType.Return:
                     return "Back";
                 case ButtonCancelType.Esc:

@@ -108,6 +108,33 @@ namespace ObveDex.Mobile.UIParts
         }
 
         /// <summary>
+        /// Converts positions on the 96-dpi page to the screen's.
+        /// </summary>
+        public FormLocation FormLocation
+        {
+            get { return new FormLocation(); }
+        }
+
+        /// <summary>
+        /// The width a context menu takes: its widest item's text and the menu's margins.
+        /// </summary>
+        public int CalcContextMenuWidth(ContextMenu menu)
+        {
+            int width = 0;
+            foreach (MenuItem item in menu.MenuItems)
+                width = Math.Max(width, TextRenderer.MeasureText(item.Text, SystemInformation.MenuFont).Width);
+            return width + DPITool.GetWidth(32);
+        }
+
+        /// <summary>
+        /// Opens the context menu at the point of the page.
+        /// </summary>
+        public void ShowContextMenu(ContextMenu menu, Point point)
+        {
+            menu.Show(this, point);
+        }
+
+        /// <summary>
         /// Moves a control up (negative) or down by the 96-dpi distance.
         /// </summary>
         public void ShiftControlVertical(Control control, int shift)
@@ -173,7 +200,8 @@ namespace ObveDex.Mobile.UIParts
         }
 
         /// <summary>
-        /// Called each time the page becomes the active window.
+        /// Called each time the page becomes the active window; in a page manager, each time the
+        /// page is shown, or shows again when the page over it closes.
         /// </summary>
         protected virtual void OnActivated()
         {
@@ -208,6 +236,11 @@ namespace ObveDex.Mobile.UIParts
         internal void PageDecrement()
         {
             this.OnPageDecrement();
+        }
+
+        internal void PageActivated()
+        {
+            this.OnActivated();
         }
 
         /// <summary>
@@ -254,7 +287,15 @@ namespace ObveDex.Mobile.UIParts
         protected override void OnActivated(EventArgs e)
         {
             base.OnActivated(e);
-            this.OnActivated();
+            if (this.PageManage == null)
+                this.OnActivated();
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (this.Visible && this.PageManage != null)
+                this.BeginInvoke(new MethodInvoker(this.OnActivated));
         }
 
         protected override void OnDeactivate(EventArgs e)

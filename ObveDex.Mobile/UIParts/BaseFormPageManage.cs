@@ -133,6 +133,8 @@ namespace ObveDex.Mobile.UIParts
             {
                 top.PageDecrement();
             }
+            if (m_CloseAllMode == null && (m_BackTo == null || m_BackTo == top))
+                top.PageActivated();
         }
     }
 }

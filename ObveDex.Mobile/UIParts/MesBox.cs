@@ -64,4 +64,15 @@ namespace ObveDex.Mobile.UIParts
             return (int)(height * Scale);
         }
     }
+
+    /// <summary>
+    /// Positions on the 96-dpi page, converted to the screen's.
+    /// </summary>
+    public class FormLocation
+    {
+        public int ChangeLocationX(int x)
+        {
+            return DPITool.GetWidth(x);
+        }
+    }
 }

@@ -53,6 +53,7 @@ namespace ObveDex.Mobile.UIParts
         PrevIcon2,
         Prev05,
         Back,
+        BackMenu,
         Return,
         Esc,
         MenuEnd,

@@ -72,7 +72,6 @@ namespace ObveDex.Tests.App
         public void MyMenuIsEditedAndWrittenThroughTheEditForm()
         {
             AppMainData data = Program.CreateAppMainData(_job);
-            data.RootModule[1] = new RootModule[] { new Module(Item("A"), new AppMenuItem() { Title = "B", MenuItemString = "B", ChildMenu = new[] { Item("C") } }) };
             string saved = MyMenuXML.FullPath;
             string before = File.Exists(saved) ? File.ReadAllText(saved) : null;
             try
@@ -83,12 +82,14 @@ namespace ObveDex.Tests.App
                     TreeView tree = (TreeView)form.Controls.Find("treeView_Basis", true)[0];
                     ListBox list = (ListBox)form.Controls.Find("listBox_Selected", true)[0];
                     Button add = (Button)form.Controls.Find("button_Add", true)[0];
-                    Assert.Equal(new[] { "A", "B" }, tree.Nodes.Cast<TreeNode>().Select(x => x.Text));
+                    Assert.Equal(2, tree.Nodes.Count);
+                    Assert.Equal(2, tree.Nodes[0].Nodes.Count);
 
-                    tree.SelectedNode = tree.Nodes[1].Nodes[0];
+                    tree.SelectedNode = tree.Nodes[1];
                     add.PerformClick();
-                    tree.SelectedNode = tree.Nodes[0];
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
                     add.PerformClick();
+                    Assert.Equal(1, Dialogs.Dismiss(() => add.PerformClick()));
                     Assert.Equal(2, list.Items.Count);
 
                     form.ButtonOK.PerformClick();
@@ -97,7 +98,7 @@ namespace ObveDex.Tests.App
                 var names = new System.Collections.Generic.List<string>();
                 bool isDefault = false;
                 Assert.True(MyMenuXML.Read(saved, ref names, ref isDefault));
-                Assert.Equal(new[] { "C", "A" }, names);
+                Assert.Equal(new[] { MyMenuDefine.SurveySlopeMeasure.ToString(), MyMenuDefine.SurveyRDM.ToString() }, names);
             }
             finally
             {

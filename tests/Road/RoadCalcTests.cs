@@ -3,6 +3,7 @@ using System.IO;
 using ObveDex.Mobile;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common;
+using ObveDex.Mobile.RoadManager;
 using Xunit;
 
 namespace ObveDex.Tests.Road

@@ -1,0 +1,51 @@
+using System.Linq;
+using System.Windows.Forms;
+using ObveDex.Mobile.App;
+using ObveDex.Mobile.UIParts;
+using Xunit;
+
+namespace ObveDex.Tests.Modules
+{
+    public class SurveyRemoteTests : ModulePages
+    {
+        [Fact]
+        public void RdmBetweenTwoObservationsGivesTheirDistancesAndAngle()
+        {
+            // From a station that is not set up: P1 100 m north, P2 100 m east, both level.
+            this.Observations("0 90 100", "90 90 100");
+            AppMenuItem rdm = this.Data.RootModule[0][0].AppMenu[0].ChildMenu[0];
+            string[] rows = null;
+            Dialogs.Run(() => rdm.ExecFunc(this.Data.AppInstanceData),
+                () => OK("RemoteWayForm"),
+                () => OK("RemoteResultsForm"),
+                () => Measure("RemoteMeasureForm"),
+                () => OK("RemoteMeasureForm"),
+                () => OK("RemoteResultsForm"),
+                () => Measure("RemoteMeasureForm"),
+                () => OK("RemoteMeasureForm"),
+                () => rows = Rows(Control<ListView>("RemoteResultsForm", "listView")),
+                () => ((BaseFormNextPrev)Page("RemoteResultsForm")).CloseAll(false));
+
+            Assert.Equal(new[] { "rSD=141.421 m", "rVD=0.000 m", "rHD=141.421 m", "rHA=135°00'00\"" }, rows.Take(4));
+        }
+
+        [Fact]
+        public void RemHeightFollowsTheVerticalAngleToTheTarget()
+        {
+            // The reference prism 50 m away, level; then the telescope turned up to 45 degrees.
+            this.Observations("0 90 50", "0 45 0");
+            AppMenuItem rem = this.Data.RootModule[0][0].AppMenu[0].ChildMenu[1];
+            string height = null;
+            Dialogs.Run(() => rem.ExecFunc(this.Data.AppInstanceData),
+                () => OK("RemoteHeightForm"),
+                () => Measure("RemoteHeightMeasureForm"),
+                () => OK("RemoteHeightMeasureForm"),
+                () => { },
+                () => { },
+                () => height = Control<TextBox>("RemoteHeightForm", "textBox_Height").Text,
+                () => ((BaseFormNextPrev)Page("RemoteHeightForm")).CloseAll(false));
+
+            Assert.Equal("50.000", height);
+        }
+    }
+}

@@ -23,7 +23,7 @@ namespace ObveDex.Tests.Modules
 
         protected string Folder { get; private set; }
 
-        protected AppMainData Data { get; private set; }
+        protected AppMainData Data { get; set; }
 
         public void Dispose()
         {

@@ -227,7 +227,7 @@ namespace ObveDex.Mobile.App
 			m_stakeoutInfoList.Clear();
 
 			// 計算部
-			if (Style == CornerStyle.Point)
+			if (Style == CornerStyle.Line)
 			{
 				// 角切り（直線）
 				CornerCutOffLineResult resultLine = new CornerCutOffLineResult();

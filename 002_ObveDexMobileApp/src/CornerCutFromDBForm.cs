@@ -245,8 +245,8 @@ namespace ObveDex.Mobile.App
             this.button_ListP4.Visible = this.radioBtn_4PtDef.Checked;
             this.button_MapP4.Visible = this.radioBtn_4PtDef.Checked;
 
-            // Any style other than CornerCutLine is shown with the curve picture and message.
-            if (m_Data.Style == CornerCutStyle.CornerCutLine)
+            // Any style other than Line is shown with the curve picture and message.
+            if (m_Data.Style == CornerStyle.Line)
             {
                 if (this.radioBtn_3PtDef.Checked)
                 {

@@ -240,7 +240,7 @@ namespace ObveDex.Mobile.App
         private void DrawListView()
         {
             // 入力方法により、表示を変える
-            if(m_Data.CoordSelectWay == enumInputCoordinate.Coordinate)
+            if(m_Data.CoordSelectWay == CoordSelectWay.SelectFromDB)
             {
                 StakeoutTools.SetListViewDetailDB2D(m_Data.StakeoutInfoList, this.listView_PointInfo);
             }

@@ -494,7 +494,7 @@ namespace ObveDex.Mobile.App
             this.button_DownDiv.Visible = ((this.m_Data.Style == CornerStyle.Curve) ? true : false);
 
             // 直線ならば分割数1
-            if (this.m_Data.Style == CornerStyle.Straight)
+            if (this.m_Data.Style == CornerStyle.Line)
             {
                 // DivNum is overwritten in the shared data, and the Down button bound reads this
                 // value.
@@ -626,7 +626,7 @@ namespace ObveDex.Mobile.App
             // 現在のコンボボックスで選択されている点情報を取得
             BaseStakeoutInfo stakeoutInfo = this.GetCurrentStakeoutInfo();
 
-            if (CoordinateSelectWay.DBCoordinate == this.m_Data.CoordSelectWay)
+            if (CoordSelectWay.SelectFromDB == this.m_Data.CoordSelectWay)
             {
                 // リストビューに結果を表示(配置計算画面)
                 this.SetListViewResultsDB2D(stakeoutInfo);
@@ -978,7 +978,7 @@ namespace ObveDex.Mobile.App
             LogRecord logRec = new LogRecord(this.m_Data.DataCenter.LogWriter, this.m_Data.DataCenter.CurrentStation);
 
             // 端部点検測量(直線)
-            if (CornerStyle.Straight == this.m_Data.Style)
+            if (CornerStyle.Line == this.m_Data.Style)
             {
                 // m_LogFlag makes the header block (start tag, corner attribute, end) get written
                 // only once. Later records in the same session write only child entries under that

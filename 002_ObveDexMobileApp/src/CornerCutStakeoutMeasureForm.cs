@@ -58,9 +58,9 @@ namespace ObveDex.Mobile.App
 			{
 				CoordinateControl.StakeoutType stakeoutType;
 
-				// The stakeout type follows the cut-off style: Point means the straight line, and
+				// The stakeout type follows the cut-off style: Line means the straight cut-off, and
 				// every other style is treated as the curve.
-				if (m_Data.Style == CornerStyle.Point)
+				if (m_Data.Style == CornerStyle.Line)
 				{
 					stakeoutType = CoordinateControl.StakeoutType.CornerCutLine;
 				}

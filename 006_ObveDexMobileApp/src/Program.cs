@@ -36,7 +36,7 @@ namespace ObveDex.Mobile.App
                 RootModule = new RootModule[][]
                 {
                     new RootModule[] { new SurveyRemote(), new SurveySlope() },
-                    new RootModule[0],
+                    new RootModule[] { new StakeoutCorner() },
                     new RootModule[0],
                 },
                 AppInstanceData = new AppInstanceData()

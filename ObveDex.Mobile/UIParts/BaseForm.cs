@@ -99,6 +99,8 @@ namespace ObveDex.Mobile.UIParts
                     return "Remote";
                 case ButtonOKType.End:
                     return "End";
+                case ButtonOKType.Close:
+                    return "Close";
                 default:
                     return "OK";
             }

@@ -14,10 +14,10 @@ namespace ObveDex.Mobile.UIParts
         protected Panel panel_Bottom;
         protected Panel panel_Button;
         protected Panel panel_OKCancel;
-        protected BaseButton button_First;
-        protected BaseButton button_Second;
-        protected BaseButton button_Third;
-        protected BaseButton button_Fourth;
+        public BaseButton button_First;
+        public BaseButton button_Second;
+        public BaseButton button_Third;
+        public BaseButton button_Fourth;
         private BaseButton button_TS;
         private MenuItem menuItem_End;
         private bool m_PanelBottom = true;

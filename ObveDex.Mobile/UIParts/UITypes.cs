@@ -38,6 +38,7 @@ namespace ObveDex.Mobile.UIParts
         MoveOK,
         OfRemote,
         End,
+        Close,
     }
 
     /// <summary>

@@ -82,7 +82,7 @@ namespace ObveDex.Tests.App
                     TreeView tree = (TreeView)form.Controls.Find("treeView_Basis", true)[0];
                     ListBox list = (ListBox)form.Controls.Find("listBox_Selected", true)[0];
                     Button add = (Button)form.Controls.Find("button_Add", true)[0];
-                    Assert.Equal(2, tree.Nodes.Count);
+                    Assert.Equal(data.RootModule.SelectMany(x => x).Sum(x => x.AppMenu.Length), tree.Nodes.Count);
                     Assert.Equal(2, tree.Nodes[0].Nodes.Count);
 
                     tree.SelectedNode = tree.Nodes[1];

@@ -1,0 +1,62 @@
+using System;
+using System.Linq;
+using ObveDex.Mobile;
+using ObveDex.Mobile.App;
+using ObveDex.Mobile.Common.Calculation;
+using Xunit;
+
+namespace ObveDex.Tests.Modules
+{
+    public class StakeoutCornerTests : ModulePages
+    {
+        /// <summary>
+        /// A square corner at (1000, 1000): P1 to the east, P2 the corner, P3 to the north.
+        /// </summary>
+        private CornerCutData Corner()
+        {
+            CornerCutData data = new CornerCutData();
+            data.DataCenter = this.Data.AppInstanceData.DataCenter;
+            data.PointNumDefinition = PointNumDefinition.Point3Definition;
+            data.CoordP1 = new SurveyCoordinate(1000, 1030, 10);
+            data.CoordP2 = new SurveyCoordinate(1000, 1000, 10);
+            data.CoordP3 = new SurveyCoordinate(1030, 1000, 10);
+            return data;
+        }
+
+        private static double[] Points(CornerCutData data)
+        {
+            return data.StakeoutInfoList.SelectMany(x => new[] { Math.Round(x.StakeoutCoordinate.Coordinate.N, 3), Math.Round(x.StakeoutCoordinate.Coordinate.E, 3) }).ToArray();
+        }
+
+        [Fact]
+        public void ALineCutOffOfTwoMetresCutsEachSideByItsHalfDiagonal()
+        {
+            CornerCutData data = this.Corner();
+            data.Style = CornerStyle.Line;
+            data.LineStyle = CornerCutOffLineType.Length;
+            data.DistancePrms = new ObveDex.Mobile.Common.Distance[] { 2.0, ObveDex.Mobile.Common.Distance.DataEmpty };
+
+            Assert.Equal(BasicCalc2D.Status.OK, data.CalcStakeOutCorner());
+            double side = Math.Round(Math.Sqrt(2), 3);
+            Assert.Equal(new[] { 1000, 1000 + side, 1000 + side, 1000 }.OrderBy(x => x), Points(data).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void ACurveCutOffOfRadiusTenRunsFromTangentToTangentThroughTheMiddleOfTheArc()
+        {
+            CornerCutData data = this.Corner();
+            data.Style = CornerStyle.Curve;
+            data.CurveStyle = CornerCutOffCurveType.Radius;
+            data.DistancePrms = new ObveDex.Mobile.Common.Distance[] { 10.0, ObveDex.Mobile.Common.Distance.DataEmpty };
+            data.DivNum = 2;
+
+            Assert.Equal(BasicCalc2D.Status.OK, data.CalcStakeOutCorner());
+            double middle = Math.Round(1010 - 10 / Math.Sqrt(2), 3);
+            double[] points = Points(data);
+            Assert.Equal(6, points.Length);
+            Assert.Equal(new[] { middle, middle }, points.Skip(2).Take(2));
+            Assert.Equal(new[] { 1000.0, 1000, 1010, 1010 }, new[] { points[0], points[1], points[4], points[5] }.OrderBy(x => x));
+            Assert.Equal(new[] { "0/2", "1/2", "2/2" }, data.StakeoutInfoList.Select(x => x.StakeoutCoordinate.PointName));
+        }
+    }
+}

@@ -224,7 +224,7 @@ namespace ObveDex.Mobile.App
 
         public static string FormatDegree(Angle value)
         {
-            return value.HasValue ? (value * 180.0 / Math.PI).ToString("R", CultureInfo.InvariantCulture) : string.Empty;
+            return value.HasValue ? (value * 180.0 / Math.PI).ToString("0.##########", CultureInfo.InvariantCulture) : string.Empty;
         }
 
         public static Distance Parse(string text)

@@ -35,14 +35,6 @@ namespace ObveDex.Mobile.App
             this.ButtonOKClick += (sender, e) => this.Save();
         }
 
-        private T AddRow<T>(int row, string title, T control) where T : Control
-        {
-            this.panel_Top.Controls.Add(new Label() { Text = title, Bounds = new Rectangle(4, 6 + row * 48, 232, 16) });
-            control.Bounds = new Rectangle(4, 24 + row * 48, 232, 20);
-            this.panel_Top.Controls.Add(control);
-            return control;
-        }
-
         private void Save()
         {
             m_Prm.MsrWay = this.comboBox_Way.SelectedIndex == 1 ? SlopeMeasurePrmIO.MeasureWay.MorW : SlopeMeasurePrmIO.MeasureWay.BetweenInstAndTarget;

@@ -46,14 +46,6 @@ namespace ObveDex.Mobile.StationSetup
             this.ButtonOKClick += (sender, e) => this.SetUp();
         }
 
-        private T AddRow<T>(int row, string title, T control) where T : Control
-        {
-            this.panel_Top.Controls.Add(new Label() { Text = title, Bounds = new Rectangle(4, 6 + row * 48, 232, 16) });
-            control.Bounds = new Rectangle(4, 24 + row * 48, 232, 20);
-            this.panel_Top.Controls.Add(control);
-            return control;
-        }
-
         private void SetUp()
         {
             SurveyCoordinate instrument = m_DataCenter.FindPoint(this.comboBox_Instrument.Text);

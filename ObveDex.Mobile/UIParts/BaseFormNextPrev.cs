@@ -135,6 +135,17 @@ namespace ObveDex.Mobile.UIParts
         }
 
         /// <summary>
+        /// Puts a titled field on the page's content, a row of 48 a field: its title, and the control below it.
+        /// </summary>
+        protected T AddRow<T>(int row, string title, T control) where T : Control
+        {
+            this.panel_Top.Controls.Add(new Label() { Text = title, Bounds = new Rectangle(4, 6 + row * 48, 232, 16) });
+            control.Bounds = new Rectangle(4, 24 + row * 48, 232, 20);
+            this.panel_Top.Controls.Add(control);
+            return control;
+        }
+
+        /// <summary>
         /// Moves a control up (negative) or down by the 96-dpi distance.
         /// </summary>
         public void ShiftControlVertical(Control control, int shift)

@@ -36,8 +36,7 @@ namespace ObveDex.Mobile.UIParts
             {
                 m_ImagePosition = value;
                 this.ImageAlign = value == ImagePosition.Left ? ContentAlignment.MiddleLeft : ContentAlignment.MiddleCenter;
-                this.TextImageRelation = value == ImagePosition.Left ? TextImageRelation.ImageBeforeText
-                    : value == ImagePosition.CenterV ? TextImageRelation.ImageAboveText : TextImageRelation.Overlay;
+                this.TextImageRelation = value == ImagePosition.CenterV ? TextImageRelation.ImageAboveText : TextImageRelation.Overlay;
             }
         }
 
@@ -50,7 +49,7 @@ namespace ObveDex.Mobile.UIParts
         private void ShowIcon()
         {
             Icon icon = !this.Enabled && m_IconDisable != null ? m_IconDisable : m_Icon;
-            this.Image = icon == null ? null : icon.ToBitmap();
+            this.Image = icon == null ? null : new Bitmap(icon.ToBitmap(), DPITool.NewSize(16, 16));
         }
     }
 }

@@ -521,8 +521,8 @@ namespace ObveDex.Mobile.App
             // failure.
             Cursor.Current = Cursors.WaitCursor;
 
-            if ( !ListMapSelectRoadForm.CalcRoadPosition( dc, ListMapSelectRoadForm.TypeSelect.Center,
-                                                          centerName, Mobile.App.Properties.Resources.WarningNoCalc, ref centerPosition ) )
+            if ( !RoadCalc.CalcRoadPosition( dc, RoadCalc.TypeSelect.Center,
+                                             centerName, Mobile.App.Properties.Resources.WarningNoCalc, ref centerPosition ) )
             {
                 Cursor.Current = Cursors.Default;
                 return false;

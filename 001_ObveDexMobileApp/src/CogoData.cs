@@ -421,7 +421,7 @@ namespace ObveDex.Mobile.App
                         // other leftover status skips it, but TurnHAngle and the result assignment
                         // below still run.
                         if (m_Status == ObveDex.Mobile.Common.Calculation.BasicCalc2D.Status.Normally)
-                            m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.CalcRdmMain(CoordP1.Coordinate, CoordP2.Coordinate, ref RdmResult_CoordTrn);
+                            m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.CalcRdmMain(CoordP1.Coordinate, CoordP2.Coordinate, out RdmResult_CoordTrn);
 
                         // The horizontal angle is passed through TurnHAngle before storing.
                         // CalcOffsetLength and CalcOffsetAngle apply the same conversion to angle
@@ -527,7 +527,7 @@ namespace ObveDex.Mobile.App
         {
             ObveDex.Mobile.Common.Line2D line1;
 
-            if (CogoWay1 == CogoWay.Coord)
+            if (CogoWay1 == CogoWay.Coordinate)
             {
                 line1 = new ObveDex.Mobile.Common.Line2D(CoordP1.Coordinate, CoordP2.Coordinate);
             }
@@ -538,7 +538,7 @@ namespace ObveDex.Mobile.App
 
             ObveDex.Mobile.Common.Line2D line2;
 
-            if (CogoWay2 == CogoWay.Coord)
+            if (CogoWay2 == CogoWay.Coordinate)
             {
                 line2 = new ObveDex.Mobile.Common.Line2D(CoordP3.Coordinate, CoordP4.Coordinate);
             }
@@ -549,7 +549,7 @@ namespace ObveDex.Mobile.App
 
             ObveDex.Mobile.Common.Coordinate p = new ObveDex.Mobile.Common.Coordinate();
 
-            m_Status = BasicCalc2D.GetIntersect2L(line1, line2, ref p);
+            m_Status = BasicCalc2D.GetIntersect2L(line1, line2, out p);
 
             CoordPT1.Coordinate = p;
         }
@@ -558,7 +558,7 @@ namespace ObveDex.Mobile.App
         {
             ObveDex.Mobile.Common.Line2D line1;
 
-            if (CogoWay1 == CogoWay.Coord)
+            if (CogoWay1 == CogoWay.Coordinate)
             {
                 line1 = new ObveDex.Mobile.Common.Line2D(CoordP1.Coordinate, CoordP2.Coordinate);
             }
@@ -598,7 +598,7 @@ namespace ObveDex.Mobile.App
         {
             ObveDex.Mobile.Common.Line2D line1;
 
-            if (CogoWay1 == CogoWay.Coord)
+            if (CogoWay1 == CogoWay.Coordinate)
             {
                 line1 = new ObveDex.Mobile.Common.Line2D(CoordP1.Coordinate, CoordP2.Coordinate);
             }
@@ -634,7 +634,7 @@ namespace ObveDex.Mobile.App
 
             ObveDex.Mobile.Common.Coordinate p2;
 
-            if (CogoWay1 == CogoWay.Coord)
+            if (CogoWay1 == CogoWay.Coordinate)
             {
                 p2 = new ObveDex.Mobile.Common.Coordinate();
                 GetCoordP2(ref p2);
@@ -767,7 +767,7 @@ namespace ObveDex.Mobile.App
 
             log.LogOutCoordP1(CoordP1, false);
 
-            if (CogoWay1 == CogoWay.Coord)
+            if (CogoWay1 == CogoWay.Coordinate)
             {
                 log.LogOutCoordP2(CoordP2, false);
             }
@@ -792,7 +792,7 @@ namespace ObveDex.Mobile.App
 
             log.LogOutCoordP3(CoordP3, false);
 
-            if (CogoWay2 == CogoWay.Coord)
+            if (CogoWay2 == CogoWay.Coordinate)
             {
                 log.LogOutCoordP4(CoordP4, false);
             }
@@ -826,7 +826,7 @@ namespace ObveDex.Mobile.App
 
             log.LogOutCoordP1(CoordP1, false);
 
-            if (CogoWay1 == CogoWay.Coord)
+            if (CogoWay1 == CogoWay.Coordinate)
             {
                 log.LogOutCoordP2(CoordP2, false);
             }
@@ -882,7 +882,7 @@ namespace ObveDex.Mobile.App
 
             log.LogOutCoordP1(CoordP1, false);
 
-            if (CogoWay1 == CogoWay.Coord)
+            if (CogoWay1 == CogoWay.Coordinate)
             {
                 log.LogOutCoordP2(CoordP2, false);
             }
@@ -920,7 +920,7 @@ namespace ObveDex.Mobile.App
             // false.
             log.LogOutCoordP1(CoordP1, true);
 
-            if (CogoWay1 == CogoWay.Coord)
+            if (CogoWay1 == CogoWay.Coordinate)
             {
                 log.LogOutCoordP2(CoordP2, true);
             }

@@ -970,7 +970,7 @@ namespace ObveDex.Mobile.App
 		private void DrawCadData_CrossPoint_LineLine(CadDraw cadDraw)
 		{
 			List<SurveyCoordinate> list = new List<SurveyCoordinate>();
-			if (m_Data.CogoWay1 == CogoWay.TwoPoints)
+			if (m_Data.CogoWay1 == CogoWay.Coordinate)
 			{
 				// ２点
 				this.DrawIntersectLine(cadDraw, m_Data.CoordP1, m_Data.CoordP2, m_Data.CoordPT1);
@@ -1000,7 +1000,7 @@ namespace ObveDex.Mobile.App
 				}
 			}
 			
-			if (this.m_Data.CogoWay2 == CogoWay.TwoPoints)
+			if (this.m_Data.CogoWay2 == CogoWay.Coordinate)
 			{
 				// ２点
 				this.DrawIntersectLine(cadDraw, m_Data.CoordP3, m_Data.CoordP4, m_Data.CoordPT1);
@@ -1057,7 +1057,7 @@ namespace ObveDex.Mobile.App
 		{
 			// 直線
 			List<SurveyCoordinate> list = new List<SurveyCoordinate>();
-			if (m_Data.CogoWay1 == CogoWay.TwoPoints)
+			if (m_Data.CogoWay1 == CogoWay.Coordinate)
 			{
 				// ２点　スナップ機能を付けた
 				this.DrawIntersectLine(cadDraw, m_Data.CoordP1, m_Data.CoordP2, m_Data.CoordPT1);
@@ -1187,7 +1187,7 @@ namespace ObveDex.Mobile.App
 			List<SurveyCoordinate> list = new List<SurveyCoordinate>();
 
 			// 直線
-			if (m_Data.CogoWay1 == CogoWay.TwoPoints)
+			if (m_Data.CogoWay1 == CogoWay.Coordinate)
 			{
 				// ２点　スナップ機能を付けた
 				this.DrawIntersectLine(cadDraw, m_Data.CoordP1, m_Data.CoordP2, m_Data.CoordPT1);
@@ -1242,7 +1242,7 @@ namespace ObveDex.Mobile.App
 		{
 			// オフセット計算
 			List<SurveyCoordinate> list = new List<SurveyCoordinate>();
-			if (m_Data.CogoWay1 == CogoWay.TwoPoints)
+			if (m_Data.CogoWay1 == CogoWay.Coordinate)
 			{
 				// ２点
 				this.DrawIntersectLine(cadDraw, m_Data.CoordP1, m_Data.CoordP2, m_Data.CoordPT2);

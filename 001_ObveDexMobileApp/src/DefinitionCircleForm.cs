@@ -131,7 +131,7 @@ namespace ObveDex.Mobile.App
                     this.Text = Properties.Resources.View_Title_LineCircle;
 
                     // ラベル
-                    if(m_Data.CogoWay1 == CrossPointType.Line_1)
+                    if(m_Data.CogoWay1 == CogoWay.Coordinate)
                     {
                         this.label_C1.Text = AppResources.ConvertColon(Properties.Resources.View_CenterP3);
                         this.textBox_Mes.Text = Properties.Resources.Help_LineCircleP3;

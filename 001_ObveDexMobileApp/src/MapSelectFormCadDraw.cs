@@ -2,6 +2,7 @@ using System;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common.Calculation;
+using ObveDex.Mobile.UIParts;
 namespace ObveDex.Mobile.App
 {
     /// <summary>
@@ -101,11 +102,11 @@ namespace ObveDex.Mobile.App
             DrawPoint(c1);
             // When a line is given by one point and a direction angle, the second point has no
             // meaning, so it is neither marked nor used.
-            if (m_Data.CogoWay1 == CogoWay1.TwoPoints) DrawPoint(c2);
+            if (m_Data.CogoWay1 == CogoWay.Coordinate) DrawPoint(c2);
             DrawPoint(c3);
-            if (m_Data.CogoWay2 == CogoWay2.TwoPoints) DrawPoint(c4);
-            m_LineEntity1 = (m_Data.CogoWay1 == CogoWay1.TwoPoints) ? DrawLine(c1, c2, m_LineEntity1) : DrawLine(c1, ang2, m_LineEntity1);
-            m_LineEntity2 = (m_Data.CogoWay2 == CogoWay2.TwoPoints) ? DrawLine(c3, c4, m_LineEntity2) : DrawLine(c3, ang4, m_LineEntity2);
+            if (m_Data.CogoWay2 == CogoWay.Coordinate) DrawPoint(c4);
+            m_LineEntity1 = (m_Data.CogoWay1 == CogoWay.Coordinate) ? DrawLine(c1, c2, m_LineEntity1) : DrawLine(c1, ang2, m_LineEntity1);
+            m_LineEntity2 = (m_Data.CogoWay2 == CogoWay.Coordinate) ? DrawLine(c3, c4, m_LineEntity2) : DrawLine(c3, ang4, m_LineEntity2);
         }
 
         // 直線と円
@@ -117,9 +118,9 @@ namespace ObveDex.Mobile.App
             Angle ang2 = m_Data.AngleP2;
             Distance rad1 = m_Data.Radius1;
             DrawPoint(c1);
-            if (m_Data.CogoWay1 == CogoWay1.TwoPoints) DrawPoint(c2);
+            if (m_Data.CogoWay1 == CogoWay.Coordinate) DrawPoint(c2);
             DrawPoint(c3);
-            m_LineEntity1 = (m_Data.CogoWay1 == CogoWay1.TwoPoints) ? DrawLine(c1, c2, m_LineEntity1) : DrawLine(c1, ang2, m_LineEntity1);
+            m_LineEntity1 = (m_Data.CogoWay1 == CogoWay.Coordinate) ? DrawLine(c1, c2, m_LineEntity1) : DrawLine(c1, ang2, m_LineEntity1);
             m_CircleEntity1 = DrawCircle(c3, rad1, m_CircleEntity1);
         }
         // 円と円
@@ -143,9 +144,9 @@ namespace ObveDex.Mobile.App
             Coordinate c3 = (nPoint == 3) ? m_SelectPnt.Coordinate : m_Data.CoordP3.Coordinate;
             Angle ang2 = m_Data.AngleP2;
             DrawPoint(c1);
-            if (m_Data.CogoWay1 == CogoWay1.TwoPoints) DrawPoint(c2);
+            if (m_Data.CogoWay1 == CogoWay.Coordinate) DrawPoint(c2);
             DrawPoint(c3);
-            m_LineEntity1 = (m_Data.CogoWay1 == CogoWay1.TwoPoints) ? DrawLine(c1, c2, m_LineEntity1) : DrawLine(c1, ang2, m_LineEntity1);
+            m_LineEntity1 = (m_Data.CogoWay1 == CogoWay.Coordinate) ? DrawLine(c1, c2, m_LineEntity1) : DrawLine(c1, ang2, m_LineEntity1);
             // DrawLine returns null when a coordinate or the angle is missing, so the
             // perpendicular is only drawn once the base line exists.
             if (m_LineEntity1 != null)

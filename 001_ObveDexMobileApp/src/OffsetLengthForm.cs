@@ -488,10 +488,10 @@ namespace ObveDex.Mobile.App
                 comboBox_RefPoint.SelectedIndex = prm.SelectWayRefPoint == false ? 0 : 1;
             }
 
-            bool mode = m_Data.CogoWay1 == CogoWay.DirectWay ? true : false;
+            bool mode = m_Data.CogoWay1 == CogoWay.Coordinate ? true : false;
 
-            // The reference point can only be chosen for DirectWay; every other way is forced to
-            // the first entry and the box is locked.
+            // The reference point can only be chosen for a line through two points; the other way
+            // is forced to the first entry and the box is locked.
             if (mode == false) comboBox_RefPoint.SelectedIndex = 0;
 
             comboBox_RefPoint.Enabled = mode;
@@ -514,9 +514,9 @@ namespace ObveDex.Mobile.App
         {
             bool exist3D;
 
-            if (m_Data.CogoWay1 == CogoWay.DirectWay)
+            if (m_Data.CogoWay1 == CogoWay.Coordinate)
             {
-                // DirectWay needs both P1 and P2 to be 3D; other ways only need P1.
+                // A line through two points needs both P1 and P2 to be 3D; other ways only need P1.
                 exist3D = m_Data.CoordP1.IsExist3D() && m_Data.CoordP2.IsExist3D();
             }
             else

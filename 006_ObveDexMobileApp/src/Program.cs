@@ -37,7 +37,7 @@ namespace ObveDex.Mobile.App
                 {
                     new RootModule[] { new SurveyRemote(), new SurveySlope() },
                     new RootModule[] { new StakeoutCorner() },
-                    new RootModule[0],
+                    new RootModule[] { new Cogo() },
                 },
                 AppInstanceData = new AppInstanceData()
                 {

@@ -61,5 +61,20 @@ namespace ObveDex.Mobile.UIParts
     /// </summary>
     public class BaseButtonLap : BaseButton
     {
+        private ButtonOKType m_ButtonOKType;
+
+        /// <summary>
+        /// What the button says when it is a page's OK button (the page's ButtonOKType sets it);
+        /// a page may change it on the button itself.
+        /// </summary>
+        public ButtonOKType ButtonOKType
+        {
+            get { return m_ButtonOKType; }
+            set
+            {
+                m_ButtonOKType = value;
+                this.Text = BaseForm.GetButtonOKCaption(value);
+            }
+        }
     }
 }

@@ -13,7 +13,6 @@ namespace ObveDex.Mobile.UIParts
         /// </summary>
         public const int HardButtonPanelWidth = 0;
 
-        private ButtonOKType m_ButtonOKType;
         private ButtonCancelType m_ButtonCancelType;
 
         public BaseForm()
@@ -58,14 +57,13 @@ namespace ObveDex.Mobile.UIParts
         /// </summary>
         public string HelpContents { get; set; }
 
+        /// <summary>
+        /// What the OK button says; the same as the button's own ButtonOKType.
+        /// </summary>
         public ButtonOKType ButtonOKType
         {
-            get { return m_ButtonOKType; }
-            set
-            {
-                m_ButtonOKType = value;
-                this.ButtonOK.Text = GetButtonOKCaption(value);
-            }
+            get { return this.ButtonOK.ButtonOKType; }
+            set { this.ButtonOK.ButtonOKType = value; }
         }
 
         public ButtonCancelType ButtonCancelType
@@ -101,6 +99,8 @@ namespace ObveDex.Mobile.UIParts
                     return "End";
                 case ButtonOKType.Close:
                     return "Close";
+                case ButtonOKType.Create:
+                    return "Create";
                 default:
                     return "OK";
             }

@@ -186,6 +186,20 @@ namespace ObveDex.Mobile.UIParts
         }
 
         /// <summary>
+        /// Ends the page with OK: in a page manager the next page (in the order they were added)
+        /// follows, and after the last page the dialog ends with OK; a page shown on its own closes.
+        /// </summary>
+        public new void CloseOK()
+        {
+            if (this.PageManage == null)
+                base.CloseOK();
+            else if (this.Page + 1 < this.PageManage.Count)
+                this.MoveToThePage(this.PageManage[this.Page + 1]);
+            else
+                this.CloseAll(true);
+        }
+
+        /// <summary>
         /// Closes every page and ends the page manager's dialog: with OK when mode is true, else Cancel.
         /// </summary>
         public void CloseAll(bool mode)
@@ -263,16 +277,14 @@ namespace ObveDex.Mobile.UIParts
         }
 
         /// <summary>
-        /// In a page manager, OK with no handler goes to the next page, or ends the dialog with OK on the last.
+        /// OK with no handler ends the page with OK (CloseOK).
         /// </summary>
         protected override void OnButtonOKClick(EventArgs e)
         {
-            if (this.PageManage == null || this.HasButtonOKClick)
+            if (this.HasButtonOKClick)
                 base.OnButtonOKClick(e);
-            else if (this.Page + 1 < this.PageManage.Count)
-                this.MoveToThePage(this.PageManage[this.Page + 1]);
             else
-                this.CloseAll(true);
+                this.CloseOK();
         }
 
         /// <summary>

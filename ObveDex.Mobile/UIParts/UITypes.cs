@@ -39,6 +39,7 @@ namespace ObveDex.Mobile.UIParts
         OfRemote,
         End,
         Close,
+        Create,
     }
 
     /// <summary>

@@ -1350,10 +1350,10 @@ namespace ObveDex.Mobile.App {
             // the rounding the box uses.
             comboBox_Angle.SetRoundDecimalMax();
 
-            // Only HorizontalAngle is told apart here; every other AngleWay, present or future,
+            // Only HA is told apart here; every other AngleWay, present or future,
             // takes the default branch, reads StackdHA and allows -180 to 360.
             switch(m_Data.AngleWay) {
-                case AngleWay.HorizontalAngle:
+                case AngleWay.HA:
                     // A plain horizontal angle is kept in 0 to 360; when the stack is empty the
                     // box falls back to 0.
                     comboBox_Angle.ReadStack(Cogo.StackAngle, (Angle)0.0);
@@ -1385,7 +1385,7 @@ namespace ObveDex.Mobile.App {
         void SetBitmapAndMsg() {
 
             switch(m_Data.AngleWay) {
-                case AngleWay.HorizontalAngle:
+                case AngleWay.HA:
                     // ConvertColon adapts the resource text for use as a label, with a form for
                     // each angle mode.
                     label_Angle.Text = AppResources.ConvertColon(Properties.Resources.View_AngleHA);

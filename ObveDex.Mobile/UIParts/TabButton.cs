@@ -17,16 +17,23 @@ namespace ObveDex.Mobile.UIParts
         private readonly Panel m_Panel;
         private readonly List<TabButtonItem> m_Items = new List<TabButtonItem>();
         private int m_SelectedIndex = -1;
+        private Size m_Size;
 
         public TabButton(Panel panel)
         {
             m_Panel = panel;
-            this.Size = panel.ClientSize;
         }
 
         public Point Location { get; set; }
 
-        public Size Size { get; set; }
+        /// <summary>
+        /// The tabs' area on the panel; unless set, a 60-wide tab each, as high as the panel.
+        /// </summary>
+        public Size Size
+        {
+            get { return m_Size.IsEmpty ? new Size(DPITool.GetWidth(60) * m_Items.Count, m_Panel.ClientSize.Height) : m_Size; }
+            set { m_Size = value; }
+        }
 
         /// <summary>
         /// The pressed tab; setting it raises that tab's ButtonClick.

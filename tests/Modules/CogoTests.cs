@@ -1,0 +1,138 @@
+using System;
+using System.Linq;
+using ObveDex.Mobile;
+using ObveDex.Mobile.App;
+using ObveDex.Mobile.Common;
+using ObveDex.Mobile.UIParts;
+using Xunit;
+
+namespace ObveDex.Tests.Modules
+{
+    public class CogoTests : ModulePages
+    {
+        private CogoData Cogo(CogoType type, params double[] points)
+        {
+            CogoData data = new CogoData() { DataCenter = this.Data.AppInstanceData.DataCenter, CogoType = type, CogoWay1 = CogoWay.Coordinate, CogoWay2 = CogoWay.Coordinate };
+            SurveyCoordinate[] coords = new SurveyCoordinate[points.Length / 2];
+            for (int i = 0; i < coords.Length; i++)
+                coords[i] = new SurveyCoordinate(points[2 * i], points[2 * i + 1], Distance.DataEmpty);
+            if (coords.Length > 0) data.CoordP1 = coords[0];
+            if (coords.Length > 1) data.CoordP2 = coords[1];
+            if (coords.Length > 2) data.CoordP3 = coords[2];
+            if (coords.Length > 3) data.CoordP4 = coords[3];
+            return data;
+        }
+
+        private static double[] NE(SurveyCoordinate c)
+        {
+            return new[] { Math.Round(c.Coordinate.N, 6), Math.Round(c.Coordinate.E, 6) };
+        }
+
+        [Fact]
+        public void FourPointsAndTwoLinesCrossWhereTheDiagonalsDo()
+        {
+            foreach (CogoType type in new[] { CogoType.CrossPoint_4Point, CogoType.CrossPoint_LineLine })
+            {
+                CogoData data = this.Cogo(type, 0, 0, 10, 10, 0, 10, 10, 0);
+                data.CalcCrossPoint();
+                Assert.Equal(new[] { 5.0, 5.0 }, NE(data.CoordPT1));
+            }
+        }
+
+        [Fact]
+        public void TheFourPointIntersectionRunsFromTheCogoMenuAndRecordsItsPoint()
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "points.csv"), "A,1000,1000,\nB,1000,1030,\nC,1030,1000,\nD,1030,1030,\n");
+            this.Data = Program.CreateAppMainData(System.IO.Path.Combine(this.Folder, "JOB"));
+            AppMenuItem fourPoints = this.Data.RootModule[2][0].AppMenu[0].ChildMenu[0];
+            Func<string, Action[]> choose = name => new Action[]
+            {
+                () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); },
+            };
+            string[] rows = null;
+            Dialogs.Run(() => fourPoints.ExecFunc(this.Data.AppInstanceData), new Action[]
+                {
+                    () => Control<System.Windows.Forms.Button>("DefinitionLineLineForm", "button_List1").PerformClick(),
+                    choose("A")[0],
+                    () => Control<System.Windows.Forms.Button>("DefinitionLineLineForm", "button_List2").PerformClick(),
+                    choose("D")[0],
+                    () => Control<System.Windows.Forms.Button>("DefinitionLineLineForm", "button_List3").PerformClick(),
+                    choose("B")[0],
+                    () => Control<System.Windows.Forms.Button>("DefinitionLineLineForm", "button_List4").PerformClick(),
+                    choose("C")[0],
+                    () => OK("DefinitionLineLineForm"),
+                    () => rows = Rows(Control<System.Windows.Forms.ListView>("CogoResultsForm", "listView")),
+                    () => OK("CogoResultsForm"),
+                    () => { Control<System.Windows.Forms.TextBox>("RecordSuperClass", "textBox_Name").Text = "X1"; OK("RecordSuperClass"); },
+                    () => ((BaseFormNextPrev)Page("DefinitionLineLineForm")).CloseAll(false),
+                });
+
+            Assert.Equal(new[] { "N=1015.000 m", "E=1015.000 m" }, rows);
+            Assert.Equal(new[] { 1015.0, 1015.0 }, NE(new DataCenter(System.IO.Path.Combine(this.Folder, "JOB")).FindPoint("X1")));
+        }
+
+        [Fact]
+        public void ALineCutsACircleAndTwoCirclesCutEachOther()
+        {
+            CogoData line = this.Cogo(CogoType.CrossPoint_LineCircle, 0, -20, 0, 20);
+            line.CoordC1 = new SurveyCoordinate(0, 0, 0);
+            line.Radius1 = 5;
+            line.CalcCrossPoint();
+            Assert.Equal(new[] { -5.0, 5.0 }, new[] { NE(line.CoordPT1)[1], NE(line.CoordPT2)[1] }.OrderBy(x => x));
+
+            CogoData circles = this.Cogo(CogoType.CrossPoint_CircleCircle);
+            circles.CoordC1 = new SurveyCoordinate(0, 0, 0);
+            circles.CoordC2 = new SurveyCoordinate(0, 8, 0);
+            circles.Radius1 = 5;
+            circles.Radius2 = 5;
+            circles.CalcCrossPoint();
+            Assert.Equal(new[] { -3.0, 3.0 }, new[] { NE(circles.CoordPT1)[0], NE(circles.CoordPT2)[0] }.OrderBy(x => x));
+            Assert.Equal(4.0, NE(circles.CoordPT1)[1]);
+        }
+
+        [Fact]
+        public void APerpendicularFromAPointMeetsTheLineAtItsFoot()
+        {
+            CogoData data = this.Cogo(CogoType.CrossPoint_Line_Perpendicurars, 0, 0, 0, 10, 5, 3);
+            data.CalcCrossPoint();
+            Assert.Equal(new[] { 0.0, 3.0 }, NE(data.CoordPT1));
+        }
+
+        [Fact]
+        public void ParallelLinesHaveNoCrossing()
+        {
+            CogoData data = this.Cogo(CogoType.CrossPoint_4Point, 0, 0, 0, 10, 5, 0, 5, 10);
+            Assert.ThrowsAny<BasicCalc2DException>(() => data.CalcCrossPoint());
+            Assert.False(data.CoordPT1.IsExist2D());
+        }
+
+        [Fact]
+        public void AnOffsetPointLiesAlongAndBesideTheLine()
+        {
+            CogoData data = this.Cogo(CogoType.Offset, 0, 0, 10, 0);
+            data.OffsetLength = 4;
+            data.OffsetWidth = 2;
+            data.CalcOffset();
+            Assert.Equal(new[] { 4.0, 2.0 }, NE(data.CoordPT1));
+        }
+
+        [Fact]
+        public void CoordinatesGiveAngleAndDistanceAndBack()
+        {
+            CogoData toAngle = this.Cogo(CogoType.AngleDistance_Angle, 0, 0, 10, 10);
+            toAngle.AngleWay = AngleWay.HA;
+            toAngle.CalcAngle();
+            Assert.Equal(Math.Sqrt(200), (double)toAngle.AngleDistResult_Ha.rHd, 6);
+            Assert.Equal(45.0, toAngle.AngleDistResult_Ha.rHa * 180 / Math.PI, 6);
+
+            CogoData toCoord = this.Cogo(CogoType.AngleDistance_Coord);
+            toCoord.CoordP1 = new SurveyCoordinate(0, 0, 0);
+            toCoord.AngleWay = AngleWay.HA;
+            toCoord.OffsetAngle = Math.PI / 2;
+            toCoord.OffsetLength = 10;
+            toCoord.OffsetHeight = 1;
+            toCoord.CalcOffset();
+            Assert.Equal(new[] { 0.0, 10.0, 1.0 }, new[] { Math.Round(toCoord.CoordPT1.Coordinate.N, 6), Math.Round(toCoord.CoordPT1.Coordinate.E, 6), Math.Round(toCoord.CoordPT1.Coordinate.Z, 6) });
+        }
+    }
+}

@@ -20,12 +20,27 @@ namespace ObveDex.Tests
             HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Exception failure = null;
             int done = 0;
+            List<Timer> timers = new List<Timer>();
             Action<int> schedule = null;
             schedule = i =>
             {
+                Timer timer = new Timer() { Interval = i < steps.Length ? 150 : 5000 };
+                timers.Add(timer);
                 if (i >= steps.Length)
+                {
+                    // A dialog still open well after the last step fails the test instead of hanging it.
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Dispose();
+                        List<Form> open = Application.OpenForms.Cast<Form>().Where(x => !before.Contains(x)).Reverse().ToList();
+                        if (open.Count > 0 && failure == null)
+                            failure = new InvalidOperationException("still open after the last step: " + string.Join(", ", open.Select(x => x.GetType().Name + " " + x.Text)));
+                        foreach (Form form in open)
+                            form.Close();
+                    };
+                    timer.Start();
                     return;
-                Timer timer = new Timer() { Interval = 150 };
+                }
                 timer.Tick += (sender, e) =>
                 {
                     timer.Dispose();
@@ -49,6 +64,15 @@ namespace ObveDex.Tests
             };
             schedule(0);
             action();
+            foreach (Timer timer in timers)
+                timer.Dispose();
+            // Messages that close themselves (a recorded point's) are let close before the next test.
+            DateTime until = DateTime.Now.AddSeconds(5);
+            while (Application.OpenForms.Cast<Form>().Any(x => !before.Contains(x) && x.Visible) && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
             if (failure != null)
                 throw new InvalidOperationException("a step failed", failure);
             if (done < steps.Length)

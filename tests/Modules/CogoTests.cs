@@ -72,6 +72,30 @@ namespace ObveDex.Tests.Modules
         }
 
         [Fact]
+        public void ARoadWidthStakePointIsGivenByItsStationAndWidth()
+        {
+            // Behind the licence check: the entry that callers use, on a job with a centre line 100 m north.
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "road.xml"),
+                "<LandXML><Alignments><Alignment name=\"R1\" staStart=\"0\"><CoordGeom><Line><Start>1000 2000</Start><End>1100 2000</End></Line></CoordGeom></Alignment></Alignments></LandXML>");
+            SurveyCoordinate coord = null;
+            bool done = false;
+            Dialogs.Run(() => done = ObveDex.Mobile.App.Cogo.CalcRoadOffset(this.Data.AppInstanceData, ref coord),
+                () =>
+                {
+                    Control<ComboBoxString>("InputRoadOffsetCoordinateForm", "comboBox_Center").Text = "0+050.000";
+                    Control<ComboBoxDistance>("InputRoadOffsetCoordinateForm", "comboBox_Width").Text = "5";
+                    Control<ComboBoxDistance>("InputRoadOffsetCoordinateForm", "comboBox_Height").Text = "10";
+                },
+                () => OK("InputRoadOffsetCoordinateForm"));
+
+            Assert.True(done);
+            // The page starts with the width to the left of the direction of travel (north): west.
+            Assert.Equal(new[] { 1050.0, 1995.0 }, NE(coord));
+            Assert.Equal(10.0, (double)coord.Coordinate.Z, 6);
+            Assert.NotNull(new DataCenter(System.IO.Path.Combine(this.Folder, "JOB")).FindPoint(coord.PointName));
+        }
+
+        [Fact]
         public void ALineCutsACircleAndTwoCirclesCutEachOther()
         {
             CogoData line = this.Cogo(CogoType.CrossPoint_LineCircle, 0, -20, 0, 20);

@@ -29,6 +29,20 @@ namespace ObveDex.Tests.Modules
             Assert.Equal(new[] { "rSD=141.421 m", "rVD=0.000 m", "rHD=141.421 m", "rHA=135°00'00\"" }, rows.Take(4));
         }
 
+        /// <summary>
+        /// The value once it is the one expected, or after three seconds of the instrument's angle readings.
+        /// </summary>
+        private static string WaitFor(System.Func<string> value, string expected)
+        {
+            System.DateTime until = System.DateTime.Now.AddSeconds(3);
+            while (value() != expected && System.DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return value();
+        }
+
         [Fact]
         public void RemHeightFollowsTheVerticalAngleToTheTarget()
         {
@@ -40,9 +54,7 @@ namespace ObveDex.Tests.Modules
                 () => OK("RemoteHeightForm"),
                 () => Measure("RemoteHeightMeasureForm"),
                 () => OK("RemoteHeightMeasureForm"),
-                () => { },
-                () => { },
-                () => height = Control<TextBox>("RemoteHeightForm", "textBox_Height").Text,
+                () => height = WaitFor(() => Control<TextBox>("RemoteHeightForm", "textBox_Height").Text, "50.000"),
                 () => ((BaseFormNextPrev)Page("RemoteHeightForm")).CloseAll(false));
 
             Assert.Equal("50.000", height);

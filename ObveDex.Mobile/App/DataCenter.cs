@@ -199,6 +199,16 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
+        /// The highest station id that the job's raw data hold; 0 when they hold none.
+        /// </summary>
+        public int MaxRawStationID()
+        {
+            string path = this.GetPath(RawFile);
+            return !File.Exists(path) ? 0 : File.ReadAllLines(path).Where(x => x.Trim().Length > 0)
+                .Select(x => int.Parse(x.Split(',')[0], CultureInfo.InvariantCulture)).DefaultIfEmpty(0).Max();
+        }
+
+        /// <summary>
         /// Adds an observation from the current station to the job's raw data.
         /// </summary>
         public void AddRawData(TSRawData rawData)

@@ -15,7 +15,8 @@ namespace ObveDex.Mobile.StationSetup
     /// <summary>
     /// Sets the station up: the instrument on a job point with its height, and a backsight job point
     /// with the horizontal angle read on it. The backsight angle is then the azimuth to the backsight
-    /// point less that reading.
+    /// point less that reading. Each set-up takes a station id that neither the station nor the
+    /// job's raw data have used.
     /// </summary>
     public class StationSetupForm : BaseFormNextPrev
     {
@@ -76,7 +77,7 @@ namespace ObveDex.Mobile.StationSetup
             station.SetInstrumentHeight(height);
             station.SetBackSightAngle(((Angle)(azimuth - reading * Math.PI / 180.0)).Normalization());
             station.SetSetupDone(true);
-            station.StationID++;
+            station.StationID = Math.Max(station.StationID, m_DataCenter.MaxRawStationID()) + 1;
             m_DataCenter.SaveStation();
             this.CloseOK();
         }

@@ -14,7 +14,8 @@ namespace ObveDex.Mobile.App
     /// measures the distance (AverageCount times, averaged) with the point name and target height
     /// the page shows; each observation is told by MeasureDataRecv, the result is kept in
     /// TSRawData and told by MeasureCompleted. A handler that answers false leaves the rest to
-    /// the page, which enables OK. The view shows pages of four rows (button_View turns them):
+    /// the page, which enables OK: OK is off on each visit of the page, and after Clear, until a
+    /// measurement has been taken. The view shows pages of four rows (button_View turns them):
     /// angles and slope distance, horizontal and vertical distance, the target's coordinate
     /// through Station, then the pages the page adds in ListData. The angles shown follow the
     /// instrument while the page is active.
@@ -230,7 +231,7 @@ namespace ObveDex.Mobile.App
         public MeasureDataTool.MeasurePageIndexType MeasurePageIndex
         {
             get { return (MeasureDataTool.MeasurePageIndexType)m_PageIndex; }
-            set { m_PageIndex = (int)value; this.SetViewItem(); }
+            set { m_PageIndex = (int)value; this.UserAddPageDataToListDspData(); this.SetViewItem(); }
         }
 
         /// <summary>
@@ -250,11 +251,12 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
-        /// Forgets the last measurement and empties the view.
+        /// Forgets the last measurement, empties the view and turns OK off.
         /// </summary>
         public void Clear()
         {
             m_TSRawData.Empty();
+            this.ViewControl.ControlOK.Enabled = false;
             m_PageAngle.ClearMsrData();
             m_PageDistance.ClearMsrData();
             m_PageCoordinate.ClearMsrData();
@@ -400,6 +402,7 @@ namespace ObveDex.Mobile.App
         protected override void OnPageLoad()
         {
             base.OnPageLoad();
+            this.ViewControl.ControlOK.Enabled = false;
             this.comboBox_HT.ReadStack_Height(this.TargetSetData.TargetHeight.HasValue ? this.TargetSetData.TargetHeight : (Distance)0.0);
             this.SetViewItem();
         }

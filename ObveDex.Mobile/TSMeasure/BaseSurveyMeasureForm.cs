@@ -27,7 +27,8 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
-        /// The name proposed for the next point; the page shows it when it loads.
+        /// The name proposed for the next point; the page shows it when it loads. Until one is
+        /// proposed, it is the name the page shows when it first loads.
         /// </summary>
         public string DefaultPointName
         {
@@ -59,6 +60,8 @@ namespace ObveDex.Mobile.App
             base.OnPageLoad();
             if (m_DefaultPointName.Length > 0)
                 this.comboBox_Name.Text = m_DefaultPointName;
+            else
+                m_DefaultPointName = this.comboBox_Name.Text;
         }
     }
 }

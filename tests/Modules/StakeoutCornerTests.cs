@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using ObveDex.Mobile;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common.Calculation;
+using ObveDex.Mobile.UIParts;
 using Xunit;
 
 namespace ObveDex.Tests.Modules
@@ -26,6 +29,27 @@ namespace ObveDex.Tests.Modules
         private static double[] Points(CornerCutData data)
         {
             return data.StakeoutInfoList.SelectMany(x => new[] { Math.Round(x.StakeoutCoordinate.Coordinate.N, 3), Math.Round(x.StakeoutCoordinate.Coordinate.E, 3) }).ToArray();
+        }
+
+        [Fact]
+        public void AStationSetUpForMeasuredPointsTakesAnIdThatTheJobsRawDataHaveNotUsed()
+        {
+            // An earlier session recorded from station 1; the job's station is again one never set up.
+            string job = Path.Combine(this.Folder, "JOB");
+            File.WriteAllText(Path.Combine(job, "points.csv"), "ST,1000,2000,50\nBS,1100,2000,50\n");
+            File.WriteAllText(Path.Combine(job, "raw.csv"), "1,P1,0,90,30,0\n");
+            this.Data = Program.CreateAppMainData(job);
+            this.Observations("0 90 30");
+            AppMenuItem cornerCut = this.Data.RootModule[1][0].AppMenu[0];
+            Dialogs.Run(() => cornerCut.ExecFunc(this.Data.AppInstanceData),
+                () => OK("CornerCutParamSetForm"),
+                () => { Control<RadioButton>("CornerCutInitialSettingForm", "radioButton_SV").Checked = true; OK("CornerCutInitialSettingForm"); },
+                () => Control<Button>("CornerCutFromSVForm", "button_P1").PerformClick(),
+                () => Measure("MeasureForm"),
+                () => { Control<ComboBox>("StationSetupForm", "comboBox_Instrument").Text = "BS"; Control<ComboBox>("StationSetupForm", "comboBox_BackSight").Text = "ST"; OK("StationSetupForm"); },
+                () => ((BaseFormNextPrev)Page("MeasureForm")).CloseAll(false));
+
+            Assert.EndsWith(",1,2", File.ReadAllText(Path.Combine(job, "station.txt")).Trim());
         }
 
         [Fact]

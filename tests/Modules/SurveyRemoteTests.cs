@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ObveDex.Mobile.App;
@@ -12,21 +14,25 @@ namespace ObveDex.Tests.Modules
         public void RdmBetweenTwoObservationsGivesTheirDistancesAndAngle()
         {
             // From a station that is not set up: P1 100 m north, P2 100 m east, both level.
+            // On each visit of the measuring page OK is off until a measurement has been taken.
             this.Observations("0 90 100", "90 90 100");
             AppMenuItem rdm = this.Data.RootModule[0][0].AppMenu[0].ChildMenu[0];
             string[] rows = null;
+            List<bool> okBeforeMeasuring = new List<bool>();
+            Action measure = () => { okBeforeMeasuring.Add(Page("RemoteMeasureForm").ButtonOK.Enabled); Measure("RemoteMeasureForm"); };
             Dialogs.Run(() => rdm.ExecFunc(this.Data.AppInstanceData),
                 () => OK("RemoteWayForm"),
                 () => OK("RemoteResultsForm"),
-                () => Measure("RemoteMeasureForm"),
+                measure,
                 () => OK("RemoteMeasureForm"),
                 () => OK("RemoteResultsForm"),
-                () => Measure("RemoteMeasureForm"),
+                measure,
                 () => OK("RemoteMeasureForm"),
                 () => rows = Rows(Control<ListView>("RemoteResultsForm", "listView")),
                 () => ((BaseFormNextPrev)Page("RemoteResultsForm")).CloseAll(false));
 
             Assert.Equal(new[] { "rSD=141.421 m", "rVD=0.000 m", "rHD=141.421 m", "rHA=135°00'00\"" }, rows.Take(4));
+            Assert.Equal(new[] { false, false }, okBeforeMeasuring);
         }
 
         /// <summary>

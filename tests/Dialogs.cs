@@ -11,6 +11,9 @@ namespace ObveDex.Tests
     /// </summary>
     internal static class Dialogs
     {
+        /// <summary>True while WaitUntil lets the forms work: the steps of Run wait meanwhile.</summary>
+        private static bool s_Waiting;
+
         /// <summary>
         /// Runs the action (which opens a modal dialog) and then the steps, one a tick. Each step has
         /// a timer of its own, as a step that opens a dialog does not return until the dialog closes.
@@ -31,6 +34,8 @@ namespace ObveDex.Tests
                     // A dialog still open well after the last step fails the test instead of hanging it.
                     timer.Tick += (sender, e) =>
                     {
+                        if (s_Waiting)
+                            return;
                         timer.Dispose();
                         List<Form> open = Application.OpenForms.Cast<Form>().Where(x => !before.Contains(x)).Reverse().ToList();
                         if (open.Count > 0 && failure == null)
@@ -43,6 +48,8 @@ namespace ObveDex.Tests
                 }
                 timer.Tick += (sender, e) =>
                 {
+                    if (s_Waiting)
+                        return;
                     timer.Dispose();
                     if (failure != null)
                         return;
@@ -77,6 +84,29 @@ namespace ObveDex.Tests
                 throw new InvalidOperationException("a step failed", failure);
             if (done < steps.Length)
                 throw new InvalidOperationException((steps.Length - done) + " steps did not run");
+        }
+
+        /// <summary>
+        /// Lets the forms work until the condition holds, for five seconds at most; a step that
+        /// waits so keeps the next step from running before it has done.
+        /// </summary>
+        public static void WaitUntil(Func<bool> condition)
+        {
+            bool outer = s_Waiting;
+            s_Waiting = true;
+            try
+            {
+                DateTime until = DateTime.Now.AddSeconds(5);
+                while (!condition() && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+            }
+            finally
+            {
+                s_Waiting = outer;
+            }
         }
 
         /// <summary>

@@ -42,11 +42,14 @@ namespace ObveDex.Tests.Modules
         }
 
         /// <summary>
-        /// The open page of that class.
+        /// The open page of that class; as a page may show a while after the step before it (on a
+        /// loaded machine), it is waited for.
         /// </summary>
         protected static BaseForm Page(string typeName)
         {
-            return (BaseForm)Application.OpenForms.Cast<Form>().Last(x => x.GetType().Name == typeName && x.Visible);
+            Func<Form> page = () => Application.OpenForms.Cast<Form>().LastOrDefault(x => x.GetType().Name == typeName && x.Visible);
+            Dialogs.WaitUntil(() => page() != null);
+            return (BaseForm)page() ?? throw new InvalidOperationException("no open page " + typeName);
         }
 
         protected static T Control<T>(string typeName, string name) where T : Control

@@ -35,20 +35,6 @@ namespace ObveDex.Tests.Modules
             Assert.Equal(new[] { false, false }, okBeforeMeasuring);
         }
 
-        /// <summary>
-        /// The value once it is the one expected, or after three seconds of the instrument's angle readings.
-        /// </summary>
-        private static string WaitFor(System.Func<string> value, string expected)
-        {
-            System.DateTime until = System.DateTime.Now.AddSeconds(3);
-            while (value() != expected && System.DateTime.Now < until)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            return value();
-        }
-
         [Fact]
         public void RemHeightFollowsTheVerticalAngleToTheTarget()
         {
@@ -60,7 +46,7 @@ namespace ObveDex.Tests.Modules
                 () => OK("RemoteHeightForm"),
                 () => Measure("RemoteHeightMeasureForm"),
                 () => OK("RemoteHeightMeasureForm"),
-                () => height = WaitFor(() => Control<TextBox>("RemoteHeightForm", "textBox_Height").Text, "50.000"),
+                () => Dialogs.WaitUntil(() => (height = Control<TextBox>("RemoteHeightForm", "textBox_Height").Text) == "50.000"),
                 () => ((BaseFormNextPrev)Page("RemoteHeightForm")).CloseAll(false));
 
             Assert.Equal("50.000", height);

@@ -563,11 +563,11 @@ namespace ObveDex.Mobile.App
         {
             // Each measure page is created once and reused on later visits. Its handlers are
             // attached only at creation, so they are never subscribed twice. The page writes into
-            // the same m_tsRawDataPn instance this form reads, so a new measurement shows up here
-            // on return.
+            // m_Data.TSRawDataPn, which OnActivated copies into this form's m_tsRawDataPn, so a
+            // new measurement shows up here on return.
             if (m_MeasureFormP1 == null)
             {
-                m_MeasureFormP1 = new MeasureForm(m_Data.DataCenter,m_tsRawDataP1);
+                m_MeasureFormP1 = new MeasureForm(m_Data.DataCenter,m_Data.TSRawDataP1);
                 m_MeasureFormP1.DataHAReset += new MeasureForm.DataHAResetDelegate(m_Data.DataHAReset);
                 m_MeasureFormP1.CheckStationSetupDone += new MeasureForm.CheckStationSetupDoneDelegate(m_Data.CheckStationSetupDone);
                 m_MeasureFormP1.CheckTSRawData += m_Data.CheckTSRawData;
@@ -589,7 +589,7 @@ namespace ObveDex.Mobile.App
         {
             if (m_MeasureFormP2 == null)
             {
-                m_MeasureFormP2 = new MeasureForm(m_Data.DataCenter,m_tsRawDataP2);
+                m_MeasureFormP2 = new MeasureForm(m_Data.DataCenter,m_Data.TSRawDataP2);
                 m_MeasureFormP2.DataHAReset += new MeasureForm.DataHAResetDelegate(m_Data.DataHAReset);
                 m_MeasureFormP2.CheckStationSetupDone += new MeasureForm.CheckStationSetupDoneDelegate(m_Data.CheckStationSetupDone);
                 m_MeasureFormP2.CheckTSRawData += m_Data.CheckTSRawData;
@@ -608,7 +608,7 @@ namespace ObveDex.Mobile.App
         {
             if (m_MeasureFormP3 == null)
             {
-                m_MeasureFormP3 = new MeasureForm(m_Data.DataCenter,m_tsRawDataP3);
+                m_MeasureFormP3 = new MeasureForm(m_Data.DataCenter,m_Data.TSRawDataP3);
                 m_MeasureFormP3.DataHAReset += new MeasureForm.DataHAResetDelegate(m_Data.DataHAReset);
                 m_MeasureFormP3.CheckStationSetupDone += new MeasureForm.CheckStationSetupDoneDelegate(m_Data.CheckStationSetupDone);
                 m_MeasureFormP3.CheckTSRawData += m_Data.CheckTSRawData;
@@ -627,7 +627,7 @@ namespace ObveDex.Mobile.App
         {
             if (m_MeasureFormP4 == null)
             {
-                m_MeasureFormP4 = new MeasureForm(m_Data.DataCenter,m_tsRawDataP4);
+                m_MeasureFormP4 = new MeasureForm(m_Data.DataCenter,m_Data.TSRawDataP4);
                 m_MeasureFormP4.DataHAReset += new MeasureForm.DataHAResetDelegate(m_Data.DataHAReset);
                 m_MeasureFormP4.CheckStationSetupDone += new MeasureForm.CheckStationSetupDoneDelegate(m_Data.CheckStationSetupDone);
                 m_MeasureFormP4.CheckTSRawData += m_Data.CheckTSRawData;

@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using ObveDex.Mobile;
 using ObveDex.Mobile.App;
 using ObveDex.Mobile.Common.Calculation;
+using ObveDex.Mobile.UIParts;
 using Xunit;
 
 namespace ObveDex.Tests.Modules
@@ -26,6 +29,33 @@ namespace ObveDex.Tests.Modules
         private static double[] Points(CornerCutData data)
         {
             return data.StakeoutInfoList.SelectMany(x => new[] { Math.Round(x.StakeoutCoordinate.Coordinate.N, 3), Math.Round(x.StakeoutCoordinate.Coordinate.E, 3) }).ToArray();
+        }
+
+        [Fact]
+        public void APointMeasuredAgainIsTakenFromItsNewObservation()
+        {
+            File.WriteAllText(Path.Combine(this.Folder, "JOB", "points.csv"), "BM1,1000,2000,50\nBM2,1100,2000,50\n");
+            File.WriteAllText(Path.Combine(this.Folder, "JOB", "station.txt"), "BM1,1000,2000,50,1.5,0,1,1\n");
+            this.Data = Program.CreateAppMainData(Path.Combine(this.Folder, "JOB"));
+            // From BM1, backsight due north: P1 at (1000, 2050); P2 first at (1030, 2030) by mistake,
+            // then on the corner (1050, 2050); P3 at (1050, 2000).
+            this.Observations("90 90 50", "45 90 42.4264", "45 90 70.7107", "0 90 50");
+            AppMenuItem corner = this.Data.RootModule[1][0].AppMenu[0];
+            string[] rows = null;
+            Action<string> measure = button => Control<Button>("CornerCutFromSVForm", button).PerformClick();
+            Dialogs.Run(() => corner.ExecFunc(this.Data.AppInstanceData),
+                () => { Control<ComboBox>("CornerCutParamSetForm", "cmbBox_LineParam1").Text = "2"; OK("CornerCutParamSetForm"); },
+                () => { Control<RadioButton>("CornerCutInitialSettingForm", "radioButton_SV").Checked = true; OK("CornerCutInitialSettingForm"); },
+                () => measure("button_P1"), () => Measure("MeasureForm"), () => OK("MeasureForm"),
+                () => measure("button_P2"), () => Measure("MeasureForm"), () => OK("MeasureForm"),
+                () => measure("button_P2"), () => Measure("MeasureForm"), () => OK("MeasureForm"),
+                () => measure("button_P3"), () => Measure("MeasureForm"), () => OK("MeasureForm"),
+                () => OK("CornerCutFromSVForm"),
+                () => rows = Rows(Control<ListView>("CornerCutResultForm", "listView_Result")),
+                () => ((BaseFormNextPrev)Page("CornerCutResultForm")).CloseAll(false));
+
+            // Point1 lies on the side from the corner to P1, the half diagonal (1.414 m) from it.
+            Assert.Equal(new[] { "N=1048.586 m", "E=2050.000 m" }, rows.Skip(2));
         }
 
         [Fact]

@@ -1223,7 +1223,6 @@ namespace ObveDex.Mobile.App
 			m_CadDraw.DeleteLayer(SurveySlope.LayerName);
 			m_CadDraw.DeleteLayer(SurveySlope.LayerNameSv);
 
-			this.roadCadControl.VisibleCoorinateLayer = false;
 			this.roadCadControl.VisibleCenterLine = false;
 			this.roadCadControl.VisibleCoordinateMid = false;
 			this.roadCadControl.VisibleCoordinateIP = false;

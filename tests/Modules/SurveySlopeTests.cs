@@ -81,6 +81,29 @@ namespace ObveDex.Tests.Modules
         }
 
         [Fact]
+        public void TheMapShowsTheJobsPointsAndTheStationAgainWhenItIsOpenedAgain()
+        {
+            File.WriteAllText(Path.Combine(this.Folder, "JOB", "points.csv"), "BM1,1000,2000,50\nBM2,1100,2000,50\n");
+            File.WriteAllText(Path.Combine(this.Folder, "JOB", "station.txt"), "BM1,1000,2000,50,1.5,0,1,1\n");
+            this.Data = Program.CreateAppMainData(Path.Combine(this.Folder, "JOB"));
+            AppMenuItem slope = this.Data.RootModule[0][1].AppMenu[0];
+            var hits = new System.Collections.Generic.List<string>();
+            Dialogs.Run(() => slope.ExecFunc(this.Data.AppInstanceData),
+                () => OK("SlopeWayForm"),
+                () => Page("SlopeMapForm").ButtonCancel.PerformClick(),
+                () => OK("SlopeWayForm"),
+                () =>
+                {
+                    Control<CadControl>("SlopeMapForm", "roadCadControl").SelectEntity += (sender, e) => hits.AddRange(e.EntityList.OfType<CadPointEntity>().Select(x => x.Name));
+                    this.Select("BM1", "BM2");
+                },
+                () => ((BaseFormNextPrev)Page("SlopeWayForm")).CloseAll(false));
+
+            // The job's BM1 with the station on it, and BM2.
+            Assert.Equal(new[] { "BM1", "BM1", "BM2" }, hits.OrderBy(x => x));
+        }
+
+        [Fact]
         public void TheInstrumentOfAStationNeverSetUpIsTheOriginWithNoHeightOrBacksight()
         {
             SlopeData data = new SlopeData() { DataCenter = this.Data.AppInstanceData.DataCenter, StationSetup = this.Data.AppInstanceData.StationSetup };

@@ -29,10 +29,14 @@ namespace ObveDex.Mobile.UIParts
             container.Add(this);
         }
 
+        /// <summary>
+        /// The style; a value box (not a ComboBoxString) given DropDownList stays editable, so that
+        /// the values set and typed show.
+        /// </summary>
         public ComboBoxStyle DropDownStyleEx
         {
             get { return this.DropDownStyle; }
-            set { this.DropDownStyle = value; }
+            set { this.DropDownStyle = value == ComboBoxStyle.DropDownList && !(this is ComboBoxString) ? ComboBoxStyle.DropDown : value; }
         }
 
         /// <summary>

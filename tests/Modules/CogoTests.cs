@@ -72,6 +72,48 @@ namespace ObveDex.Tests.Modules
         }
 
         [Fact]
+        public void AnOffsetTypedOnTheLineOffsetPageMovesTheLineLineIntersection()
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "points.csv"), "A,1000,1000,\nE,1010,1010,\n");
+            this.Data = Program.CreateAppMainData(System.IO.Path.Combine(this.Folder, "JOB"));
+            AppMenuItem twoLines = this.Data.RootModule[2][0].AppMenu[0].ChildMenu[1];
+            // No offset distance typed before: the box's history is empty.
+            RegistryMgr.SetValue(ObveDex.Mobile.App.Cogo.StackLDistLineOffset, "Stack", string.Empty);
+            // Each line by a job point and an angle: north from A, and east from E.
+            Func<string, string, Action[]> line = (name, angle) => new Action[]
+            {
+                () =>
+                {
+                    Control<System.Windows.Forms.RadioButton>("DefinitionLineForm", "radioButton_Angle").Checked = true;
+                    Control<ComboBoxAngle>("DefinitionLineForm", "comboBox_P2Angle").Text = angle;
+                    Control<System.Windows.Forms.Button>("DefinitionLineForm", "button_List1").PerformClick();
+                },
+                () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); },
+            };
+            string[] rows = null;
+            int warnings = -1;
+            Dialogs.Run(() => twoLines.ExecFunc(this.Data.AppInstanceData), line("A", "0").Concat(new Action[]
+                {
+                    () => Control<System.Windows.Forms.Button>("DefinitionLineForm", "button_Fourth").PerformClick(),
+                    () =>
+                    {
+                        Control<ComboBoxDistance>("OffsetIntersectionForm", "comboBox_Length").Text = "5";
+                        warnings = Dialogs.Dismiss(() => OK("OffsetIntersectionForm"));
+                    },
+                    () => OK("DefinitionLineForm"),
+                }).Concat(line("E", "90")).Concat(new Action[]
+                {
+                    () => OK("DefinitionLineForm"),
+                    () => rows = Rows(Control<System.Windows.Forms.ListView>("CogoResultsForm", "listView")),
+                    () => ((BaseFormNextPrev)Page("CogoResultsForm")).CloseAll(false),
+                }).ToArray());
+
+            // Without the offset the lines cross at E 1000.
+            Assert.Equal(0, warnings);
+            Assert.Equal(new[] { "N=1010.000 m", "E=1005.000 m" }, rows);
+        }
+
+        [Fact]
         public void ARoadWidthStakePointIsGivenByItsStationAndWidth()
         {
             // Behind the licence check: the entry that callers use, on a job with a centre line 100 m north.

@@ -226,7 +226,7 @@ namespace ObveDex.Mobile.UIParts
 
         /// <summary>
         /// Called each time the page becomes the active window; in a page manager, each time the
-        /// page is shown, or shows again when the page over it closes.
+        /// page is shown, or shows again when the page or dialog over it closes.
         /// </summary>
         protected virtual void OnActivated()
         {
@@ -318,6 +318,15 @@ namespace ObveDex.Mobile.UIParts
         {
             base.OnVisibleChanged(e);
             if (this.Visible && this.PageManage != null)
+                this.BeginInvoke(new MethodInvoker(this.OnActivated));
+        }
+
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            // Mono disables the open forms while a dialog shows and enables them as it closes: the
+            // top page of its page manager (a page over it is still there then) had opened it.
+            if (this.Enabled && this.PageManage != null && this.PageManage.IsTop(this))
                 this.BeginInvoke(new MethodInvoker(this.OnActivated));
         }
 

@@ -59,6 +59,11 @@ namespace ObveDex.Mobile.UIParts
             return true;
         }
 
+        internal bool IsTop(BaseFormNextPrev page)
+        {
+            return m_Shown.Count > 0 && m_Shown[m_Shown.Count - 1] == page;
+        }
+
         internal void MoveTo(BaseFormNextPrev page, bool reload)
         {
             if (m_Shown.Contains(page))

@@ -114,6 +114,29 @@ namespace ObveDex.Tests.Modules
         }
 
         [Fact]
+        public void FourPointsChosenFromTheListOnTheAreaPageGiveItsAreaAndPerimeter()
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "points.csv"), "A,1000,1000,\nB,1000,1030,\nC,1030,1000,\nD,1030,1030,\n");
+            this.Data = Program.CreateAppMainData(System.IO.Path.Combine(this.Folder, "JOB"));
+            AppMenuItem area = this.Data.RootModule[2][0].AppMenu[2];
+            string message = null;
+            Dialogs.Run(() => area.ExecFunc(this.Data.AppInstanceData), new[] { "A", "B", "D", "C" }.SelectMany(name => new Action[]
+                {
+                    () => Control<System.Windows.Forms.Button>("AreaForm", "button_Second").PerformClick(),
+                    () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); },
+                }).Concat(new Action[]
+                {
+                    () => OK("AreaForm"),
+                    () => message = Control<System.Windows.Forms.TextBox>("AreaForm", "textBox_Mes").Text,
+                    () => ((BaseFormNextPrev)Page("AreaForm")).CloseAll(false),
+                }).ToArray());
+
+            // The 30 m square, as when the same points are tapped on the map.
+            Assert.Contains("900.000", message);
+            Assert.Contains("120.000 m", message);
+        }
+
+        [Fact]
         public void ARoadWidthStakePointIsGivenByItsStationAndWidth()
         {
             // Behind the licence check: the entry that callers use, on a job with a centre line 100 m north.

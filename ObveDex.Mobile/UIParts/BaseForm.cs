@@ -14,13 +14,14 @@ namespace ObveDex.Mobile.UIParts
         public const int HardButtonPanelWidth = 0;
 
         private ButtonCancelType m_ButtonCancelType;
+        private bool m_Cancel;
 
         public BaseForm()
         {
             this.ButtonOK = new BaseButtonLap() { Name = "ButtonOK", Size = new Size(76, 24) };
-            this.ButtonCancel = new BaseButtonLap() { Name = "ButtonCancel", Size = new Size(76, 24) };
+            this.ButtonCancel = new BaseButtonLap() { Name = "ButtonCancel", Size = new Size(76, 24), CausesValidation = false };
             this.ButtonOK.Click += (sender, e) => this.OnButtonOKClick(e);
-            this.ButtonCancel.Click += (sender, e) => this.OnButtonCancelClick(e);
+            this.ButtonCancel.Click += (sender, e) => { m_Cancel = true; this.OnButtonCancelClick(e); m_Cancel = false; };
             this.ButtonOKType = ButtonOKType.OK;
             this.ButtonCancelType = ButtonCancelType.Cancel;
             this.Font = new Font(FontFamily.GenericSansSerif, 8.25F);
@@ -143,6 +144,14 @@ namespace ObveDex.Mobile.UIParts
         {
             this.DialogResult = DialogResult.OK;
             this.Close();
+        }
+
+        /// <summary>
+        /// What Mono validates as the form closes: the controls that show, and none on Cancel.
+        /// </summary>
+        public override bool ValidateChildren()
+        {
+            return m_Cancel || base.ValidateChildren(ValidationConstraints.Selectable | ValidationConstraints.Visible);
         }
 
         protected virtual void OnButtonOKClick(System.EventArgs e)

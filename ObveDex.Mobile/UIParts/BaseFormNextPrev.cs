@@ -28,7 +28,7 @@ namespace ObveDex.Mobile.UIParts
             this.panel_Top = new Panel() { Name = "panel_Top", Dock = DockStyle.Fill };
             this.panel_Bottom = new Panel() { Name = "panel_Bottom", Dock = DockStyle.Bottom, Height = 48 };
             this.panel_Button = new Panel() { Name = "panel_Button", Dock = DockStyle.Bottom, Height = 26 };
-            this.panel_OKCancel = new Panel() { Name = "panel_OKCancel", Dock = DockStyle.Bottom, Height = 28 };
+            this.panel_OKCancel = new Panel() { Name = "panel_OKCancel", Dock = DockStyle.Bottom, Height = 28, CausesValidation = false };
             this.button_First = new BaseButton() { Name = "button_First" };
             this.button_Second = new BaseButton() { Name = "button_Second" };
             this.button_Third = new BaseButton() { Name = "button_Third" };

@@ -313,6 +313,7 @@ namespace ObveDex.Mobile.App
         {
             this.label_Stakeout = new Label() { Name = "label_Stakeout", Bounds = new Rectangle(4, 110, 230, 90) };
             this.panel_Top.Controls.Add(this.label_Stakeout);
+            this.PanelButton = false;
             this.RecordClicked += (sender, e) => this.RecordedPointName = this.PointName.Trim();
         }
 

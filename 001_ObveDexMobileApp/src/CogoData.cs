@@ -417,11 +417,7 @@ namespace ObveDex.Mobile.App
             {
                 case AngleWay.HA:
                     {
-                        // CalcRdmMain runs only when the stored status is already Normally. Any
-                        // other leftover status skips it, but TurnHAngle and the result assignment
-                        // below still run.
-                        if (m_Status == ObveDex.Mobile.Common.Calculation.BasicCalc2D.Status.Normally)
-                            m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.CalcRdmMain(CoordP1.Coordinate, CoordP2.Coordinate, out RdmResult_CoordTrn);
+                        m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.CalcRdmMain(CoordP1.Coordinate, CoordP2.Coordinate, out RdmResult_CoordTrn);
 
                         // The horizontal angle is passed through TurnHAngle before storing.
                         // CalcOffsetLength and CalcOffsetAngle apply the same conversion to angle

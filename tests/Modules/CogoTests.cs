@@ -141,6 +141,30 @@ namespace ObveDex.Tests.Modules
         }
 
         [Fact]
+        public void ARefusedAngleCalculationLeavesTheNextOneItsOwn()
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "points.csv"), "S1,1000,1000,\nT1,1030,1040,\n");
+            this.Data = Program.CreateAppMainData(System.IO.Path.Combine(this.Folder, "JOB"));
+            AppMenuItem toAngle = this.Data.RootModule[2][0].AppMenu[3].ChildMenu[0];
+            Func<string, Action> list = button => () => Control<System.Windows.Forms.Button>("AngleDistance_AngleForm", button).PerformClick();
+            Func<string, Action> choose = name => () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); };
+            int refusals = 0;
+            string[] rows = null;
+            Dialogs.Run(() => toAngle.ExecFunc(this.Data.AppInstanceData),
+                () => Control<System.Windows.Forms.RadioButton>("AngleDistance_AngleForm", "radioButton_dHA").Checked = true,
+                list("button_List1"), choose("S1"), list("button_List2"), choose("T1"), list("button_List3"), choose("S1"),
+                // P3 on P1: the angle is refused.
+                () => refusals = Dialogs.Dismiss(() => OK("AngleDistance_AngleForm")),
+                () => Control<System.Windows.Forms.RadioButton>("AngleDistance_AngleForm", "radioButton_HA").Checked = true,
+                () => OK("AngleDistance_AngleForm"),
+                () => rows = Rows(Control<System.Windows.Forms.ListView>("CogoResultsForm", "listView")),
+                () => ((BaseFormNextPrev)Page("CogoResultsForm")).CloseAll(false));
+
+            Assert.Equal(1, refusals);
+            Assert.Equal(new[] { "angle=53°07'48\"", "Hd(P1-P2)=50.000 m" }, rows.Take(2));
+        }
+
+        [Fact]
         public void CoordinatesGiveAngleAndDistanceAndBack()
         {
             CogoData toAngle = this.Cogo(CogoType.AngleDistance_Angle, 0, 0, 10, 10);

@@ -327,10 +327,12 @@ namespace ObveDex.Mobile.App
             catch ( BasicCalc2DException ex )
             {
                 MesBox.Show( ex.Message, MessageBoxIcon.Error );
+                return false;
             }
             catch ( System.Exception ex )
             {
                 ExceptionMessage.Show( ex );
+                return false;
             }
 
             return true;

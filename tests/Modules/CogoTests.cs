@@ -96,6 +96,34 @@ namespace ObveDex.Tests.Modules
         }
 
         [Fact]
+        public void ARoadWidthStakeRefusedForWantOfAWidthKeepsItsPage()
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "road.xml"),
+                "<LandXML><Alignments><Alignment name=\"R1\" staStart=\"0\"><CoordGeom><Line><Start>1000 2000</Start><End>1100 2000</End></Line></CoordGeom></Alignment></Alignments></LandXML>");
+            SurveyCoordinate coord = null;
+            bool done = true;
+            int messages = 0;
+            Dialogs.Run(() => done = ObveDex.Mobile.App.Cogo.CalcRoadOffset(this.Data.AppInstanceData, ref coord),
+                () =>
+                {
+                    Control<ComboBoxString>("InputRoadOffsetCoordinateForm", "comboBox_Center").Text = "0+050.000";
+                    Control<ComboBoxDistance>("InputRoadOffsetCoordinateForm", "comboBox_Width").Text = "";
+                    Control<ComboBoxDistance>("InputRoadOffsetCoordinateForm", "comboBox_Height").Text = "10";
+                },
+                () => messages = Dialogs.Dismiss(() => OK("InputRoadOffsetCoordinateForm")),
+                () =>
+                {
+                    // A width again, as closing the page checks its boxes.
+                    Control<ComboBoxDistance>("InputRoadOffsetCoordinateForm", "comboBox_Width").Text = "5";
+                    ((BaseFormNextPrev)Page("InputRoadOffsetCoordinateForm")).CloseAll(false);
+                });
+
+            // Only the refusal is told, and the page stays until it is left.
+            Assert.Equal(1, messages);
+            Assert.False(done);
+        }
+
+        [Fact]
         public void ALineCutsACircleAndTwoCirclesCutEachOther()
         {
             CogoData line = this.Cogo(CogoType.CrossPoint_LineCircle, 0, -20, 0, 20);

@@ -752,10 +752,9 @@ namespace ObveDex.Mobile.App
         private void LogRefPt(RoadPosition pos)
         {
             if (m_Log == null) { m_Log = new Log.LogRecord(m_Data.DataCenter.LogWriter, m_Data.DataCenter.CurrentStation); }
-            // A fresh start/end header is logged only when the start or end point differs from the
-            // last one written. On the first call both stored IDs are zero, so an ID of zero on
-            // both points would skip the header until BPEPWrite is set.
-            if (!m_LogCompare.CompareData(m_Data))
+            // A fresh start/end header is logged when none is open yet or when the start or end
+            // point differs from the last one written.
+            if (!m_LogCompare.BPEPWrite || !m_LogCompare.CompareData(m_Data))
             {
                 LogCogoRoadCalc(m_Log);
             }

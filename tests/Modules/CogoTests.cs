@@ -161,6 +161,34 @@ namespace ObveDex.Tests.Modules
         }
 
         [Fact]
+        public void ARoadWidthStakeRefusedForWantOfAWidthKeepsItsPage()
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "road.xml"),
+                "<LandXML><Alignments><Alignment name=\"R1\" staStart=\"0\"><CoordGeom><Line><Start>1000 2000</Start><End>1100 2000</End></Line></CoordGeom></Alignment></Alignments></LandXML>");
+            SurveyCoordinate coord = null;
+            bool done = true;
+            int messages = 0;
+            Dialogs.Run(() => done = ObveDex.Mobile.App.Cogo.CalcRoadOffset(this.Data.AppInstanceData, ref coord),
+                () =>
+                {
+                    Control<ComboBoxString>("InputRoadOffsetCoordinateForm", "comboBox_Center").Text = "0+050.000";
+                    Control<ComboBoxDistance>("InputRoadOffsetCoordinateForm", "comboBox_Width").Text = "";
+                    Control<ComboBoxDistance>("InputRoadOffsetCoordinateForm", "comboBox_Height").Text = "10";
+                },
+                () => messages = Dialogs.Dismiss(() => OK("InputRoadOffsetCoordinateForm")),
+                () =>
+                {
+                    // A width again, as closing the page checks its boxes.
+                    Control<ComboBoxDistance>("InputRoadOffsetCoordinateForm", "comboBox_Width").Text = "5";
+                    ((BaseFormNextPrev)Page("InputRoadOffsetCoordinateForm")).CloseAll(false);
+                });
+
+            // Only the refusal is told, and the page stays until it is left.
+            Assert.Equal(1, messages);
+            Assert.False(done);
+        }
+
+        [Fact]
         public void ALineCutsACircleAndTwoCirclesCutEachOther()
         {
             CogoData line = this.Cogo(CogoType.CrossPoint_LineCircle, 0, -20, 0, 20);
@@ -203,6 +231,30 @@ namespace ObveDex.Tests.Modules
             data.OffsetWidth = 2;
             data.CalcOffset();
             Assert.Equal(new[] { 4.0, 2.0 }, NE(data.CoordPT1));
+        }
+
+        [Fact]
+        public void ARefusedAngleCalculationLeavesTheNextOneItsOwn()
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "points.csv"), "S1,1000,1000,\nT1,1030,1040,\n");
+            this.Data = Program.CreateAppMainData(System.IO.Path.Combine(this.Folder, "JOB"));
+            AppMenuItem toAngle = this.Data.RootModule[2][0].AppMenu[3].ChildMenu[0];
+            Func<string, Action> list = button => () => Control<System.Windows.Forms.Button>("AngleDistance_AngleForm", button).PerformClick();
+            Func<string, Action> choose = name => () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); };
+            int refusals = 0;
+            string[] rows = null;
+            Dialogs.Run(() => toAngle.ExecFunc(this.Data.AppInstanceData),
+                () => Control<System.Windows.Forms.RadioButton>("AngleDistance_AngleForm", "radioButton_dHA").Checked = true,
+                list("button_List1"), choose("S1"), list("button_List2"), choose("T1"), list("button_List3"), choose("S1"),
+                // P3 on P1: the angle is refused.
+                () => refusals = Dialogs.Dismiss(() => OK("AngleDistance_AngleForm")),
+                () => Control<System.Windows.Forms.RadioButton>("AngleDistance_AngleForm", "radioButton_HA").Checked = true,
+                () => OK("AngleDistance_AngleForm"),
+                () => rows = Rows(Control<System.Windows.Forms.ListView>("CogoResultsForm", "listView")),
+                () => ((BaseFormNextPrev)Page("CogoResultsForm")).CloseAll(false));
+
+            Assert.Equal(1, refusals);
+            Assert.Equal(new[] { "angle=53°07'48\"", "Hd(P1-P2)=50.000 m" }, rows.Take(2));
         }
 
         [Fact]

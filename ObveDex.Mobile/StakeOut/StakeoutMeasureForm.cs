@@ -83,7 +83,6 @@ namespace ObveDex.Mobile.App
                 m_PageStakeout.ClearMsrData();
                 this.LastDifference = null;
                 this.pictureBox.Invalidate();
-                this.ViewControl.ControlOK.Enabled = false;
                 this.ShowTurnMessage();
             }
         }

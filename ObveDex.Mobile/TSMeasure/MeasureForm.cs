@@ -77,7 +77,6 @@ namespace ObveDex.Mobile.TSMeasure
                 }
                 m_Target.Copy(this.TSRawData);
                 this.Clear();
-                this.ViewControl.ControlOK.Enabled = false;
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             }
@@ -92,7 +91,6 @@ namespace ObveDex.Mobile.TSMeasure
             if (this.IsMeasuring())
                 return;
             this.Clear();
-            this.ViewControl.ControlOK.Enabled = false;
             this.DialogResult = DialogResult.Cancel;
             this.Close();
         }

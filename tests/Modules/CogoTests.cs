@@ -136,12 +136,14 @@ namespace ObveDex.Tests.Modules
             Assert.Contains("120.000 m", message);
         }
 
+        /// <summary>A job's centre line 100 m north from (1000, 2000).</summary>
+        private const string NorthRoad = "<LandXML><Alignments><Alignment name=\"R1\" staStart=\"0\"><CoordGeom><Line><Start>1000 2000</Start><End>1100 2000</End></Line></CoordGeom></Alignment></Alignments></LandXML>";
+
         [Fact]
         public void ARoadWidthStakePointIsGivenByItsStationAndWidth()
         {
             // Behind the licence check: the entry that callers use, on a job with a centre line 100 m north.
-            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "road.xml"),
-                "<LandXML><Alignments><Alignment name=\"R1\" staStart=\"0\"><CoordGeom><Line><Start>1000 2000</Start><End>1100 2000</End></Line></CoordGeom></Alignment></Alignments></LandXML>");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "road.xml"), NorthRoad);
             SurveyCoordinate coord = null;
             bool done = false;
             Dialogs.Run(() => done = ObveDex.Mobile.App.Cogo.CalcRoadOffset(this.Data.AppInstanceData, ref coord),
@@ -163,8 +165,7 @@ namespace ObveDex.Tests.Modules
         [Fact]
         public void ARoadWidthStakeRefusedForWantOfAWidthKeepsItsPage()
         {
-            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "road.xml"),
-                "<LandXML><Alignments><Alignment name=\"R1\" staStart=\"0\"><CoordGeom><Line><Start>1000 2000</Start><End>1100 2000</End></Line></CoordGeom></Alignment></Alignments></LandXML>");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "road.xml"), NorthRoad);
             SurveyCoordinate coord = null;
             bool done = true;
             int messages = 0;

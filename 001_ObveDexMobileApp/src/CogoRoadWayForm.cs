@@ -186,6 +186,7 @@ namespace ObveDex.Mobile.App
             {
                 m_Data.CoordRef = m_CoordSelect.SurveyCoordinate;
                 m_CoordSelect.SetComboBoxItems(m_Data.CoordRef);
+                Calc_AddList();
             }
             catch (Exception ex)
             {
@@ -429,7 +430,9 @@ namespace ObveDex.Mobile.App
             {
                 LogRefPt(m_RoadPosition);
                 MesBoxTimerForm.ShowRecordedMessage();
+                m_CalcBlock = true;
                 comboBox_Ref.SelectedIndex = -1;
+                m_CalcBlock = false;
                 listView.Items.Clear();
                 button_Record.Enabled = false;
 
@@ -619,6 +622,11 @@ namespace ObveDex.Mobile.App
             }
             else
             {
+                m_RoadPosition = null;
+                AddList(null);
+                DrawMap(null);
+                DrawLabel(null);
+                button_Record.Enabled = false;
                 return null;
             }
         }

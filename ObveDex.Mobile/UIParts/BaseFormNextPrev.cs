@@ -10,9 +10,9 @@ namespace ObveDex.Mobile.UIParts
     /// </summary>
     public class BaseFormNextPrev : BaseForm
     {
-        protected Panel panel_Top;
-        protected Panel panel_Bottom;
-        protected Panel panel_Button;
+        protected PagePanel panel_Top;
+        protected PagePanel panel_Bottom;
+        protected PagePanel panel_Button;
         protected Panel panel_OKCancel;
         public BaseButton button_First;
         public BaseButton button_Second;
@@ -25,9 +25,9 @@ namespace ObveDex.Mobile.UIParts
 
         public BaseFormNextPrev()
         {
-            this.panel_Top = new Panel() { Name = "panel_Top", Dock = DockStyle.Fill };
-            this.panel_Bottom = new Panel() { Name = "panel_Bottom", Dock = DockStyle.Bottom, Height = 48 };
-            this.panel_Button = new Panel() { Name = "panel_Button", Dock = DockStyle.Bottom, Height = 26 };
+            this.panel_Top = new PagePanel() { Name = "panel_Top", Dock = DockStyle.Fill };
+            this.panel_Bottom = new PagePanel() { Name = "panel_Bottom", Dock = DockStyle.Bottom, Height = 48 };
+            this.panel_Button = new PagePanel() { Name = "panel_Button", Dock = DockStyle.Bottom, Height = 26 };
             this.panel_OKCancel = new Panel() { Name = "panel_OKCancel", Dock = DockStyle.Bottom, Height = 28, CausesValidation = false };
             this.button_First = new BaseButton() { Name = "button_First" };
             this.button_Second = new BaseButton() { Name = "button_Second" };
@@ -335,5 +335,14 @@ namespace ObveDex.Mobile.UIParts
             base.OnDeactivate(e);
             this.OnDeactivate();
         }
+    }
+
+    /// <summary>
+    /// A page's panel; the pages' designer code brackets its set-up with BeginInit and EndInit.
+    /// </summary>
+    public class PagePanel : Panel, System.ComponentModel.ISupportInitialize
+    {
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 }

@@ -136,8 +136,91 @@ namespace ObveDex.Tests.Modules
             Assert.Contains("120.000 m", message);
         }
 
-        /// <summary>A job's centre line 100 m north from (1000, 2000).</summary>
-        private const string NorthRoad = "<LandXML><Alignments><Alignment name=\"R1\" staStart=\"0\"><CoordGeom><Line><Start>1000 2000</Start><End>1100 2000</End></Line></CoordGeom></Alignment></Alignments></LandXML>";
+        /// <summary>A job's centre line 100 m north from (1000, 2000), then a right-hand quarter circle of radius 50 about (1100, 2050).</summary>
+        private const string NorthRoad = "<LandXML><Alignments><Alignment name=\"R1\" staStart=\"0\"><CoordGeom><Line><Start>1000 2000</Start><End>1100 2000</End></Line>"
+            + "<Curve rot=\"cw\"><Start>1100 2000</Start><Center>1100 2050</Center><End>1150 2050</End></Curve></CoordGeom></Alignment></Alignments></LandXML>";
+
+        /// <summary>
+        /// Runs a road entry of the COGO menu, which the menu holds only with the road licence: Cogo's own entry, on the job's data.
+        /// </summary>
+        private System.Windows.Forms.DialogResult RoadEntry(string name)
+        {
+            RootModule cogo = this.Data.RootModule[2][0];
+            return (System.Windows.Forms.DialogResult)cogo.GetType().GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { typeof(object) }, null)
+                .Invoke(cogo, new object[] { this.Data.AppInstanceData });
+        }
+
+        /// <summary>
+        /// Closes the message boxes that show (with wait, once one shows, for five seconds at most) and tells how many.
+        /// </summary>
+        private static int Messages(bool wait)
+        {
+            Func<System.Windows.Forms.Form[]> open = () => System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(x => x.GetType().Name == "MessageBoxForm" && x.Visible).ToArray();
+            if (wait)
+                Dialogs.WaitUntil(() => open().Length > 0);
+            System.Windows.Forms.Form[] messages = open();
+            foreach (System.Windows.Forms.Form message in messages)
+                message.Close();
+            return messages.Length;
+        }
+
+        [Fact]
+        public void ARoadReferencePointFromTheListIsPlacedOnTheCentreLineAndAPointWithoutCoordinatesLeavesNothingToRecord()
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "road.xml"), NorthRoad);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "points.csv"), "P2,1130,2020,\nNOC,,,\n");
+            this.Data = Program.CreateAppMainData(System.IO.Path.Combine(this.Folder, "JOB"));
+            Action list = () => Control<System.Windows.Forms.Button>("CogoRoadWayForm", "button_List").PerformClick();
+            Func<string, Action> choose = name => () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); };
+            string[] rows = null;
+            int refusals = 0, messages = 0;
+            bool recordable = true;
+            Dialogs.Run(() => RoadEntry("CalcAsBuild"),
+                list, choose("P2"),
+                () => rows = Rows(Control<System.Windows.Forms.ListView>("CogoRoadWayForm", "listView")),
+                // The warning shows once the list has closed.
+                list, choose("NOC"), () => refusals = Messages(true),
+                () => { refusals += Messages(false); recordable = Page("CogoRoadWayForm").ButtonOK.Enabled; },
+                list, choose("P2"),
+                () => OK("CogoRoadWayForm"),
+                // Only the recorded message shows: no warning after the page is reset.
+                () => messages = Dialogs.Dismiss(() => OK("LogMemoInputForm")),
+                () => ((BaseFormNextPrev)Page("CogoRoadWayForm")).CloseAll(false));
+
+            Assert.Equal(new[] { "Point Name=0+139.270", "Width:=7.574 m" }, rows.Take(2));
+            Assert.Equal(1, refusals);
+            Assert.False(recordable);
+            Assert.Equal(1, messages);
+            string log = System.IO.File.ReadAllText(System.IO.Path.Combine(this.Folder, "JOB", "log.txt"));
+            Assert.Contains("Point=P2,1130.000,2020.000,", log);
+            Assert.Contains("Center=0+139.270,", log);
+            Assert.DoesNotContain("NOC", log);
+        }
+
+        [Fact]
+        public void TheMenusRoadWidthStakeRecordsItsPointUnderItsStationAndWidth()
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "road.xml"), NorthRoad);
+            string[] rows = null;
+            Dialogs.Run(() => RoadEntry("CalcRoadOffset"),
+                () =>
+                {
+                    Control<ComboBoxString>("CogoRoadOffsetForm", "comboBox_Center").Text = "0+139.270";
+                    Control<ComboBoxDistance>("CogoRoadOffsetForm", "comboBox_Width").Text = "3";
+                    Control<ComboBoxString>("CogoRoadOffsetForm", "comboBox_Way").SelectedIndex = 1;
+                    Control<ComboBoxDistance>("CogoRoadOffsetForm", "comboBox_Slope").Text = "2";
+                    Control<ComboBoxDistance>("CogoRoadOffsetForm", "comboBox_CenterHeight").Text = "12";
+                },
+                () => OK("CogoRoadOffsetForm"),
+                () => rows = Rows(Control<System.Windows.Forms.ListView>("CogoResultsForm", "listView")),
+                () => OK("CogoResultsForm"),
+                () => OK("RecordSuperClass"),
+                () => ((BaseFormNextPrev)Page("CogoRoadOffsetForm")).CloseAll(false));
+
+            // 3 m to the left (west of the bend's start), 2 % up from the centre line's 12 m.
+            Assert.Equal(new[] { "N=1137.477 m", "E=2012.523 m", "Z=12.060 m" }, rows);
+            Assert.Contains("0+139.270L3.000,1137.477,2012.523,12.06", System.IO.File.ReadAllText(System.IO.Path.Combine(this.Folder, "JOB", "points.csv")));
+        }
 
         [Fact]
         public void ARoadWidthStakePointIsGivenByItsStationAndWidth()

@@ -69,7 +69,7 @@ namespace ObveDex.Tests.Modules
 
         protected static string[] Rows(ListView list)
         {
-            return list.Items.Cast<ListViewItem>().Select(x => x.Text + "=" + x.SubItems[1].Text).ToArray();
+            return list.Items.Cast<ListViewItem>().Select(x => x.Text + "=" + (x.SubItems.Count > 1 ? x.SubItems[1].Text : "")).ToArray();
         }
     }
 }

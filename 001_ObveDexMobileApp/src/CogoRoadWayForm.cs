@@ -611,24 +611,13 @@ namespace ObveDex.Mobile.App
 
         private RoadPosition Calc_AddList()
         {
-            if (CheckInputData())
-            {
-                m_RoadPosition = CalcRoadPosition(true);
-                AddList(m_RoadPosition);
-                DrawMap(m_RoadPosition);
-                DrawLabel(m_RoadPosition);
-                button_Record.Enabled = m_RoadPosition != null;
-                return m_RoadPosition;
-            }
-            else
-            {
-                m_RoadPosition = null;
-                AddList(null);
-                DrawMap(null);
-                DrawLabel(null);
-                button_Record.Enabled = false;
-                return null;
-            }
+            // A refused point leaves no result to show or record.
+            m_RoadPosition = CheckInputData() ? CalcRoadPosition(true) : null;
+            AddList(m_RoadPosition);
+            DrawMap(m_RoadPosition);
+            DrawLabel(m_RoadPosition);
+            button_Record.Enabled = m_RoadPosition != null;
+            return m_RoadPosition;
         }
 
         private void AddList(RoadPosition roadPosition)

@@ -338,7 +338,8 @@ namespace ObveDex.Mobile.UIParts
     }
 
     /// <summary>
-    /// A page's panel; the pages' designer code brackets its set-up with BeginInit and EndInit.
+    /// A page's panel; the pages' designer code brackets its set-up with BeginInit and EndInit. A
+    /// panel has nothing to hold back until EndInit (the designer code suspends its layout itself).
     /// </summary>
     public class PagePanel : Panel, System.ComponentModel.ISupportInitialize
     {

@@ -45,21 +45,17 @@ namespace ObveDex.Tests.Modules
             System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "points.csv"), "A,1000,1000,\nB,1000,1030,\nC,1030,1000,\nD,1030,1030,\n");
             this.Data = Program.CreateAppMainData(System.IO.Path.Combine(this.Folder, "JOB"));
             AppMenuItem fourPoints = this.Data.RootModule[2][0].AppMenu[0].ChildMenu[0];
-            Func<string, Action[]> choose = name => new Action[]
-            {
-                () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); },
-            };
             string[] rows = null;
             Dialogs.Run(() => fourPoints.ExecFunc(this.Data.AppInstanceData), new Action[]
                 {
                     () => Control<System.Windows.Forms.Button>("DefinitionLineLineForm", "button_List1").PerformClick(),
-                    choose("A")[0],
+                    Choose("A"),
                     () => Control<System.Windows.Forms.Button>("DefinitionLineLineForm", "button_List2").PerformClick(),
-                    choose("D")[0],
+                    Choose("D"),
                     () => Control<System.Windows.Forms.Button>("DefinitionLineLineForm", "button_List3").PerformClick(),
-                    choose("B")[0],
+                    Choose("B"),
                     () => Control<System.Windows.Forms.Button>("DefinitionLineLineForm", "button_List4").PerformClick(),
-                    choose("C")[0],
+                    Choose("C"),
                     () => OK("DefinitionLineLineForm"),
                     () => rows = Rows(Control<System.Windows.Forms.ListView>("CogoResultsForm", "listView")),
                     () => OK("CogoResultsForm"),
@@ -88,7 +84,7 @@ namespace ObveDex.Tests.Modules
                     Control<ComboBoxAngle>("DefinitionLineForm", "comboBox_P2Angle").Text = angle;
                     Control<System.Windows.Forms.Button>("DefinitionLineForm", "button_List1").PerformClick();
                 },
-                () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); },
+                Choose(name),
             };
             string[] rows = null;
             int warnings = -1;
@@ -123,7 +119,7 @@ namespace ObveDex.Tests.Modules
             Dialogs.Run(() => area.ExecFunc(this.Data.AppInstanceData), new[] { "A", "B", "D", "C" }.SelectMany(name => new Action[]
                 {
                     () => Control<System.Windows.Forms.Button>("AreaForm", "button_Second").PerformClick(),
-                    () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); },
+                    Choose(name),
                 }).Concat(new Action[]
                 {
                     () => OK("AreaForm"),
@@ -171,17 +167,16 @@ namespace ObveDex.Tests.Modules
             System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "points.csv"), "P2,1130,2020,\nNOC,,,\n");
             this.Data = Program.CreateAppMainData(System.IO.Path.Combine(this.Folder, "JOB"));
             Action list = () => Control<System.Windows.Forms.Button>("CogoRoadWayForm", "button_List").PerformClick();
-            Func<string, Action> choose = name => () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); };
             string[] rows = null;
             int refusals = 0, messages = 0;
             bool recordable = true;
             Dialogs.Run(() => RoadEntry("CalcAsBuild"),
-                list, choose("P2"),
+                list, Choose("P2"),
                 () => rows = Rows(Control<System.Windows.Forms.ListView>("CogoRoadWayForm", "listView")),
                 // The warning shows once the list has closed.
-                list, choose("NOC"), () => refusals = Messages(true),
+                list, Choose("NOC"), () => refusals = Messages(true),
                 () => { refusals += Messages(false); recordable = Page("CogoRoadWayForm").ButtonOK.Enabled; },
-                list, choose("P2"),
+                list, Choose("P2"),
                 () => OK("CogoRoadWayForm"),
                 // Only the recorded message shows: no warning after the page is reset.
                 () => messages = Dialogs.Dismiss(() => OK("LogMemoInputForm")),
@@ -324,12 +319,11 @@ namespace ObveDex.Tests.Modules
             this.Data = Program.CreateAppMainData(System.IO.Path.Combine(this.Folder, "JOB"));
             AppMenuItem toAngle = this.Data.RootModule[2][0].AppMenu[3].ChildMenu[0];
             Func<string, Action> list = button => () => Control<System.Windows.Forms.Button>("AngleDistance_AngleForm", button).PerformClick();
-            Func<string, Action> choose = name => () => { Control<System.Windows.Forms.TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); };
             int refusals = 0;
             string[] rows = null;
             Dialogs.Run(() => toAngle.ExecFunc(this.Data.AppInstanceData),
                 () => Control<System.Windows.Forms.RadioButton>("AngleDistance_AngleForm", "radioButton_dHA").Checked = true,
-                list("button_List1"), choose("S1"), list("button_List2"), choose("T1"), list("button_List3"), choose("S1"),
+                list("button_List1"), Choose("S1"), list("button_List2"), Choose("T1"), list("button_List3"), Choose("S1"),
                 // P3 on P1: the angle is refused.
                 () => refusals = Dialogs.Dismiss(() => OK("AngleDistance_AngleForm")),
                 () => Control<System.Windows.Forms.RadioButton>("AngleDistance_AngleForm", "radioButton_HA").Checked = true,

@@ -67,6 +67,14 @@ namespace ObveDex.Tests.Modules
             Control<Button>(typeName, "button_First").PerformClick();
         }
 
+        /// <summary>
+        /// The step that picks the job point of that name on the open point list.
+        /// </summary>
+        protected static Action Choose(string name)
+        {
+            return () => { Control<TextBox>("ListViewCoordinate", "textBox_Find").Text = name; OK("ListViewCoordinate"); };
+        }
+
         protected static string[] Rows(ListView list)
         {
             return list.Items.Cast<ListViewItem>().Select(x => x.Text + "=" + (x.SubItems.Count > 1 ? x.SubItems[1].Text : "")).ToArray();

@@ -24,6 +24,11 @@ namespace ObveDex.Tests
             Exception failure = null;
             int done = 0;
             List<Timer> timers = new List<Timer>();
+            Action closeOpened = () =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => !before.Contains(x)).Reverse().ToList())
+                    form.Close();
+            };
             Action<int> schedule = null;
             schedule = i =>
             {
@@ -40,8 +45,7 @@ namespace ObveDex.Tests
                         List<Form> open = Application.OpenForms.Cast<Form>().Where(x => !before.Contains(x)).Reverse().ToList();
                         if (open.Count > 0 && failure == null)
                             failure = new InvalidOperationException("still open after the last step: " + string.Join(", ", open.Select(x => x.GetType().Name + " " + x.Text)));
-                        foreach (Form form in open)
-                            form.Close();
+                        closeOpened();
                     };
                     timer.Start();
                     return;
@@ -61,10 +65,14 @@ namespace ObveDex.Tests
                     }
                     catch (Exception ex)
                     {
-                        // A failed step closes every form the test opened, so the dialog returns.
+                        // A failed step closes every form the test opened, then and while the run
+                        // lasts (a closed page may open a message), so the dialog returns.
                         failure = ex;
-                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => !before.Contains(x)).Reverse().ToList())
-                            form.Close();
+                        Timer closer = new Timer() { Interval = 150 };
+                        closer.Tick += (s, a) => closeOpened();
+                        timers.Add(closer);
+                        closer.Start();
+                        closeOpened();
                     }
                 };
                 timer.Start();

@@ -350,15 +350,17 @@ namespace ObveDex.Mobile.App
                             return;
                         }
 
-                        // 周囲ラインを描画する
-                        DrawSurround();
-
                         // ポリゴンの面積を計算する。
                         if (CalcPolygonArea())
                         {
                             // The form moves to the result page only after the area has been
                             // calculated. Page 1 shows the figures, and OK then records them.
                             m_Page = 1;
+
+                            // 周囲ラインを描画する: drawn anew, the closing edge now solid
+                            DrawCadData();
+                            DrawSurroundIcon();
+                            DrawSurround();
 
                             // 画面を表示する。
                             SetBitmapAndMsg();
@@ -848,9 +850,10 @@ namespace ObveDex.Mobile.App
 
                 if (result == DialogResult.OK)
                 {
-                    // Only the first entered coordinate is used. It is also kept in m_MsrPntList
-                    // so DrawCadData can draw it again after the layer is rebuilt.
-                    m_MsrPntList.Add(inputCoords[0]);
+                    // Only the first entered coordinate is used. Unless the boundary refuses it,
+                    // it is also kept in m_MsrPntList so DrawCadData can draw it again after the
+                    // layer is rebuilt.
+                    if (!ListHaveSamePoint(inputCoords[0].Coordinate)) m_MsrPntList.Add(inputCoords[0]);
                     AddToSurroundList(inputCoords[0]);
                     DrawCadData();
                     DrawSurroundIcon();
@@ -875,7 +878,7 @@ namespace ObveDex.Mobile.App
                 if (module.MsrForm(new CoordSelectModule.StationSetupDelegete(stationSetup_Selected), ref coordinate))
                 {
                     // A measured point is kept for redrawing in the same way as a typed one.
-                    m_MsrPntList.Add(coordinate);
+                    if (!ListHaveSamePoint(coordinate.Coordinate)) m_MsrPntList.Add(coordinate);
                     AddToSurroundList(coordinate);
                     DrawCadData();
                     DrawSurroundIcon();

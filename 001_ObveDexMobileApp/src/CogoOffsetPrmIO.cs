@@ -138,7 +138,7 @@ namespace ObveDex.Mobile.App
 			int tmp = 0;
 
 			// 座標入力/角度・距離入力の読込
-			Dimention = (Dimention)RegistryMgr.GetValue(RegKeyName, RegDimention, (object)0);
+			Dimention = (Dimention)RegistryMgr.GetValue(RegKeyName, RegDimention, (object)1);
 			// 観測方法の読込
 			tmp = (int)RegistryMgr.GetValue(RegKeyName, RegDirection, (object)1);
 			// A missing Direction value reads as 1, so it defaults to true, matching the field's

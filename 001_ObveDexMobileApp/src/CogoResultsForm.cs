@@ -1026,9 +1026,9 @@ namespace ObveDex.Mobile.App
 
 					// オフセットのラインを描画
 					SurveyCoordinate offsetCoord4 = new SurveyCoordinate(cood4);
-					// The line is drawn toward CoordPT2, not PT1, and it is bounded by P3 as well
-					// as by the first line's point.
-					DrawLine(cadDraw, offsetCoord4, m_Data.AngleP4 + m_Data.Line2OffsetAngle, m_Data.CoordP3, m_Data.CoordPT2);
+					// Until the intersection is computed, the line is bounded by the first line's
+					// points, as when there is no offset.
+					DrawLine(cadDraw, offsetCoord4, m_Data.AngleP4 + m_Data.Line2OffsetAngle, m_Data.CoordP1, m_Data.CoordP2);
 
 					list.Add(offsetCoord4);
 				}

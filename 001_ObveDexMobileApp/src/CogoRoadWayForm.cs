@@ -200,7 +200,7 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                m_CadDraw.DrawPoint(m_Data.CoordRef);
+                m_CadDraw.DrawPoint(coord);
             }
             catch (Exception ex)
             {
@@ -942,7 +942,7 @@ namespace ObveDex.Mobile.App
             this.button_End.ImagePosition = ImagePosition.Left;
             resources.ApplyResources(this.button_End, "button_End");
             this.button_End.Name = "button_End";
-            this.button_End.Click += new System.EventHandler(this.button_Section_Click);
+            this.button_End.Click += new System.EventHandler(this.button_Map_Click);
             //
             // menuItem_StationSetup
             //

@@ -1079,7 +1079,7 @@ namespace ObveDex.Mobile.App
         {
             // Page 1 uses comboBox_P1/P2 for P3/P4, so focus goes to those boxes.
             string mes = (m_Data.CogoWay2 == CogoWay.Angle) ?
-                Properties.Resources.WarMes_SelectP2Coord :
+                Properties.Resources.WarMes_SelectP3Coord :
                 Properties.Resources.WarMes_SelectStartP3Coord;
 
             if (!m_Data.CheckSelectCoord(m_Data.CoordP3, mes))

@@ -157,9 +157,9 @@ namespace ObveDex.Mobile.App
                 if (ButtonOK_Click(sender, e) == false) return;
                 WriteStack();
                 CoordSelectModule.RealTimeMessage(m_Data.RoadOffsetCoord, this);
-                // The type is forced to three-dimensional after the real-time message and just
-                // before the point is added to the database.
-                m_Data.RoadOffsetCoord.Type = CoordType.Three_Dimensional;
+                // The point is marked three-dimensional, only when 3D is checked, after the
+                // real-time message and just before the point is added to the database.
+                if (checkBox_3D.Checked) m_Data.RoadOffsetCoord.Type = CoordType.Three_Dimensional;
                 CoordinateControl.AddToDB_Coordinate(m_Data.DataCenter, m_Data.RoadOffsetCoord);
 
                 // Closes the whole chain of pages with a true result once the point is stored.

@@ -237,10 +237,11 @@ namespace ObveDex.Mobile.App
             Line2D line1 = null;
             Line2D line2 = null;
 
-            // Near 0 or π the line is mainly north–south, so it is cut against the two edges of
-            // constant N (p0–p2 and p1–p3). Otherwise it is cut against the edges of constant E.
-            // This keeps the cut lines from running nearly parallel to the direction line.
-            if ( Math.Abs(angle) < Math.PI / 4 || Math.Abs(angle - (Angle)Math.PI) < Math.PI / 4)
+            // Within π/4 of 0 or π (in any turn) the line is mainly north–south, so it is cut
+            // against the two edges of constant N (p0–p2 and p1–p3). Otherwise it is cut against
+            // the edges of constant E. This keeps the cut lines from running nearly parallel to
+            // the direction line.
+            if (Math.Abs(Math.Cos(angle)) > Math.Cos(Math.PI / 4))
             {
                 line1 = new Line2D(p[0], p[2]);
                 line2 = new Line2D(p[1],p[3]);

@@ -161,7 +161,7 @@ namespace ObveDex.Tests.Modules
         }
 
         [Fact]
-        public void ARoadReferencePointFromTheListIsPlacedOnTheCentreLineAndAPointWithoutCoordinatesLeavesNothingToRecord()
+        public void ARoadReferencePointFromTheMapOrTheListIsPlacedOnTheCentreLineAndAPointWithoutCoordinatesLeavesNothingToRecord()
         {
             System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "road.xml"), NorthRoad);
             System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "points.csv"), "P2,1130,2020,\nNOC,,,\n");
@@ -171,7 +171,14 @@ namespace ObveDex.Tests.Modules
             int refusals = 0, messages = 0;
             bool recordable = true;
             Dialogs.Run(() => RoadEntry("CalcAsBuild"),
-                list, Choose("P2"),
+                // P2 tapped on the map that the button beside List opens.
+                () => Control<System.Windows.Forms.Button>("CogoRoadWayForm", "button_End").PerformClick(),
+                () =>
+                {
+                    RoadCadControl map = Control<RoadCadControl>("MapSelectForm", "roadCadControl");
+                    map.SelectAt(System.Drawing.Point.Round(map.WorldToScreen(new Coordinate(1130, 2020, 0))));
+                    OK("MapSelectForm");
+                },
                 () => rows = Rows(Control<System.Windows.Forms.ListView>("CogoRoadWayForm", "listView")),
                 // The warning shows once the list has closed.
                 list, Choose("NOC"), () => refusals = Messages(true),
@@ -292,6 +299,17 @@ namespace ObveDex.Tests.Modules
             CogoData data = this.Cogo(CogoType.CrossPoint_Line_Perpendicurars, 0, 0, 0, 10, 5, 3);
             data.CalcCrossPoint();
             Assert.Equal(new[] { 0.0, 3.0 }, NE(data.CoordPT1));
+
+            // On the map page, the perpendicular to a line running west (azimuth 3π/2 + π/2, a
+            // full turn) is drawn north-south through P3.
+            using (ObveDex.Mobile.Cad.CadControl map = new ObveDex.Mobile.Cad.CadControl() { Size = new System.Drawing.Size(200, 200), HitTolerance = 4 })
+            {
+                map.ZoomWindow(new[] { new Coordinate(0, 0, 0), new Coordinate(100, 100, 0) });
+                CadDraw draw = new CadDraw(map);
+                new MapSelectFormCadDraw(this.Cogo(CogoType.CrossPoint_Line_Perpendicurars, 50, 100, 50, 0, 50, 50))
+                    .Draw(new MapSelectFormEventArgs(new SurveyCoordinate(), draw), 0);
+                Assert.True(map.SelectAt(System.Drawing.Point.Round(map.WorldToScreen(new Coordinate(90, 50, 0)))));
+            }
         }
 
         [Fact]

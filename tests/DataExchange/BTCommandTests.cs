@@ -58,6 +58,14 @@ namespace ObveDex.Tests.DataExchange
         }
 
         [Fact]
+        public void APathWithACommaIsReadBack()
+        {
+            var info = new BTCommand().SetFileInfo(new BTCommand("a,b.txt", DateTime.Now, 3).SendInfo() + End, BTCommand.Type.SendInfo);
+            Assert.Equal("a,b.txt", info.RelativePath);
+            Assert.Equal(3, info.Size);
+        }
+
+        [Fact]
         public void GetDirectoryListsTheJobFolders()
         {
             var c = new BTCommand();

@@ -31,6 +31,8 @@ namespace ObveDex.Tests.DataExchange
             Device("Trimble GeoExplorer 6000 Series", "88950-2A");
             Assert.Equal("GeoXT 6000", DeviceIdentification.GetDataloggerType());
             Assert.Equal("COM3", DeviceIdentification.GetDefaultReceiverPort());
+            Device("Trimble GeoExplorer 6000 Series", "88951-2A");
+            Assert.Equal("GeoXT 6000", DeviceIdentification.GetDataloggerType());
 
             Device("Trimble Geo 7 series", "88180-01");
             Assert.Equal("Geo 7X", DeviceIdentification.GetDataloggerType());
@@ -70,11 +72,16 @@ namespace ObveDex.Tests.DataExchange
 
                 Device("Trimble GeoExplorer 6000 Series", "88950-00");
                 Assert.Equal(new[] { "COM3" }, DeviceIdentification.GetComPorts().Keys.ToArray());
+
+                // A device without Bluetooth has no Bluetooth ports key.
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Bluetooth");
+                Device("Juno SB Handheld", null);
+                Assert.Equal(new[] { "COM2", "COM3" }, DeviceIdentification.GetComPorts().Keys.ToArray());
             }
             finally
             {
                 Registry.LocalMachine.DeleteSubKeyTree("Drivers");
-                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Bluetooth");
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Bluetooth", false);
             }
         }
     }

@@ -301,18 +301,20 @@ namespace GARTEBEX.DataExchange.Devices
             {
                 mes = mes.Substring(0, mes.Length - 1);
                 var arry = mes.Split(',');
-                if (arry.Length != 3)
+                if (arry.Length < 3)
                     return null;
+                // The path may hold commas; the date and the size are the last two fields.
+                arry = new[] { string.Join(",", arry, 0, arry.Length - 2), arry[arry.Length - 2], arry[arry.Length - 1] };
 
 
-                DateTime data;
+                DateTime? data;
                 try
                 {
                     data = DateTime.Parse(arry[1]);
                 }
                 catch
                 {
-                    data = DateTime.Now;
+                    data = null;
                 }
 
                 var longer = long.Parse(arry[2]);

@@ -18,7 +18,7 @@ namespace GARTEBEX.DataExchange.Devices
                 {
                     var fileInfo = new Models.SyncFileInfo();
                     fileInfo.FileName = item.Name;
-                    fileInfo.ModifiedOnLocal = item.LastAccessTime;
+                    fileInfo.ModifiedOnLocal = item.LastWriteTime;
                     fileInfo.IsDirectory = true;
                     fileInfo.IsRemoteFile = false;
                     retList.Add(fileInfo);

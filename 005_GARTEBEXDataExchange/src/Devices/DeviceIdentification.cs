@@ -727,6 +727,7 @@ namespace GARTEBEX.DataExchange.Devices
       // Throws if the key or the "AKU" value is absent, since neither result is null-checked.
       RegistryKey oAKURegKey = Registry.LocalMachine.OpenSubKey(@"System\Versions", false);
       string sAKUVal = (string)oAKURegKey.GetValue("AKU");
+      oAKURegKey.Close();
       int[] arrExpectedValue = { 0, 5, 3, 12, 39 };
       // Empty parts count as 0; a non-numeric part makes int.Parse throw.
       int[] arrCurrentValue =
@@ -840,7 +841,7 @@ namespace GARTEBEX.DataExchange.Devices
             sGeoSubtype = _geoXT6000Datalogger;
             break;
           case "88951-2":
-            sGeoSubtype = _geoXH6000Datalogger;
+            sGeoSubtype = _geoXT6000Datalogger;
             break;
           case "88952-2":
             sGeoSubtype = _geoXT6000Datalogger;
@@ -952,8 +953,11 @@ namespace GARTEBEX.DataExchange.Devices
       using (RegistryKey oPortSubKeys = oLocalMachineSubkey.OpenSubKey(@"SOFTWARE\Microsoft\Bluetooth\Serial\Ports\",
                                                                        false))
       {
-        // Throws if the Bluetooth ports key is absent; the comment above does not make this
-        // optional.
+        if (oPortSubKeys == null)
+        {
+          return;
+        }
+
         foreach (string sPortSubKey in oPortSubKeys.GetSubKeyNames())
         {
           // Open the port key

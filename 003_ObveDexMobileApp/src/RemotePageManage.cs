@@ -64,7 +64,8 @@ namespace ObveDex.Mobile.App
             try
             {
                 // The finally block restores the cursor whichever way construction ends; an
-                // exception is shown instead of being thrown, leaving a partly set up manager.
+                // exception is shown instead of being thrown, and the manager reports that its
+                // set-up failed.
                 Cursor.Current = Cursors.WaitCursor;
 
                 m_Data = data;
@@ -76,6 +77,7 @@ namespace ObveDex.Mobile.App
             {
                 Cursor.Current = Cursors.Default;
                 ExceptionMessage.Show(ex);
+                m_SettingStatus = false;
             }
             finally
             {

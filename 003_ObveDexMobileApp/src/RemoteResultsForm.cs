@@ -1015,7 +1015,7 @@ namespace ObveDex.Mobile.App
             if (m_Data.ListPoint.Count == 1)
             {
                 ConnectionData input = new ConnectionData();
-                input.CoordinateStart = m_Data.Station.InstrumentCoordinate;
+                SetInstrumentPoint(input);
                 input.SurveyCoordinateEnd = m_Data.ListPoint[0].SurveyCoordinate;
                 input.CadLineEntity = m_CadDraw.DrawLine(input.SurveyCoordinateStart, input.SurveyCoordinateEnd);
                 m_Data.ListData.Add(input);

@@ -13,11 +13,13 @@ namespace ObveDex.Tests.Modules
         [Fact]
         public void RdmBetweenTwoObservationsGivesTheirDistancesAndAngle()
         {
-            // From a station that is not set up: P1 100 m north, P2 100 m east, both level.
+            // From station ST1, not set up: P1 100 m north, P2 100 m east, both level.
             // On each visit of the measuring page OK is off until a measurement has been taken.
+            System.IO.File.WriteAllText(System.IO.Path.Combine(this.Folder, "JOB", "station.txt"), "ST1,0,0,0,0,0,0,1\n");
+            this.Data = Program.CreateAppMainData(System.IO.Path.Combine(this.Folder, "JOB"));
             this.Observations("0 90 100", "90 90 100");
             AppMenuItem rdm = this.Data.RootModule[0][0].AppMenu[0].ChildMenu[0];
-            string[] rows = null;
+            string[] first = null, rows = null;
             List<bool> okBeforeMeasuring = new List<bool>();
             Action measure = () => { okBeforeMeasuring.Add(Page("RemoteMeasureForm").ButtonOK.Enabled); Measure("RemoteMeasureForm"); };
             Dialogs.Run(() => rdm.ExecFunc(this.Data.AppInstanceData),
@@ -25,6 +27,8 @@ namespace ObveDex.Tests.Modules
                 () => OK("RemoteResultsForm"),
                 measure,
                 () => OK("RemoteMeasureForm"),
+                // The one point's line runs from the station.
+                () => first = Rows(Control<ListView>("RemoteResultsForm", "listView")),
                 () => OK("RemoteResultsForm"),
                 measure,
                 () => OK("RemoteMeasureForm"),
@@ -33,6 +37,7 @@ namespace ObveDex.Tests.Modules
 
             Assert.Equal(new[] { "rSD=141.421 m", "rVD=0.000 m", "rHD=141.421 m", "rHA=135°00'00\"" }, rows.Take(4));
             Assert.Equal(new[] { false, false }, okBeforeMeasuring);
+            Assert.Contains("Start Point=ST1", first);
         }
 
         [Fact]

@@ -337,6 +337,7 @@ namespace ObveDex.Mobile.App
         {
             //高低変動測量条件ファイル読み込み
             SlopeMeasurePrmIO prmIO = new SlopeMeasurePrmIO();
+            prmIO.Read();
 
             //器械点・交点の設置済みかどうか
             if (m_Data.DataCenter.CurrentStation.SetupDone)

@@ -28,16 +28,18 @@ namespace ObveDex.Tests.Modules
             this.Data = Program.CreateAppMainData(Path.Combine(this.Folder, "JOB"));
             // From BM1 (instrument 1.5 m), backsight BM2 due north: 60 m north level, 60 m east 2.094 m up,
             // 80 m north-east 1.396 m up.
-            this.Observations("0 90 60", "90 88 60", "45 89 80");
+            this.Observations("0 90 60", "90 88 60", "45 89 80", "0 90 10");
             object saveCoordinate = RegistryMgr.GetValue(SurveySlope.RegRoot, "SaveCoordinate", 0);
             RegistryMgr.SetValue(SurveySlope.RegRoot, "SaveCoordinate", 1);
+            int questions = -1;
             try
             {
                 AppMenuItem slope = this.Data.RootModule[0][1].AppMenu[0];
+                Action instrument = () => { Control<ComboBox>("StationSetupForm", "comboBox_Instrument").Text = "BM1"; Control<TextBox>("StationSetupForm", "textBox_Height").Text = "1.5"; };
+                Action backsight = () => { Control<ComboBox>("StationSetupForm", "comboBox_BackSight").Text = "BM2"; OK("StationSetupForm"); };
                 Dialogs.Run(() => slope.ExecFunc(this.Data.AppInstanceData),
                     () => Control<Button>("SlopeWayForm", "button_First").PerformClick(),
-                    () => { Control<ComboBox>("StationSetupForm", "comboBox_Instrument").Text = "BM1"; Control<TextBox>("StationSetupForm", "textBox_Height").Text = "1.5"; },
-                    () => { Control<ComboBox>("StationSetupForm", "comboBox_BackSight").Text = "BM2"; OK("StationSetupForm"); },
+                    instrument, backsight,
                     () => Measure("SlopeMeasureForm"), () => OK("SlopeMeasureForm"), () => OK("BasicMeasureSaveCoordDataForm"),
                     () => Measure("SlopeMeasureForm"), () => OK("SlopeMeasureForm"), () => OK("BasicMeasureSaveCoordDataForm"),
                     () => Measure("SlopeMeasureForm"), () => OK("SlopeMeasureForm"), () => OK("BasicMeasureSaveCoordDataForm"),
@@ -49,12 +51,23 @@ namespace ObveDex.Tests.Modules
                     () => OK("SlopeMapForm"),
                     () => OK("LogMemoInputForm"),
                     () => ((BaseFormNextPrev)Page("SlopeWayForm")).CloseAll(false));
+                // A point measured while coordinates are not saved is in the list; once the setting
+                // saves them, Esc ends the module without a question.
+                RegistryMgr.SetValue(SurveySlope.RegRoot, "SaveCoordinate", 0);
+                Dialogs.Run(() => slope.ExecFunc(this.Data.AppInstanceData),
+                    () => Control<Button>("SlopeWayForm", "button_First").PerformClick(), instrument, backsight,
+                    () => Measure("SlopeMeasureForm"), () => OK("SlopeMeasureForm"),
+                    () => Dialogs.WaitUntil(() => Page("SlopeMeasureForm").ButtonCancel.CanSelect),
+                    () => { RegistryMgr.SetValue(SurveySlope.RegRoot, "SaveCoordinate", 1); Page("SlopeMeasureForm").ButtonCancel.PerformClick(); },
+                    () => Dialogs.WaitUntil(() => Page("SlopeWayForm").ButtonCancel.CanSelect),
+                    () => questions = Dialogs.Dismiss(() => Page("SlopeWayForm").ButtonCancel.PerformClick()));
             }
             finally
             {
                 RegistryMgr.SetValue(SurveySlope.RegRoot, "SaveCoordinate", saveCoordinate);
             }
 
+            Assert.Equal(0, questions);
             DataCenter job = new DataCenter(Path.Combine(this.Folder, "JOB"));
             Coordinate east = job.FindPoint("2").Coordinate;
             Assert.Equal(1000.0, (double)east.N, 3);

@@ -171,9 +171,13 @@ namespace ObveDex.Mobile.App
                 // of the menu.
                 ListBoxToListString(listBox_Selected, ref selectList);
                 // Saves to the fixed menu path before subscribers are told and before the form
-                // closes. If Write throws, the catch shows the error and the form stays open. A
-                // false return value is ignored here, unlike the export path.
-                MyMenuXML.Write(MyMenuXML.FullPath, selectList, true);
+                // closes. If Write throws, the catch shows the error and the form stays open; if
+                // it fails, the failure is told and the form stays open, as on the export path.
+                if (!MyMenuXML.Write(MyMenuXML.FullPath, selectList, true))
+                {
+                    FileTools.ShowFileOutputFailedMessage();
+                    return;
+                }
                 // OKボタンが押下されたことを通知
                 if (ButtonOK_Click != null)
                 {
@@ -318,6 +322,7 @@ namespace ObveDex.Mobile.App
                           MessageBoxIcon.Warning);
                     }
                 }
+                fileOpen.Dispose();
             }
             catch (Exception ex)
             {

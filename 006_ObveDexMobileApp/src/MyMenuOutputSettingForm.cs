@@ -137,6 +137,7 @@ namespace ObveDex.Mobile.App
                     // 「出力先」に表示（現状、ラベル）
                     this.InitialDirectory = form.InitialDirectory;
                 }
+                form.Dispose();
             }
             catch (Exception ex)
             {

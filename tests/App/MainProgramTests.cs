@@ -92,6 +92,12 @@ namespace ObveDex.Tests.App
                     Assert.Equal(1, Dialogs.Dismiss(() => add.PerformClick()));
                     Assert.Equal(2, list.Items.Count);
 
+                    // A menu that cannot be written is told, and the form stays with the edits.
+                    if (File.Exists(saved)) File.Delete(saved);
+                    Directory.CreateDirectory(saved);
+                    Assert.Equal(1, Dialogs.Dismiss(() => form.ButtonOK.PerformClick()));
+                    Assert.True(form.Visible);
+                    Directory.Delete(saved);
                     form.ButtonOK.PerformClick();
                 }
 
@@ -102,6 +108,7 @@ namespace ObveDex.Tests.App
             }
             finally
             {
+                if (Directory.Exists(saved)) Directory.Delete(saved);
                 if (before == null) File.Delete(saved); else File.WriteAllText(saved, before);
             }
         }

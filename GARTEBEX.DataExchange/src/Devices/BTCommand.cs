@@ -231,8 +231,8 @@ namespace GARTEBEX.DataExchange.Devices
                 }
                 foreach (var item in list)
                 {
-                    string str = (isFile ? item.RelativePath : item.FileName);
-                    var command = new Devices.BTCommand(str, item.ModifiedOnLocal, item.Size);
+                    string name = (isFile ? item.RelativePath : item.FileName);
+                    var command = new Devices.BTCommand(name, item.ModifiedOnLocal, item.Size);
                     string s = command.SendInfo();
                     retList.Add(s);
                 }
@@ -307,27 +307,27 @@ namespace GARTEBEX.DataExchange.Devices
                 arry = new[] { string.Join(",", arry, 0, arry.Length - 2), arry[arry.Length - 2], arry[arry.Length - 1] };
 
 
-                DateTime? data;
+                DateTime? date;
                 try
                 {
-                    data = DateTime.Parse(arry[1]);
+                    date = DateTime.Parse(arry[1]);
                 }
                 catch
                 {
-                    data = null;
+                    date = null;
                 }
 
-                var longer = long.Parse(arry[2]);
+                var size = long.Parse(arry[2]);
 
                 Models.SyncFileInfo info = new Models.SyncFileInfo()
                 {
                     FileName = System.IO.Path.GetFileName(arry[0]),
-                    ModifiedOnRemote = data,
+                    ModifiedOnRemote = date,
                     IsRemoteFile = true,
                     PhysicallyExists = false,
                     RelativePath = arry[0],
-                    Size = longer,
-                    SyncDate = data
+                    Size = size,
+                    SyncDate = date
                 };
                 return info;
             }

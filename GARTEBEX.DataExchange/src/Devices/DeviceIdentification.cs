@@ -882,10 +882,10 @@ namespace GARTEBEX.DataExchange.Devices
       {
         // identify the device by retrieving Modem type from registry
         string sRegKey = @"HKEY_LOCAL_MACHINE\System\CurrentControlSet\GPS Intermediate Driver\Drivers\Nomad";
-        string sObject = Registry.GetValue(sRegKey, "FriendlyName", null) as string;
+        string sFriendlyName = Registry.GetValue(sRegKey, "FriendlyName", null) as string;
         // A missing FriendlyName is what marks the 800B model; any read error falls back to the
         // plain Nomad type.
-        return (null == sObject) ? _nomad800BDatalogger : _nomadDatalogger;
+        return (null == sFriendlyName) ? _nomad800BDatalogger : _nomadDatalogger;
       }
       catch { }
 

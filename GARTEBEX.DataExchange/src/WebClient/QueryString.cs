@@ -22,9 +22,9 @@ namespace GARTEBEX.DataExchange.WebClient
     /// <param name="sRelativeUri">Relative Uri Address</param>
     public QueryString( string sBaseUri, string sRelativeUri )
     {
-      string sStrip1 = sBaseUri.TrimEnd(new char[] { '/' });
-      string sStrip2 = sStrip1 + '/' + sRelativeUri.TrimStart( new char[] { '/' } );
-      m_oUri = new Uri( sStrip2 );
+      string sBase = sBaseUri.TrimEnd(new char[] { '/' });
+      string sUri = sBase + '/' + sRelativeUri.TrimStart( new char[] { '/' } );
+      m_oUri = new Uri( sUri );
     }
 
     /// <summary>

@@ -233,13 +233,10 @@ namespace GARTEBEX.DataExchange.Devices
                 {
                     string name = (isFile ? item.RelativePath : item.FileName);
                     var command = new Devices.BTCommand(name, item.ModifiedOnLocal, item.Size);
-                    string s = command.SendInfo();
-                    retList.Add(s);
+                    retList.Add(command.SendInfo());
                 }
             }
-            var c = new Devices.BTCommand();
-            string r = c.EOF();
-            retList.Add(r);
+            retList.Add(new Devices.BTCommand().EOF());
             return retList;
         }
 

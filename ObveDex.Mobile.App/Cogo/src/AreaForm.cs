@@ -529,8 +529,8 @@ namespace ObveDex.Mobile.App
             try
             {
                 // ログ出力
-                LogMemoInputForm baseMemoMsg = (LogMemoInputForm)sender;
-                LogArea(baseMemoMsg.Memo);
+                LogMemoInputForm memoForm = (LogMemoInputForm)sender;
+                LogArea(memoForm.Memo);
 
                 // 記録完了メッセージ表示
                 MesBoxTimerForm.ShowRecordedMessage();
@@ -913,9 +913,9 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                SurveyCoordinate patt = m_CoordSelect.SurveyCoordinate;
-                m_CoordSelect.SetComboBoxItems(patt);
-                AddToSurroundList(patt);
+                SurveyCoordinate coord = m_CoordSelect.SurveyCoordinate;
+                m_CoordSelect.SetComboBoxItems(coord);
+                AddToSurroundList(coord);
                 DrawCadData();
                 DrawSurround();
             }

@@ -671,12 +671,12 @@ namespace ObveDex.Mobile.App
         {
             // On an empty name this is -1, which fails the range check, so the name is returned
             // unchanged.
-            int offint = centerName.Length - 1;
-            if ( 0 <= offint && offint < centerName.Length )
+            int lastIndex = centerName.Length - 1;
+            if ( 0 <= lastIndex && lastIndex < centerName.Length )
             {
-                if ( centerName[offint] == '+' )
+                if ( centerName[lastIndex] == '+' )
                 {
-                    centerName = centerName.Remove( offint, 1 );
+                    centerName = centerName.Remove( lastIndex, 1 );
                 }
             }
             return centerName;

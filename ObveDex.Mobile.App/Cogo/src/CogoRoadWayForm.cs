@@ -273,7 +273,7 @@ namespace ObveDex.Mobile.App
             sound.Play();
         }
 
-        bool m_CadControlFlag = false;
+        bool m_DefaultZoomDone = false;
         void roadCadControl_Paint(object sender, PaintEventArgs e)
         {
             Event_RoadCadControl_Paint(sender, e);
@@ -284,10 +284,10 @@ namespace ObveDex.Mobile.App
             {
                 // The default zoom is applied only on the first paint after a page load. Later
                 // paints leave the user's pan and zoom alone.
-                if (!m_CadControlFlag)
+                if (!m_DefaultZoomDone)
                 {
                     MapSelectForm.ZoomDefaultWindow(roadCadControl);
-                    m_CadControlFlag = true;
+                    m_DefaultZoomDone = true;
                 }
             }
             catch (Exception ex)
@@ -544,7 +544,7 @@ namespace ObveDex.Mobile.App
                 m_OnActivatedBlock = true;
                 // Resetting the flag makes the next paint apply the default zoom again after the
                 // page is reloaded.
-                m_CadControlFlag = false;
+                m_DefaultZoomDone = false;
             }
             catch (Exception ex)
             {
@@ -707,13 +707,13 @@ namespace ObveDex.Mobile.App
                 label_Detail.Visible = false;
                 return;
             }
-            string temp = string.Empty;
-            temp += Resources.View_WidthColon;
-            temp += AppResources.ToString(roadPosition.OffsetDist);
-            temp += "\r\n";
-            temp += Resources.View_DistColon;
-            temp += roadPosition.Name;
-            label_Detail.Text = temp;
+            string text = string.Empty;
+            text += Resources.View_WidthColon;
+            text += AppResources.ToString(roadPosition.OffsetDist);
+            text += "\r\n";
+            text += Resources.View_DistColon;
+            text += roadPosition.Name;
+            label_Detail.Text = text;
             label_Detail.Visible = true;
         }
 
@@ -732,12 +732,12 @@ namespace ObveDex.Mobile.App
         }
 
         /// <summary>
-        /// mode is passed through to RoadCalc unchanged. The result is null when the point cannot
+        /// showMessage is passed through to RoadCalc unchanged. The result is null when the point cannot
         /// be placed on the alignment between the start and end chainages.
         /// </summary>
-        private RoadPosition CalcRoadPosition(bool mode)
+        private RoadPosition CalcRoadPosition(bool showMessage)
         {
-            return RoadCalc.CalcAsBuilt(m_Data.DataCenter, m_Data.CoordRef.Coordinate, m_Data.CumulativeBP, m_Data.CumulativeEP, mode);
+            return RoadCalc.CalcAsBuilt(m_Data.DataCenter, m_Data.CoordRef.Coordinate, m_Data.CumulativeBP, m_Data.CumulativeEP, showMessage);
         }
 
         Log.LogRecord m_Log;

@@ -808,7 +808,7 @@ namespace ObveDex.Mobile.App
                 return;
             }
 
-            AddRemoveSurroundArray(coord.Coordinate, coord.PointName);
+            AddSurroundData(coord.Coordinate, coord.PointName);
         }
 
         /// リストに座標値と同じものがあるかどうか。
@@ -826,7 +826,7 @@ namespace ObveDex.Mobile.App
         }
 
         /// 値をリストにと画面に足す
-        private void AddRemoveSurroundArray(Coordinate coord, string pointName)
+        private void AddSurroundData(Coordinate coord, string pointName)
         {
             // 要素を追加
             SurroundData data = new SurroundData();

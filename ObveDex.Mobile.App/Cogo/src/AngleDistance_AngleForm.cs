@@ -1112,10 +1112,9 @@ namespace ObveDex.Mobile.App
                 return false;
             }
 
-            Coordinate p1 = m_Data.CoordP1.Coordinate;
             // Coincidence is tested for P1 against P2 and for P2 against P3. Each hit shows the
             // same warning and leaves focus where it is.
-            if (p1.Equals(m_Data.CoordP2.Coordinate))
+            if (m_Data.CoordP1.Coordinate.Equals(m_Data.CoordP2.Coordinate))
             {
                 MesBox.Show(Properties.Resources.WarMes_SameCoord,
                     System.Windows.Forms.MessageBoxIcon.Warning);

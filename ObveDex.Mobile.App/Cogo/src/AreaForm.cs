@@ -641,8 +641,7 @@ namespace ObveDex.Mobile.App
                         // entity type is skipped.
                         if (pntEntity.Type == CadEntity.EntityType.Point)
                         {
-                            CadPointEntity pt = new CadPointEntity(default(Coordinate), "");
-                            pt = (CadPointEntity)pntEntity;
+                            CadPointEntity pt = (CadPointEntity)pntEntity;
                           
                             // 座標ポイント選択後
                             SelectEntity_Point(pt);

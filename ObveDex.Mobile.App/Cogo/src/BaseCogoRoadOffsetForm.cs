@@ -497,11 +497,9 @@ namespace ObveDex.Mobile.App
 		/// <returns></returns>
         private void InputCenterHeight()
         {
-            Coordinate ccal = CoordCenter.Coordinate;
-
             // A centre point without a height leaves the box editable and keeps whatever value it
             // already holds.
-            if ( ccal.Z != Distance.DataEmpty )
+            if ( CoordCenter.Coordinate.Z != Distance.DataEmpty )
             {
                 comboBox_CenterHeight.Data = CoordCenter.Coordinate.Z;
                 comboBox_CenterHeight.ReadOnly = true;

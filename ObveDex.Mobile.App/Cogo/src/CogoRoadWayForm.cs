@@ -221,9 +221,7 @@ namespace ObveDex.Mobile.App
                 {
                     if (ce != null && ce.Type == CadEntity.EntityType.Point)
                     {
-                        // This first instance is thrown away at once by the cast on the next line.
-                        CadPointEntity pt = new CadPointEntity(new Coordinate(), "");
-                        pt = (CadPointEntity)ce;
+                        CadPointEntity pt = (CadPointEntity)ce;
                         SelectEntity_Point(pt);
                         break;
                     }

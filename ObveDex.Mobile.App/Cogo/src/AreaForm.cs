@@ -529,8 +529,8 @@ namespace ObveDex.Mobile.App
             try
             {
                 // ログ出力
-                LogMemoInputForm baseMemoMsg = (LogMemoInputForm)sender;
-                LogArea(baseMemoMsg.Memo);
+                LogMemoInputForm memoForm = (LogMemoInputForm)sender;
+                LogArea(memoForm.Memo);
 
                 // 記録完了メッセージ表示
                 MesBoxTimerForm.ShowRecordedMessage();
@@ -641,8 +641,7 @@ namespace ObveDex.Mobile.App
                         // entity type is skipped.
                         if (pntEntity.Type == CadEntity.EntityType.Point)
                         {
-                            CadPointEntity pt = new CadPointEntity(default(Coordinate), "");
-                            pt = (CadPointEntity)pntEntity;
+                            CadPointEntity pt = (CadPointEntity)pntEntity;
                           
                             // 座標ポイント選択後
                             SelectEntity_Point(pt);
@@ -808,7 +807,7 @@ namespace ObveDex.Mobile.App
                 return;
             }
 
-            AddRemoveSurroundArray(coord.Coordinate, coord.PointName);
+            AddSurroundData(coord.Coordinate, coord.PointName);
         }
 
         /// リストに座標値と同じものがあるかどうか。
@@ -826,7 +825,7 @@ namespace ObveDex.Mobile.App
         }
 
         /// 値をリストにと画面に足す
-        private void AddRemoveSurroundArray(Coordinate coord, string pointName)
+        private void AddSurroundData(Coordinate coord, string pointName)
         {
             // 要素を追加
             SurroundData data = new SurroundData();
@@ -913,9 +912,9 @@ namespace ObveDex.Mobile.App
         {
             try
             {
-                SurveyCoordinate patt = m_CoordSelect.SurveyCoordinate;
-                m_CoordSelect.SetComboBoxItems(patt);
-                AddToSurroundList(patt);
+                SurveyCoordinate coord = m_CoordSelect.SurveyCoordinate;
+                m_CoordSelect.SetComboBoxItems(coord);
+                AddToSurroundList(coord);
                 DrawCadData();
                 DrawSurround();
             }

@@ -497,11 +497,9 @@ namespace ObveDex.Mobile.App
 		/// <returns></returns>
         private void InputCenterHeight()
         {
-            Coordinate ccal = CoordCenter.Coordinate;
-
             // A centre point without a height leaves the box editable and keeps whatever value it
             // already holds.
-            if ( ccal.Z != Distance.DataEmpty )
+            if ( CoordCenter.Coordinate.Z != Distance.DataEmpty )
             {
                 comboBox_CenterHeight.Data = CoordCenter.Coordinate.Z;
                 comboBox_CenterHeight.ReadOnly = true;
@@ -671,12 +669,12 @@ namespace ObveDex.Mobile.App
         {
             // On an empty name this is -1, which fails the range check, so the name is returned
             // unchanged.
-            int offint = centerName.Length - 1;
-            if ( 0 <= offint && offint < centerName.Length )
+            int lastIndex = centerName.Length - 1;
+            if ( 0 <= lastIndex && lastIndex < centerName.Length )
             {
-                if ( centerName[offint] == '+' )
+                if ( centerName[lastIndex] == '+' )
                 {
-                    centerName = centerName.Remove( offint, 1 );
+                    centerName = centerName.Remove( lastIndex, 1 );
                 }
             }
             return centerName;

@@ -258,19 +258,19 @@ namespace ObveDex.Mobile.App {
             // 
             // button_First
             // 
-            resources.ApplyResources(((ObveDex.Mobile.UIParts.BaseFormNextPrev)this).button_First, "button_First");
+            resources.ApplyResources(this.button_First, "button_First");
             // 
             // button_Second
             // 
-            resources.ApplyResources(((ObveDex.Mobile.UIParts.BaseFormNextPrev)this).button_Second, "button_Second");
+            resources.ApplyResources(this.button_Second, "button_Second");
             // 
             // button_Third
             // 
-            resources.ApplyResources(((ObveDex.Mobile.UIParts.BaseFormNextPrev)this).button_Third, "button_Third");
+            resources.ApplyResources(this.button_Third, "button_Third");
             // 
             // button_Fourth
             // 
-            resources.ApplyResources(((ObveDex.Mobile.UIParts.BaseFormNextPrev)this).button_Fourth, "button_Fourth");
+            resources.ApplyResources(this.button_Fourth, "button_Fourth");
             // 
             // panel_Top
             // 

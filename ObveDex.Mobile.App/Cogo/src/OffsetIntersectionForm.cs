@@ -376,21 +376,21 @@ namespace ObveDex.Mobile.App
         private void SetZeroToLineOffset()
         {
             // 変数定義
-            Angle tempAngle;
+            Angle offsetAngle;
             // The values shown come from the data object and overwrite what ReadStack just loaded,
             // so offsets already stored for the line take priority.
-            Distance tempDist;
+            Distance offsetDist;
 
             // 角度
-            tempAngle = (m_Data.Page == 0) ? m_Data.Line1OffsetAngle : m_Data.Line2OffsetAngle;
+            offsetAngle = (m_Data.Page == 0) ? m_Data.Line1OffsetAngle : m_Data.Line2OffsetAngle;
             // An empty stored angle is shown as 0 rather than as a blank entry.
-            comboBox_Angle.Data = (tempAngle != Angle.DataEmpty) ? tempAngle : (Angle)0d;
+            comboBox_Angle.Data = (offsetAngle != Angle.DataEmpty) ? offsetAngle : (Angle)0d;
 
             // 距離
-            tempDist = (m_Data.Page == 0) ? m_Data.Line1OffsetDist : m_Data.Line2OffsetDist;
+            offsetDist = (m_Data.Page == 0) ? m_Data.Line1OffsetDist : m_Data.Line2OffsetDist;
             // An empty stored distance is shown as 0, for example a new line-2 page with no offset
             // entered yet.
-            comboBox_Length.Data = (tempDist != Distance.DataEmpty) ? tempDist : (Distance)0d;
+            comboBox_Length.Data = (offsetDist != Distance.DataEmpty) ? offsetDist : (Distance)0d;
         }
 
 

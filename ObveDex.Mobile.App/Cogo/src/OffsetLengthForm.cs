@@ -488,13 +488,13 @@ namespace ObveDex.Mobile.App
                 comboBox_RefPoint.SelectedIndex = prm.SelectWayRefPoint == false ? 0 : 1;
             }
 
-            bool mode = m_Data.CogoWay1 == CogoWay.Coordinate ? true : false;
+            bool coordinateWay = m_Data.CogoWay1 == CogoWay.Coordinate ? true : false;
 
             // The reference point can only be chosen for a line through two points; the other way
             // is forced to the first entry and the box is locked.
-            if (mode == false) comboBox_RefPoint.SelectedIndex = 0;
+            if (coordinateWay == false) comboBox_RefPoint.SelectedIndex = 0;
 
-            comboBox_RefPoint.Enabled = mode;
+            comboBox_RefPoint.Enabled = coordinateWay;
         }
 
         /// <summary>
@@ -530,12 +530,12 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// 三次元チェックボックスの設定を行います
         /// </summary>
-        private void SetCheckBox_3D(CogoOffsetPrmIO prm, bool mode)
+        private void SetCheckBox_3D(CogoOffsetPrmIO prm, bool exist3D)
         {
             // Settings are read again here even though the caller has already read them.
             prm.Read();
 
-            if (mode == false)
+            if (exist3D == false)
             {
                 // Without full 3D input both options are cleared and disabled, so OK cannot go to
                 // the height page.

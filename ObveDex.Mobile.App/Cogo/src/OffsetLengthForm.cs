@@ -502,9 +502,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void SetCheckBox_3D(CogoOffsetPrmIO prm)
         {
-            bool mode = IsExist3D();
-
-            SetCheckBox_3D(prm, mode);
+            SetCheckBox_3D(prm, IsExist3D());
         }
 
         /// <summary>

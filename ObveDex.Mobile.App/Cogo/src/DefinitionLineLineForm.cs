@@ -177,7 +177,7 @@ namespace ObveDex.Mobile.App
         /// <param name="e">e</param>
         private void button_Prev_Click(object sender, EventArgs e)
         {
-            Evnet_ButtonPrev_Click(sender, e);
+            Event_ButtonPrev_Click(sender, e);
         }
 
         /// <summary>
@@ -867,7 +867,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         /// <param name="sender">sender</param>
         /// <param name="e">e</param>
-        private void Evnet_ButtonPrev_Click(object sender, EventArgs e)
+        private void Event_ButtonPrev_Click(object sender, EventArgs e)
         {
             try
             {

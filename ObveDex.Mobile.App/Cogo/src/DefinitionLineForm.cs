@@ -864,14 +864,14 @@ namespace ObveDex.Mobile.App
                     // can show the direction line before the page is confirmed.
                     if (m_Data.CogoWay1 == CogoWay.Angle)
                     {
-                        m_Data.AngleP2 = this.comboBox_P2Angle.Data; ;
+                        m_Data.AngleP2 = this.comboBox_P2Angle.Data;
                     }
                 }
                 else
                 {
                     if (m_Data.CogoWay2 == CogoWay.Angle)
                     {
-                        m_Data.AngleP4 = this.comboBox_P2Angle.Data; ;
+                        m_Data.AngleP4 = this.comboBox_P2Angle.Data;
                     }
                 }
                 // 地図描画処理

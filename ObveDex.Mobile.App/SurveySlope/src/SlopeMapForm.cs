@@ -502,14 +502,14 @@ namespace ObveDex.Mobile.App
 			// 周辺ﾃﾞｰﾀ設定 
 			for (int row = 0; row < m_ListSurroundData.Count; row++)
 			{
-				surroundData = (SurroundData)m_ListSurroundData[row];
+				surroundData = m_ListSurroundData[row];
 				coordinate[row] = surroundData.Coordinate;
 				partLine[row].startPt = surroundData.Coordinate;
 			}
 			// 周辺ﾃﾞｰﾀ設定 
 			for (int row = 0; row < m_ListSurroundData.Count; row++)
 			{
-				surroundData = (SurroundData)m_ListSurroundData[row];
+				surroundData = m_ListSurroundData[row];
 				if (row == 0)
 				{
 					// The first point closes the ring: it becomes the end of the last boundary
@@ -563,7 +563,7 @@ namespace ObveDex.Mobile.App
 			}
 
 			// 平面面積算出
-			Areas2D = (Distance)(double)BasicCalc2D.GetPolygonArea(coordinate);
+			Areas2D = (Distance)BasicCalc2D.GetPolygonArea(coordinate);
 
 			return success;
 		}
@@ -689,7 +689,7 @@ namespace ObveDex.Mobile.App
 			// Iterates backward so RemoveAt does not shift entries not yet visited.
 			for (int row = m_ListConnectionData.Count; row > 0; row--)
 			{
-				ConnectionData connectionData = (ConnectionData)m_ListConnectionData[row - 1];
+				ConnectionData connectionData = m_ListConnectionData[row - 1];
 				if (connectionData.DeleteFlag)
 				{
 					m_CadDraw.DeleteIcon(connectionData.CadIconEntityStart);
@@ -1001,7 +1001,7 @@ namespace ObveDex.Mobile.App
 
 			if (0 <= subscript && subscript < m_ListConnectionData.Count)
 			{
-				ConnectionData connectionData = (ConnectionData)m_ListConnectionData[subscript];
+				ConnectionData connectionData = m_ListConnectionData[subscript];
 				SurveyCoordinate point = this.FindCoordByIconEntity(it);
 
 				if (point != null)

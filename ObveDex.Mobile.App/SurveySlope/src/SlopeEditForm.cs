@@ -296,10 +296,9 @@ namespace ObveDex.Mobile.App{
                 foreach( CadEntity entity in e.EntityList ){
                     /**- 点のエンティティが見つかった場合 */
                     if( entity != null && entity.Type == CadEntity.EntityType.Point ){
-                        CadPointEntity pt = new CadPointEntity( new Coordinate(), string.Empty );
                         // Only the first point entity in the tap is toggled; the loop stops after
                         // it.
-                        pt = (CadPointEntity)entity;
+                        CadPointEntity pt = (CadPointEntity)entity;
                         /**- 削除対象の選択を切り替える */
                         SelectEntity_DeletePoint( pt );
 

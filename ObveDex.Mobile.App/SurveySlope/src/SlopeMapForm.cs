@@ -839,8 +839,7 @@ namespace ObveDex.Mobile.App
 							// 接続情報編集中
 							if (entity.Type == CadEntity.EntityType.Line)
 							{
-								CadLineEntity lt = new CadLineEntity(new Coordinate(), new Coordinate());
-								lt = (CadLineEntity)entity;
+								CadLineEntity lt = (CadLineEntity)entity;
 								if (this.SelectEntity_Line(lt))
 								{
 									break;
@@ -1497,8 +1496,7 @@ namespace ObveDex.Mobile.App
 		private void Edit_ContextMenu()
 		{
 			// ﾒﾆｭｰ展開位置決定
-			System.Drawing.Point point = new Point();
-			point = this.panel_Button.Location;
+			System.Drawing.Point point = this.panel_Button.Location;
 
 			// メニュー幅計測
             int menuWidth = this.CalcContextMenuWidth(contextMenu_Edit);

@@ -660,8 +660,6 @@ namespace ObveDex.Mobile.App
 
         private void AddPointList(string pointName)
         {
-            TSRawData rawData = new TSRawData(TSRawData);
-
             PointData pointData = new PointData();
             pointData.SurveyCoordinate.PointName = pointName;
             // The point list holds coordinates computed from the raw data, whatever the save mode.

@@ -727,7 +727,7 @@ namespace ObveDex.Mobile.App
 						data.DeleteFlag = false;
 						// Colour 7 is the normal line colour used here; colour 1 marks a line as
 						// selected for deletion.
-						data.CadLineEntity.ColorNumber = 7;
+						data.CadLineEntity.ColorNumber = (int)CadDraw.CadDrawColor.White;
 						m_CadDraw.EditEntity(data.CadLineEntity);
 					}
 				}
@@ -1071,13 +1071,13 @@ namespace ObveDex.Mobile.App
 					if (data.DeleteFlag == false)
 					{
 						data.DeleteFlag = true;
-						data.CadLineEntity.ColorNumber = 1;
+						data.CadLineEntity.ColorNumber = (int)CadDraw.CadDrawColor.Red;
 						m_CadDraw.EditEntity(data.CadLineEntity);
 					}
 					else
 					{
 						data.DeleteFlag = false;
-						data.CadLineEntity.ColorNumber = 7;
+						data.CadLineEntity.ColorNumber = (int)CadDraw.CadDrawColor.White;
 						m_CadDraw.EditEntity(data.CadLineEntity);
 					}
 

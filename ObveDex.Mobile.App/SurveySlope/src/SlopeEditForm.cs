@@ -290,7 +290,7 @@ namespace ObveDex.Mobile.App{
             try{
                 // Stays false when no point entity is in the tap, giving the buzzer instead of a
                 // click.
-                bool mode = false; //Trueのとき成功音を鳴らす、Falseのとき失敗音を鳴らす
+                bool success = false; //Trueのとき成功音を鳴らす、Falseのとき失敗音を鳴らす
 
                 /**- 選択されたエンティティのリストから点のエンティティを探す */
                 foreach( CadEntity entity in e.EntityList ){
@@ -302,13 +302,13 @@ namespace ObveDex.Mobile.App{
                         /**- 削除対象の選択を切り替える */
                         SelectEntity_DeletePoint( pt );
 
-                        mode = true;
+                        success = true;
                         break;
                     }
                 }
 
                 #region 音再生    
-                PlaySound( mode );
+                PlaySound( success );
                 #endregion
 
             }
@@ -430,10 +430,10 @@ namespace ObveDex.Mobile.App{
         /// <summary>
         /// 音再生
         /// </summary>
-        /// <param name="mode">モード</param>
-        private static void PlaySound( bool mode ){            
+        /// <param name="success">モード</param>
+        private static void PlaySound( bool success ){            
             Sound sd = null;
-            if( mode ){     //成功
+            if( success ){  //成功
                 sd = new Sound( Sound.CommonSound.KeyClick );
             }
             else{           //失敗

@@ -475,12 +475,12 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		void SlopeObserveLog()
 		{
-            LogRecord relativeLogRecord = new LogRecord(this.m_Data.DataCenter.LogWriter,
-                                                        this.m_Data.DataCenter.CurrentStation);
-            relativeLogRecord.LogChildObsSlope((int)m_Data.MeasureWay,
-                                               Areas3D.PolygonArea,
-                                               Areas2D,
-                                               this.m_LogMemoInputForm.Memo);
+            LogRecord logRecord = new LogRecord(this.m_Data.DataCenter.LogWriter,
+                                                this.m_Data.DataCenter.CurrentStation);
+            logRecord.LogChildObsSlope((int)m_Data.MeasureWay,
+                                       Areas3D.PolygonArea,
+                                       Areas2D,
+                                       this.m_LogMemoInputForm.Memo);
 		}
 
 		/// <summary>
@@ -1042,13 +1042,13 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// 始点ﾃﾞｰﾀを消す
 		/// </summary>
-		/// <param name="item"></param>
+		/// <param name="index"></param>
 		/// <param name="data"></param>
-		private void RemoveStartPos(int item, ConnectionData data)
+		private void RemoveStartPos(int index, ConnectionData data)
 		{
 			m_CadDraw.DeleteIcon(data.CadIconEntityStart);
 
-			m_ListConnectionData.RemoveAt(item);
+			m_ListConnectionData.RemoveAt(index);
 
 			SelectEnd = false;
 			CalcEnabled = true;

@@ -387,8 +387,8 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// 座標表示にて計測値を保存します。
         /// </summary>
-        /// <param name="mode">記録フォーム表示フラグ</param>
-        private void SaveCoordData(bool mode)
+        /// <param name="showRecordForm">記録フォーム表示フラグ</param>
+        private void SaveCoordData(bool showRecordForm)
         {
             // 座標表記
             if (m_SaveCoordData == null)
@@ -421,7 +421,7 @@ namespace ObveDex.Mobile.App
                 return;
             }
 
-            if (mode == true)
+            if (showRecordForm == true)
             {
                 // In MorW mode, recording returns to the method form; otherwise it comes back here
                 // for the next point.
@@ -529,14 +529,14 @@ namespace ObveDex.Mobile.App
                         pointName = pointName.Substring(m_Prm.AddString.Length);
                     }
 
-                    string temp = PointNameUtility.IncrementPointName(pointName);
+                    string nextName = PointNameUtility.IncrementPointName(pointName);
 
-                    pointName = m_Prm.AddString + temp;
+                    pointName = m_Prm.AddString + nextName;
 
                     ComboBox_Name.Text = pointName;
                     // The default name keeps the base without the prefix, which
                     // PointName_AddString adds again later.
-                    DefaultPointName = temp;
+                    DefaultPointName = nextName;
                     break;
             }
 
@@ -547,8 +547,8 @@ namespace ObveDex.Mobile.App
         /// <summary>
         /// 生データで計測値を保存します。
         /// </summary>
-        /// <param name="mode">記録フォーム表示フラグ</param>
-        private void SaveRawData(bool mode)
+        /// <param name="showRecordForm">記録フォーム表示フラグ</param>
+        private void SaveRawData(bool showRecordForm)
         {
             BasicMeasureRecordFlow record_flow =
                 new BasicMeasureRecordFlow(m_BasicData);
@@ -556,7 +556,7 @@ namespace ObveDex.Mobile.App
             // Nothing is saved or moved unless the station setup for the raw data succeeds.
             if (true == record_flow.SetStationSetup_SaveRawData(TSRawData, null))
             {
-                if (mode == true)
+                if (showRecordForm == true)
                 {
                     // 移動
                     MoveToThe_SaveRawDataPage(this, EventArgs.Empty);

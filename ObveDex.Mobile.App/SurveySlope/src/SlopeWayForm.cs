@@ -619,7 +619,7 @@ namespace ObveDex.Mobile.App
             roadCadControl.SetExtentMargin(30); // ズーム用余白設定
             // True only when there is no station setup but points exist, so the instrument
             // position is still marked with an icon.
-            bool drawPoint = false; // 器械点描画フラグ
+            bool drawInstrumentPoint = false; // 器械点描画フラグ
 
             if (data.DataCenter.CurrentStation.SetupDone)
             {
@@ -646,14 +646,14 @@ namespace ObveDex.Mobile.App
                 else
                 {
                     // 器械点のみ描画
-                    drawPoint = true;
+                    drawInstrumentPoint = true;
                 }
             }
 
             // 測点を描画する
             cadDraw.DeleteLayer(layerName);
             cadDraw.CreateLayer(layerName, true);
-            if (drawPoint)
+            if (drawInstrumentPoint)
             {
                 Common.Coordinate coord = data.InstrumentCoordinate;
                 cadDraw.DrawIcon(IconType.SlopePointStation, coord);

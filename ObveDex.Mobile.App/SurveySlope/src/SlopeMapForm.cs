@@ -475,12 +475,12 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		void SlopeObserveLog()
 		{
-            LogRecord relativeLogRecord = new LogRecord(this.m_Data.DataCenter.LogWriter,
-                                                        this.m_Data.DataCenter.CurrentStation);
-            relativeLogRecord.LogChildObsSlope((int)m_Data.MeasureWay,
-                                               Areas3D.PolygonArea,
-                                               Areas2D,
-                                               this.m_LogMemoInputForm.Memo);
+            LogRecord logRecord = new LogRecord(this.m_Data.DataCenter.LogWriter,
+                                                this.m_Data.DataCenter.CurrentStation);
+            logRecord.LogChildObsSlope((int)m_Data.MeasureWay,
+                                       Areas3D.PolygonArea,
+                                       Areas2D,
+                                       this.m_LogMemoInputForm.Memo);
 		}
 
 		/// <summary>
@@ -502,14 +502,14 @@ namespace ObveDex.Mobile.App
 			// 周辺ﾃﾞｰﾀ設定 
 			for (int row = 0; row < m_ListSurroundData.Count; row++)
 			{
-				surroundData = (SurroundData)m_ListSurroundData[row];
+				surroundData = m_ListSurroundData[row];
 				coordinate[row] = surroundData.Coordinate;
 				partLine[row].startPt = surroundData.Coordinate;
 			}
 			// 周辺ﾃﾞｰﾀ設定 
 			for (int row = 0; row < m_ListSurroundData.Count; row++)
 			{
-				surroundData = (SurroundData)m_ListSurroundData[row];
+				surroundData = m_ListSurroundData[row];
 				if (row == 0)
 				{
 					// The first point closes the ring: it becomes the end of the last boundary
@@ -563,7 +563,7 @@ namespace ObveDex.Mobile.App
 			}
 
 			// 平面面積算出
-			Areas2D = (Distance)(double)BasicCalc2D.GetPolygonArea(coordinate);
+			Areas2D = (Distance)BasicCalc2D.GetPolygonArea(coordinate);
 
 			return success;
 		}
@@ -689,7 +689,7 @@ namespace ObveDex.Mobile.App
 			// Iterates backward so RemoveAt does not shift entries not yet visited.
 			for (int row = m_ListConnectionData.Count; row > 0; row--)
 			{
-				ConnectionData connectionData = (ConnectionData)m_ListConnectionData[row - 1];
+				ConnectionData connectionData = m_ListConnectionData[row - 1];
 				if (connectionData.DeleteFlag)
 				{
 					m_CadDraw.DeleteIcon(connectionData.CadIconEntityStart);
@@ -727,7 +727,7 @@ namespace ObveDex.Mobile.App
 						data.DeleteFlag = false;
 						// Colour 7 is the normal line colour used here; colour 1 marks a line as
 						// selected for deletion.
-						data.CadLineEntity.ColorNumber = 7;
+						data.CadLineEntity.ColorNumber = (int)CadDraw.CadDrawColor.White;
 						m_CadDraw.EditEntity(data.CadLineEntity);
 					}
 				}
@@ -839,8 +839,7 @@ namespace ObveDex.Mobile.App
 							// 接続情報編集中
 							if (entity.Type == CadEntity.EntityType.Line)
 							{
-								CadLineEntity lt = new CadLineEntity(new Coordinate(), new Coordinate());
-								lt = (CadLineEntity)entity;
+								CadLineEntity lt = (CadLineEntity)entity;
 								if (this.SelectEntity_Line(lt))
 								{
 									break;
@@ -1001,7 +1000,7 @@ namespace ObveDex.Mobile.App
 
 			if (0 <= subscript && subscript < m_ListConnectionData.Count)
 			{
-				ConnectionData connectionData = (ConnectionData)m_ListConnectionData[subscript];
+				ConnectionData connectionData = m_ListConnectionData[subscript];
 				SurveyCoordinate point = this.FindCoordByIconEntity(it);
 
 				if (point != null)
@@ -1043,13 +1042,13 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// 始点ﾃﾞｰﾀを消す
 		/// </summary>
-		/// <param name="item"></param>
+		/// <param name="index"></param>
 		/// <param name="data"></param>
-		private void RemoveStartPos(int item, ConnectionData data)
+		private void RemoveStartPos(int index, ConnectionData data)
 		{
 			m_CadDraw.DeleteIcon(data.CadIconEntityStart);
 
-			m_ListConnectionData.RemoveAt(item);
+			m_ListConnectionData.RemoveAt(index);
 
 			SelectEnd = false;
 			CalcEnabled = true;
@@ -1072,13 +1071,13 @@ namespace ObveDex.Mobile.App
 					if (data.DeleteFlag == false)
 					{
 						data.DeleteFlag = true;
-						data.CadLineEntity.ColorNumber = 1;
+						data.CadLineEntity.ColorNumber = (int)CadDraw.CadDrawColor.Red;
 						m_CadDraw.EditEntity(data.CadLineEntity);
 					}
 					else
 					{
 						data.DeleteFlag = false;
-						data.CadLineEntity.ColorNumber = 7;
+						data.CadLineEntity.ColorNumber = (int)CadDraw.CadDrawColor.White;
 						m_CadDraw.EditEntity(data.CadLineEntity);
 					}
 
@@ -1497,8 +1496,7 @@ namespace ObveDex.Mobile.App
 		private void Edit_ContextMenu()
 		{
 			// ﾒﾆｭｰ展開位置決定
-			System.Drawing.Point point = new Point();
-			point = this.panel_Button.Location;
+			System.Drawing.Point point = this.panel_Button.Location;
 
 			// メニュー幅計測
             int menuWidth = this.CalcContextMenuWidth(contextMenu_Edit);

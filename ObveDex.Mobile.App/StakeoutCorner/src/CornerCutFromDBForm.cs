@@ -155,10 +155,9 @@ namespace ObveDex.Mobile.App
 
         private void SetButtonInstance()
         {
-            BaseFormNextPrevPicture baseForm = this;
             // The base form's fourth button serves as the station setup button. Its click is wired
             // in InitializeComponent.
-            this.button_StationSetup = (BaseButton)baseForm.button_Fourth;
+            this.button_StationSetup = this.button_Fourth;
         }
 
         /// <summary>

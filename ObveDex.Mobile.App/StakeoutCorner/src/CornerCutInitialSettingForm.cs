@@ -506,13 +506,13 @@ namespace ObveDex.Mobile.App
 			int nValue;
 			if (radioButton_SV.Checked == true)
 			{
-				nValue = (int)0;
+				nValue = 0;
 			}
 			else
 			{
 				// Only 0 and 1 are written, and ReadReg treats every non-zero value as the
 				// database choice.
-				nValue = (int)1;
+				nValue = 1;
 			}
 
 			// 最後に使用した座標選択方法を書きこみ

@@ -381,9 +381,9 @@ namespace ObveDex.Mobile.App
 		{
 			try
 			{
-				// The lower bound is written as the literal 1, equal to MinDivisionCnt and the
-				// box's designer Min; changing one means changing the others too.
-				if (cmbBox_CurveParam2.Data <= 1)
+				// Stops at MinDivisionCnt, matching the box's designer Min of 1; changing one means
+				// changing the other too.
+				if (cmbBox_CurveParam2.Data <= MinDivisionCnt)
 				{
 					return;
 				}
@@ -430,7 +430,7 @@ namespace ObveDex.Mobile.App
 		void UpdateUpDownButtonView()
 		{
 			// 無効な場合
-			if (cmbBox_CurveParam2.Data <= 1)
+			if (cmbBox_CurveParam2.Data <= MinDivisionCnt)
 			{
 				button_DownDiv.Enabled = false;
 				// If the count were both 1 and at the maximum, the second block would run after

@@ -207,17 +207,17 @@ namespace ObveDex.Mobile.App
         private void InitializeComboBoxItems()
         {
             // デフォルトアイテム設定
-            System.Collections.Generic.List<string> templist = new System.Collections.Generic.List<string>();
-            templist.Clear();
+            System.Collections.Generic.List<string> defaultItems = new System.Collections.Generic.List<string>();
+            defaultItems.Clear();
             // The order of these items matters. ClearObservedCoord treats index 1 as the
             // measurement item.
-            templist.Add(AppResources.ComboBox_NewPoint);       // 新規ポイント
-            templist.Add(AppResources.ComboBox_Measure);        // 測定
+            defaultItems.Add(AppResources.ComboBox_NewPoint);       // 新規ポイント
+            defaultItems.Add(AppResources.ComboBox_Measure);        // 測定
 
-            comboBox_P1.SetAddString(templist);
-            comboBox_P2.SetAddString(templist);
-            comboBox_P3.SetAddString(templist);
-            comboBox_P4.SetAddString(templist);
+            comboBox_P1.SetAddString(defaultItems);
+            comboBox_P2.SetAddString(defaultItems);
+            comboBox_P3.SetAddString(defaultItems);
+            comboBox_P4.SetAddString(defaultItems);
 
             // スタックポイントを読み込み
             comboBox_P1.ReadStack(StakeoutCorner.StackCoordP1, string.Empty);

@@ -551,12 +551,12 @@ namespace ObveDex.Mobile.App
             pictureBox_Mes.Invalidate();
         }
 
-        private void VisibleLineCurvePane(bool value1, bool value2)
+        private void VisibleLineCurvePane(bool lineVisible, bool curveVisible)
         {
-            panel_LineWay.Visible = value1;
-            panel_LineValInput.Visible = value1;
-            panel_CurveWay.Visible = value2;
-            panel_CurveValInput.Visible = value2;
+            panel_LineWay.Visible = lineVisible;
+            panel_LineValInput.Visible = lineVisible;
+            panel_CurveWay.Visible = curveVisible;
+            panel_CurveValInput.Visible = curveVisible;
         }
 
         private void VisibleLinPrm1_2(bool value)

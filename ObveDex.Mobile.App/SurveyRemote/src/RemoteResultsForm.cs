@@ -171,7 +171,7 @@ namespace ObveDex.Mobile.App
                 {
                     CadPointEntity pt = new CadPointEntity(new Coordinate(), "");
                     pt = (CadPointEntity)obj;
-                    if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+                    if (m_Data.RemoteWay == RemoteWay.Radiation)
                     {
                         SelectEntity_Point(pt);
                     }
@@ -188,7 +188,7 @@ namespace ObveDex.Mobile.App
                 {
                     CadIconEntity it = new CadIconEntity(AppResources.LoadIcon(IconType.TS));
                     it = (CadIconEntity)obj;
-                    if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+                    if (m_Data.RemoteWay == RemoteWay.Radiation)
                     {
                         SelectEntity_Icon(it);
                     }
@@ -636,7 +636,7 @@ namespace ObveDex.Mobile.App
                 ConnectionData input = new ConnectionData();
                 input.SurveyCoordinateStart = new SurveyCoordinate(m_Data.StartCoordinate);
                 input.SurveyCoordinateEnd = new SurveyCoordinate(m_Data.EndCoordinate);
-                if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+                if (m_Data.RemoteWay == RemoteWay.Radiation)
                 {
                     m_Data.RadiationRecordList.Add(input);
                 }
@@ -680,7 +680,7 @@ namespace ObveDex.Mobile.App
             }
 
             bool isOK = true;
-            if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+            if (m_Data.RemoteWay == RemoteWay.Radiation)
             {
                 foreach (ConnectionData data in m_Data.RadiationRecordList)
                 {
@@ -849,7 +849,7 @@ namespace ObveDex.Mobile.App
         // 全データの更新
         private void UpdataAllData()
         {
-            if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+            if (m_Data.RemoteWay == RemoteWay.Radiation)
             {
                 ReDrawRadiationData();
             }
@@ -1131,7 +1131,7 @@ namespace ObveDex.Mobile.App
         private void InitStartCoordinate()
         {
             int count = m_Data.ListPoint.Count;
-            if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+            if (m_Data.RemoteWay == RemoteWay.Radiation)
             {
                 // --- 放射
                 if (count == 0)
@@ -1242,7 +1242,7 @@ namespace ObveDex.Mobile.App
             else
             {
                 // --- 2回目以降
-                if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+                if (m_Data.RemoteWay == RemoteWay.Radiation)
                 {
                     SetStartPoint(data);
                     data.SurveyCoordinateEnd = m_Data.ListPoint[count - 1].SurveyCoordinate;

@@ -863,7 +863,7 @@ namespace ObveDex.Mobile.App
             if (!m_Data.StartCoordinate.IsEmpty() &&
                 !m_Data.EndCoordinate.IsEmpty())
             {
-                ConnectionData data = FineSelectedConnectionData();
+                ConnectionData data = FindSelectedConnectionData();
                 if (data != null)
                 {
                     CalcMain(data);
@@ -876,7 +876,7 @@ namespace ObveDex.Mobile.App
             }
         }
 
-        private ConnectionData FineSelectedConnectionData()
+        private ConnectionData FindSelectedConnectionData()
         {
             // With exactly one line it is always the selected one. With more, the line is found by
             // the 2D match of its start and end with the current start/end. If nothing matches, no

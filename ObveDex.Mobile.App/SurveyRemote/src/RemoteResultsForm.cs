@@ -457,13 +457,13 @@ namespace ObveDex.Mobile.App
 
                 if (m_Data.ListPoint.Count > 0)
                 {
-                    bool flg1 = false;
-                    bool flg2 = false;
+                    bool startKept = false;
+                    bool endKept = false;
                     foreach (PointData data in m_Data.ListPoint)
                     {
                         if (m_Data.StartCoordinate.PointName == data.SurveyCoordinate.PointName)
                         {
-                            flg1 = true;
+                            startKept = true;
                             break;
                         }
                     }
@@ -472,17 +472,17 @@ namespace ObveDex.Mobile.App
                     {
                         if (m_Data.EndCoordinate.PointName == data.SurveyCoordinate.PointName)
                         {
-                            flg2 = true;
+                            endKept = true;
                             break;
                         }
                     }
 
-                    bool flg = true;
-                    if (flg1)
+                    bool resetPair = true;
+                    if (startKept)
                     {
-                        if (flg2)
+                        if (endKept)
                         {
-                            flg = false;
+                            resetPair = false;
                         }
                     }
 
@@ -491,7 +491,7 @@ namespace ObveDex.Mobile.App
                     // reference. With one point left it becomes instrument → that point with
                     // reference -1. Point names are compared, so a kept point with the same name
                     // counts as still present.
-                    if (flg)
+                    if (resetPair)
                     {
                         if (m_Data.ListPoint.Count > 1)
                         {
@@ -663,17 +663,17 @@ namespace ObveDex.Mobile.App
                 return;
             }
 
-            bool flg = false;
+            bool lineSelected = false;
             foreach (ConnectionData data in m_Data.ListData)
             {
                 if (data.SelectFlag == true)
                 {
-                    flg = true;
+                    lineSelected = true;
                     break;
                 }
             }
 
-            if (flg == false)
+            if (lineSelected == false)
             {
                 button_Record.Enabled = false;
                 return;

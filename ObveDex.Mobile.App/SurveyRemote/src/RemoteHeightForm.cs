@@ -602,10 +602,8 @@ namespace ObveDex.Mobile.App
                 m_LogFlag = false;
             }
 
-            Distance h = textBox_Height.Data;
-            Angle va = m_va;
             // ログ本体 31～36と同じ
-            _LogRecord.LogChildObsREM(va, h, memo);
+            _LogRecord.LogChildObsREM(m_va, textBox_Height.Data, memo);
         }
 
         //--------------------------------------------------------------------------

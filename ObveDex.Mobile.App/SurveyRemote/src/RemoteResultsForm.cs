@@ -883,8 +883,7 @@ namespace ObveDex.Mobile.App
             // result is shown.
             if (m_Data.ListData.Count == 1)
             {
-                ConnectionData input = m_Data.ListData[0];
-                return EditSelectedConnectionData(input);
+                return EditSelectedConnectionData(m_Data.ListData[0]);
             }
             else
             {

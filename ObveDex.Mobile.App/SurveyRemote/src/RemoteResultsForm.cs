@@ -171,7 +171,7 @@ namespace ObveDex.Mobile.App
                 {
                     CadPointEntity pt = new CadPointEntity(new Coordinate(), "");
                     pt = (CadPointEntity)obj;
-                    if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+                    if (m_Data.RemoteWay == RemoteWay.Radiation)
                     {
                         SelectEntity_Point(pt);
                     }
@@ -188,7 +188,7 @@ namespace ObveDex.Mobile.App
                 {
                     CadIconEntity it = new CadIconEntity(AppResources.LoadIcon(IconType.TS));
                     it = (CadIconEntity)obj;
-                    if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+                    if (m_Data.RemoteWay == RemoteWay.Radiation)
                     {
                         SelectEntity_Icon(it);
                     }
@@ -457,13 +457,13 @@ namespace ObveDex.Mobile.App
 
                 if (m_Data.ListPoint.Count > 0)
                 {
-                    bool flg1 = false;
-                    bool flg2 = false;
+                    bool startKept = false;
+                    bool endKept = false;
                     foreach (PointData data in m_Data.ListPoint)
                     {
                         if (m_Data.StartCoordinate.PointName == data.SurveyCoordinate.PointName)
                         {
-                            flg1 = true;
+                            startKept = true;
                             break;
                         }
                     }
@@ -472,17 +472,17 @@ namespace ObveDex.Mobile.App
                     {
                         if (m_Data.EndCoordinate.PointName == data.SurveyCoordinate.PointName)
                         {
-                            flg2 = true;
+                            endKept = true;
                             break;
                         }
                     }
 
-                    bool flg = true;
-                    if (flg1)
+                    bool resetPair = true;
+                    if (startKept)
                     {
-                        if (flg2)
+                        if (endKept)
                         {
-                            flg = false;
+                            resetPair = false;
                         }
                     }
 
@@ -491,7 +491,7 @@ namespace ObveDex.Mobile.App
                     // reference. With one point left it becomes instrument → that point with
                     // reference -1. Point names are compared, so a kept point with the same name
                     // counts as still present.
-                    if (flg)
+                    if (resetPair)
                     {
                         if (m_Data.ListPoint.Count > 1)
                         {
@@ -636,7 +636,7 @@ namespace ObveDex.Mobile.App
                 ConnectionData input = new ConnectionData();
                 input.SurveyCoordinateStart = new SurveyCoordinate(m_Data.StartCoordinate);
                 input.SurveyCoordinateEnd = new SurveyCoordinate(m_Data.EndCoordinate);
-                if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+                if (m_Data.RemoteWay == RemoteWay.Radiation)
                 {
                     m_Data.RadiationRecordList.Add(input);
                 }
@@ -663,24 +663,24 @@ namespace ObveDex.Mobile.App
                 return;
             }
 
-            bool flg = false;
+            bool lineSelected = false;
             foreach (ConnectionData data in m_Data.ListData)
             {
                 if (data.SelectFlag == true)
                 {
-                    flg = true;
+                    lineSelected = true;
                     break;
                 }
             }
 
-            if (flg == false)
+            if (lineSelected == false)
             {
                 button_Record.Enabled = false;
                 return;
             }
 
             bool isOK = true;
-            if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+            if (m_Data.RemoteWay == RemoteWay.Radiation)
             {
                 foreach (ConnectionData data in m_Data.RadiationRecordList)
                 {
@@ -849,7 +849,7 @@ namespace ObveDex.Mobile.App
         // 全データの更新
         private void UpdataAllData()
         {
-            if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+            if (m_Data.RemoteWay == RemoteWay.Radiation)
             {
                 ReDrawRadiationData();
             }
@@ -863,7 +863,7 @@ namespace ObveDex.Mobile.App
             if (!m_Data.StartCoordinate.IsEmpty() &&
                 !m_Data.EndCoordinate.IsEmpty())
             {
-                ConnectionData data = FineSelectedConnectionData();
+                ConnectionData data = FindSelectedConnectionData();
                 if (data != null)
                 {
                     CalcMain(data);
@@ -876,15 +876,14 @@ namespace ObveDex.Mobile.App
             }
         }
 
-        private ConnectionData FineSelectedConnectionData()
+        private ConnectionData FindSelectedConnectionData()
         {
             // With exactly one line it is always the selected one. With more, the line is found by
             // the 2D match of its start and end with the current start/end. If nothing matches, no
             // result is shown.
             if (m_Data.ListData.Count == 1)
             {
-                ConnectionData input = m_Data.ListData[0];
-                return EditSelectedConnectionData(input);
+                return EditSelectedConnectionData(m_Data.ListData[0]);
             }
             else
             {
@@ -1131,7 +1130,7 @@ namespace ObveDex.Mobile.App
         private void InitStartCoordinate()
         {
             int count = m_Data.ListPoint.Count;
-            if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+            if (m_Data.RemoteWay == RemoteWay.Radiation)
             {
                 // --- 放射
                 if (count == 0)
@@ -1242,7 +1241,7 @@ namespace ObveDex.Mobile.App
             else
             {
                 // --- 2回目以降
-                if (m_Data.RemoteWay == RemoteRepos.RemoteType.Radiation)
+                if (m_Data.RemoteWay == RemoteWay.Radiation)
                 {
                     SetStartPoint(data);
                     data.SurveyCoordinateEnd = m_Data.ListPoint[count - 1].SurveyCoordinate;

@@ -21,7 +21,7 @@ namespace ObveDex.Tests.Common
         {
             CornerCutOffLineResult r = new CornerCutOffLineResult();
             Distance[] prms = { d[0], d.Length > 1 ? d[1] : (double)Distance.DataEmpty };
-            Assert.Equal(Status.OK, BasicCalc2D.CalcCornerCutOffLine(type, prms, points, ref r));
+            Assert.Equal(Status.Normally, BasicCalc2D.CalcCornerCutOffLine(type, prms, points, ref r));
             return r.CornerCutOffPtArray;
         }
 
@@ -61,14 +61,14 @@ namespace ObveDex.Tests.Common
         public void Curve_IsTangentArcDividedEvenly()
         {
             CornerCutOffCurveResult r = new CornerCutOffCurveResult();
-            Assert.Equal(Status.OK, BasicCalc2D.CalcCornerCutOffCurve(CornerCutOffCurveType.Radius, 3, 2, Corner3, ref r));
+            Assert.Equal(Status.Normally, BasicCalc2D.CalcCornerCutOffCurve(CornerCutOffCurveType.Radius, 3, 2, Corner3, ref r));
             Assert.Equal(3, r.CornerCutOffPtArray.Length);
             IntersectionTests.Near(3, 0, r.CornerCutOffPtArray[0]);
             IntersectionTests.Near(3 - 3 / Math.Sqrt(2), 3 - 3 / Math.Sqrt(2), r.CornerCutOffPtArray[1]);
             IntersectionTests.Near(0, 3, r.CornerCutOffPtArray[2]);
 
             // By chord length: the same tangent points as the straight cut of that length.
-            Assert.Equal(Status.OK, BasicCalc2D.CalcCornerCutOffCurve(CornerCutOffCurveType.Length, 3 * Math.Sqrt(2), 1, Corner3, ref r));
+            Assert.Equal(Status.Normally, BasicCalc2D.CalcCornerCutOffCurve(CornerCutOffCurveType.Length, 3 * Math.Sqrt(2), 1, Corner3, ref r));
             IntersectionTests.Near(0, 3, r.CornerCutOffPtArray[1]);
         }
     }

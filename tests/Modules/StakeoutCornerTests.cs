@@ -87,7 +87,7 @@ namespace ObveDex.Tests.Modules
             data.LineStyle = CornerCutOffLineType.Length;
             data.DistancePrms = new ObveDex.Mobile.Common.Distance[] { 2.0, ObveDex.Mobile.Common.Distance.DataEmpty };
 
-            Assert.Equal(BasicCalc2D.Status.OK, data.CalcStakeOutCorner());
+            Assert.Equal(BasicCalc2D.Status.Normally, data.CalcStakeOutCorner());
             double side = Math.Round(Math.Sqrt(2), 3);
             Assert.Equal(new[] { 1000, 1000 + side, 1000 + side, 1000 }.OrderBy(x => x), Points(data).OrderBy(x => x));
         }
@@ -101,7 +101,7 @@ namespace ObveDex.Tests.Modules
             data.DistancePrms = new ObveDex.Mobile.Common.Distance[] { 10.0, ObveDex.Mobile.Common.Distance.DataEmpty };
             data.DivNum = 2;
 
-            Assert.Equal(BasicCalc2D.Status.OK, data.CalcStakeOutCorner());
+            Assert.Equal(BasicCalc2D.Status.Normally, data.CalcStakeOutCorner());
             double middle = Math.Round(1010 - 10 / Math.Sqrt(2), 3);
             double[] points = Points(data);
             Assert.Equal(6, points.Length);

@@ -242,7 +242,7 @@ namespace ObveDex.Mobile.App
 				BasicCalc2D.Status status = BasicCalc2D.CalcCornerCutOffLine(m_LineStyle, m_DistancePrms, PtList, ref resultLine);
 
 				// On failure the status is passed back and the list stays empty.
-				if (status != BasicCalc2D.Status.OK) return status;
+				if (status != BasicCalc2D.Status.Normally) return status;
 
 				SurveyCoordinate pointA = new SurveyCoordinate(resultLine.CornerCutOffPtArray[0]);
 				SurveyCoordinate pointB = new SurveyCoordinate(resultLine.CornerCutOffPtArray[1]);
@@ -273,7 +273,7 @@ namespace ObveDex.Mobile.App
 				BasicCalc2D.Status status = BasicCalc2D.CalcCornerCutOffCurve(
 					m_CurveStyle, r, m_divNum, PtList, ref resultCurve);
 
-				if (status != BasicCalc2D.Status.OK) return status;
+				if (status != BasicCalc2D.Status.Normally) return status;
 
 				for (int index = 0; index < resultCurve.CornerCutOffPtArray.Length; index++)
 				{

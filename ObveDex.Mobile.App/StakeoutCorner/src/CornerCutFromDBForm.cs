@@ -440,10 +440,10 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private bool CalcStakeOutCorner()
         {
-            // Only Status.Normal counts as success. Every other status shows a warning and keeps
+            // Only Status.Normally counts as success. Every other status shows a warning and keeps
             // the user on this page.
             Common.Calculation.BasicCalc2D.Status status = m_Data.CalcStakeOutCorner();
-            if (status == Common.Calculation.BasicCalc2D.Status.Normal)
+            if (status == Common.Calculation.BasicCalc2D.Status.Normally)
             {
                 return true;
             }
@@ -452,16 +452,16 @@ namespace ObveDex.Mobile.App
             string msg;
             switch (status)
             {
-                case Common.Calculation.BasicCalc2D.Status.ExistSameCoordinate: // 同一座標があります。
+                case Common.Calculation.BasicCalc2D.Status.TheSameCoords: // 同一座標があります。
                     msg = Properties.Resources.MsgErrorSameCoord;
                     break;
-                case Common.Calculation.BasicCalc2D.Status.OutOfRecognition:  // 交点が求められません。
+                case Common.Calculation.BasicCalc2D.Status.NoCrossingPoint:  // 交点が求められません。
                     msg = Properties.Resources.MsgErrorNotCrossPt;
                     break;
-                case Common.Calculation.BasicCalc2D.Status.OutOfCoordinate: //　入力された座標が違っています。
+                case Common.Calculation.BasicCalc2D.Status.InvalidCoordinates: //　入力された座標が違っています。
                     msg = Properties.Resources.MsgErrorInvalidCoord;
                     break;
-                case Common.Calculation.BasicCalc2D.Status.PointArrayError: // 座標の指定順序を間違っています。
+                case Common.Calculation.BasicCalc2D.Status.PointArrayOrderInvalidity: // 座標の指定順序を間違っています。
                     msg = Properties.Resources.MsgErrorPointArrayOrder;
                     break;
                 // Any status not listed above is reported with the same message as

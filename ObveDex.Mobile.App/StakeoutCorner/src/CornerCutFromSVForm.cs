@@ -438,7 +438,7 @@ namespace ObveDex.Mobile.App
             // invalid-coordinate message, so a new status never passes silently.
             BasicCalc2D.Status ret = m_Data.CalcStakeOutCorner();
 
-            if (ret == BasicCalc2D.Status.Success)
+            if (ret == BasicCalc2D.Status.Normally)
             {
                 return true;
             }

@@ -513,7 +513,7 @@ namespace ObveDex.Mobile.App
         {
             // Writes two consecutive rows starting at index, so ListData must hold at least index
             // + 2 entries.
-            if (status == BasicCalc2D.Status.NoError)
+            if (status == BasicCalc2D.Status.Normally)
             {
                 // ListDataに格納
                 this.ListData[index].SetMsrData(0, rdmResult.rSd);

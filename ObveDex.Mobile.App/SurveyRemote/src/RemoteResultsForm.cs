@@ -912,7 +912,7 @@ namespace ObveDex.Mobile.App
         {
             RdmResult rdmResult;
             BasicCalc2D.Status status = CalcRdm(input, out rdmResult);
-            if (status == BasicCalc2D.Status.Successful)
+            if (status == BasicCalc2D.Status.Normally)
             {
                 m_ConnectionDataLog = input;
                 m_RdmResultLog = rdmResult;
@@ -1198,7 +1198,7 @@ namespace ObveDex.Mobile.App
 
             RdmResult rdmResult = new RdmResult();
             BasicCalc2D.Status status = CalcRdm(data, out rdmResult);
-            if (status == BasicCalc2D.Status.Successful)
+            if (status == BasicCalc2D.Status.Normally)
             {
                 m_Data.StartCoordinate = data.SurveyCoordinateStart;
                 m_Data.EndCoordinate = data.SurveyCoordinateEnd;
@@ -1325,7 +1325,7 @@ namespace ObveDex.Mobile.App
 
         internal BasicCalc2D.Status CalcRdm(ConnectionData data, out RdmResult rdmResult)
         {
-            BasicCalc2D.Status status = BasicCalc2D.Status.Successful;
+            BasicCalc2D.Status status = BasicCalc2D.Status.Normally;
             status = BasicCalc2D.CalcRdmMain(data.CoordinateStart, data.CoordinateEnd, out rdmResult);
             // The horizontal angle from the calculation is turned before it is shown or logged.
             rdmResult.rHa = BasicCalc2D.TurnHAngle(rdmResult.rHa);

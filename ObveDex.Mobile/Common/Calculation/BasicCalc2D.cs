@@ -18,18 +18,12 @@ namespace ObveDex.Mobile.Common.Calculation
     public static partial class BasicCalc2D
     {
         /// <summary>
-        /// The outcome of a calculation. The success value has several names, as do the corner
-        /// cut-off errors, because callers spell them differently.
+        /// The outcome of a calculation.
         /// </summary>
         public enum Status
         {
             /// <summary>The calculation succeeded.</summary>
             Normally = 0,
-            Normal = Normally,
-            OK = Normally,
-            Success = Normally,
-            Successful = Normally,
-            NoError = Normally,
 
             /// <summary>The two lines are parallel: the angle between them is zero.</summary>
             MessageAngZero = 1,
@@ -57,19 +51,15 @@ namespace ObveDex.Mobile.Common.Calculation
 
             /// <summary>Two of the points coincide.</summary>
             TheSameCoords = 9,
-            ExistSameCoordinate = TheSameCoords,
 
             /// <summary>The lines have no crossing point (parallel, or three points in a straight line).</summary>
             NoCrossingPoint = 10,
-            OutOfRecognition = NoCrossingPoint,
 
             /// <summary>A point or a value is missing or out of range.</summary>
             InvalidCoordinates = 11,
-            OutOfCoordinate = InvalidCoordinates,
 
             /// <summary>The points are not given in order towards and away from the corner.</summary>
             PointArrayOrderInvalidity = 12,
-            PointArrayError = PointArrayOrderInvalidity,
         }
 
         /// <summary>Lengths below this (metres) count as zero.</summary>

@@ -89,7 +89,7 @@ namespace ObveDex.Mobile.Common.Calculation
         {
             Corner corner;
             Status status = GetCorner(points, out corner);
-            if (status != Status.OK)
+            if (status != Status.Normally)
             {
                 return status;
             }
@@ -135,7 +135,7 @@ namespace ObveDex.Mobile.Common.Calculation
                 corner.Along1(d1),
                 corner.Along2(d2),
             };
-            return Status.OK;
+            return Status.Normally;
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace ObveDex.Mobile.Common.Calculation
         {
             Corner corner;
             Status status = GetCorner(points, out corner);
-            if (status != Status.OK)
+            if (status != Status.Normally)
             {
                 return status;
             }
@@ -211,7 +211,7 @@ namespace ObveDex.Mobile.Common.Calculation
             }
 
             result.CornerCutOffPtArray = arc;
-            return Status.OK;
+            return Status.Normally;
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace ObveDex.Mobile.Common.Calculation
             }
 
             corner = new Corner(apex, side1.DirN, side1.DirE, side2.DirN, side2.DirE);
-            return Status.OK;
+            return Status.Normally;
         }
 
         private static bool IsPositive(double value)

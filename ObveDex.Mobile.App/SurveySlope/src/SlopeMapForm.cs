@@ -428,12 +428,12 @@ namespace ObveDex.Mobile.App
 				// suffixes.
 				switch (ConstantData.DistanceUnit)
 				{
-					case DistanceUnit.m:
+					case DistanceUnit.Meter:
 					default:
                         return Properties.Resources.View_Square;
-					case DistanceUnit.ft:
+					case DistanceUnit.USFoot:
 						return " sqf";
-					case DistanceUnit.ifl:
+					case DistanceUnit.Foot:
 						return " sqF";
 				}
 			}

@@ -425,7 +425,7 @@ namespace ObveDex.Mobile.App
             {
                 // In MorW mode, recording returns to the method form; otherwise it comes back here
                 // for the next point.
-                if (m_Prm.MsrWay == SlopeMeasurePrmIO.MeasureWay.MorW)
+                if (m_Prm.MsrWay == MeasureWay.MorW)
                 {
                     m_SaveCoordData.PageRecNext = m_Data.SlopeWayForm;
                 }
@@ -595,7 +595,7 @@ namespace ObveDex.Mobile.App
             m_SaveRawData.TSRawData = TSRawData;
             m_SaveRawData.PageRecNext = this;
             // In MorW mode, recording returns to the method form; otherwise to this form.
-            if (m_Prm.MsrWay == SlopeMeasurePrmIO.MeasureWay.MorW)
+            if (m_Prm.MsrWay == MeasureWay.MorW)
             {
                 m_SaveRawData.PageRecNext = m_Data.SlopeWayForm;
             }
@@ -679,7 +679,7 @@ namespace ObveDex.Mobile.App
             PointName_AddString();
 
             // Only MorW mode leaves this page; other modes stay for the next measurement.
-            if (m_Prm.MsrWay == SlopeMeasurePrmIO.MeasureWay.MorW)
+            if (m_Prm.MsrWay == MeasureWay.MorW)
             {
                 base.MoveToThePage(m_Data.SlopeWayForm);
             }

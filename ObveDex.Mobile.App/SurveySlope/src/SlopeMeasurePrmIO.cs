@@ -10,15 +10,6 @@ namespace ObveDex.Mobile.App
     internal class SlopeMeasurePrmIO
     {
         /// <summary>
-        /// The measure ways (ObveDex.Mobile.App.MeasureWay), named as the settings name them.
-        /// </summary>
-        internal static class MeasureWay
-        {
-            public const ObveDex.Mobile.App.MeasureWay BetweenInstAndTarget = ObveDex.Mobile.App.MeasureWay.BetweenInstAndTarget;
-            public const ObveDex.Mobile.App.MeasureWay MorW = ObveDex.Mobile.App.MeasureWay.MorW;
-        }
-
-        /// <summary>
         /// Where AddString goes in a new point's name.
         /// </summary>
         internal enum Position
@@ -38,7 +29,7 @@ namespace ObveDex.Mobile.App
             this.AddString = string.Empty;
         }
 
-        public ObveDex.Mobile.App.MeasureWay MsrWay { get; set; }
+        public MeasureWay MsrWay { get; set; }
 
         public Position AddPosition { get; set; }
 
@@ -48,7 +39,7 @@ namespace ObveDex.Mobile.App
 
         public void Read()
         {
-            this.MsrWay = (ObveDex.Mobile.App.MeasureWay)(int)RegistryMgr.GetValue(SurveySlope.RegRoot, SurveySlope.RegWay, (int)MeasureWay.BetweenInstAndTarget);
+            this.MsrWay = (MeasureWay)(int)RegistryMgr.GetValue(SurveySlope.RegRoot, SurveySlope.RegWay, (int)MeasureWay.BetweenInstAndTarget);
             this.AddPosition = (Position)(int)RegistryMgr.GetValue(SurveySlope.RegRoot, RegPosition, (int)Position.After);
             this.AddString = (string)RegistryMgr.GetValue(SurveySlope.RegRoot, RegAddString, string.Empty);
             this.SaveCoordinate = (int)RegistryMgr.GetValue(SurveySlope.RegRoot, RegSaveCoordinate, 0) != 0;

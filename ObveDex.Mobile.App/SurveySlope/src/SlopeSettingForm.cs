@@ -25,7 +25,7 @@ namespace ObveDex.Mobile.App
             m_Prm.Read();
             this.comboBox_Way = this.AddRow(0, "Measure way", new ComboBox() { Name = "comboBox_Way", DropDownStyle = ComboBoxStyle.DropDownList });
             this.comboBox_Way.Items.AddRange(new object[] { "Instrument to target", "M or W" });
-            this.comboBox_Way.SelectedIndex = m_Prm.MsrWay == SlopeMeasurePrmIO.MeasureWay.MorW ? 1 : 0;
+            this.comboBox_Way.SelectedIndex = m_Prm.MsrWay == MeasureWay.MorW ? 1 : 0;
             this.comboBox_Position = this.AddRow(1, "Text added to point names goes", new ComboBox() { Name = "comboBox_Position", DropDownStyle = ComboBoxStyle.DropDownList });
             this.comboBox_Position.Items.AddRange(new object[] { "before the name", "after the name" });
             this.comboBox_Position.SelectedIndex = m_Prm.AddPosition == SlopeMeasurePrmIO.Position.Before ? 0 : 1;
@@ -37,7 +37,7 @@ namespace ObveDex.Mobile.App
 
         private void Save()
         {
-            m_Prm.MsrWay = this.comboBox_Way.SelectedIndex == 1 ? SlopeMeasurePrmIO.MeasureWay.MorW : SlopeMeasurePrmIO.MeasureWay.BetweenInstAndTarget;
+            m_Prm.MsrWay = this.comboBox_Way.SelectedIndex == 1 ? MeasureWay.MorW : MeasureWay.BetweenInstAndTarget;
             m_Prm.AddPosition = this.comboBox_Position.SelectedIndex == 0 ? SlopeMeasurePrmIO.Position.Before : SlopeMeasurePrmIO.Position.After;
             m_Prm.AddString = this.textBox_AddString.Text;
             m_Prm.SaveCoordinate = this.checkBox_SaveCoordinate.Checked;

@@ -59,7 +59,7 @@ namespace ObveDex.Mobile.App
         /// Status from the last BasicCalc2D call. Each Calc method sets it, and the switch at the
         /// end of CalcCrossPoint, CalcOffset and CalcAngle decides whether to throw.
         /// </summary>
-        private ObveDex.Mobile.Common.Calculation.BasicCalc2D.Status m_Status = 0;
+        private ObveDex.Mobile.Common.Calculation.BasicCalc2D.Status m_Status = BasicCalc2D.Status.Normally;
         private AngleDistResult_dHa m_AngleDistResult_dHa = new AngleDistResult_dHa();
         private RdmResult m_AngleDistResult_Ha = new RdmResult();
 

@@ -41,7 +41,7 @@ namespace ObveDex.Mobile.App
 		/// <summary>
 		/// 観測方法種類プロパティ
 		/// </summary>
-		private Dimention m_Dimention = (Dimention)1;
+		private Dimention m_Dimention = Dimention._3D;
 
 		/// <summary>
 		/// 観測方法プロパティ

@@ -731,11 +731,11 @@ namespace ObveDex.Mobile.App
         #region ƒƒOo—ÍŠÖ˜A
         /// <summary>
         /// Each log writer opens a record with its TagNo, writes the inputs and then the results,
-        /// and closes it with LogEnd. DataCenter must be a BaseDataCenter or the cast throws.
+        /// and closes it with LogEnd.
         /// </summary>
         private void LogCrossPoint_4Point()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CrossPoint_4PointCalc);
 
@@ -753,7 +753,7 @@ namespace ObveDex.Mobile.App
 
         private void LogCrossPoint_LineLine()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CrossPoint_LineLineCalc);
 
@@ -814,7 +814,7 @@ namespace ObveDex.Mobile.App
 
         private void LogCrossPoint_LineCircle()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CrossPoint_LineCircleCalc);
 
@@ -853,7 +853,7 @@ namespace ObveDex.Mobile.App
 
         private void LogCrossPoint_CircleCircle()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CrossPoint_CircleCircleCalc);
 
@@ -870,7 +870,7 @@ namespace ObveDex.Mobile.App
 
         private void LogCrossPoint_Line_Perpendicurars()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CrossPoint_Line_PerpendicularsCalc);
 
@@ -906,7 +906,7 @@ namespace ObveDex.Mobile.App
 
         private void LogOffsetLength()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.OffsetCalc);
 
@@ -940,7 +940,7 @@ namespace ObveDex.Mobile.App
 
         private void LogAngleDistToCoord()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.AngleDistToCoordCalc);
 
@@ -972,7 +972,7 @@ namespace ObveDex.Mobile.App
 
         private void LogCoordToAngleDist(string memo)
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CoordToAngleDistCalc);
 

@@ -150,7 +150,7 @@ namespace ObveDex.Mobile.App
             stakeoutInfo.Record = true;
 
             // 杭情報記録
-            LogRecord logRecord = new LogRecord(((BaseDataCenter)m_Data.DataCenter).LogWriter, ((BaseDataCenter)m_Data.DataCenter).CurrentStation);
+            LogRecord logRecord = new LogRecord(m_Data.DataCenter.LogWriter, m_Data.DataCenter.CurrentStation);
             // The stakeout coordinate, raw total-station data and measured coordinate are written
             // together as one log entry for the current station.
             logRecord.LogChildStkDivision(stakeoutInfo.StakeoutCoordinate, stakeoutInfo.TsRawData, stakeoutInfo.MeasureCoordinate);

@@ -668,9 +668,7 @@ namespace ObveDex.Mobile.App
 
             // A new SurveyCoordinate is used so CoordPT2 does not share the instance that is
             // modified on the next line.
-            SurveyCoordinate temp = new SurveyCoordinate(CoordPT1);
-
-            CoordPT2 = temp;
+            CoordPT2 = new SurveyCoordinate(CoordPT1);
 
             CoordPT1.Coordinate = p;
         }

@@ -27,7 +27,7 @@ namespace ObveDex.Mobile.App
 
 		private CoordinateControlEx m_CoordControl;
 		private bool m_IsSingle;	// 交点が1つかどうか
-		private bool m_flag;		// 2つ目の交点を記録中かどうか
+		private bool m_RecordingSecond;		// 2つ目の交点を記録中かどうか
 
 		private LogMemoInputForm m_LogMemoInputForm;
 
@@ -71,18 +71,18 @@ namespace ObveDex.Mobile.App
 			m_TabButton.Location = this.NewLocation(0, 0);
 
 			// リスト表示
-			TabButtonItem item1 = new TabButtonItem();
-			item1.Icon = AppResources.LoadIcon(IconType.TableIcon);
-			item1.Text = TabButton.TabList;
-			item1.ButtonClick += new EventHandler(this.tabButton_List_Click);
-			m_TabButton.Add(item1);
+			TabButtonItem listItem = new TabButtonItem();
+			listItem.Icon = AppResources.LoadIcon(IconType.TableIcon);
+			listItem.Text = TabButton.TabList;
+			listItem.ButtonClick += new EventHandler(this.tabButton_List_Click);
+			m_TabButton.Add(listItem);
 
 			// 地図表示
-			TabButtonItem item2 = new TabButtonItem();
-			item2.Icon = AppResources.LoadIcon(IconType.MapIcon);
-			item2.Text = TabButton.TabMap;
-			item2.ButtonClick += new EventHandler(this.tabButton_Map_Click);
-			m_TabButton.Add(item2);
+			TabButtonItem mapItem = new TabButtonItem();
+			mapItem.Icon = AppResources.LoadIcon(IconType.MapIcon);
+			mapItem.Text = TabButton.TabMap;
+			mapItem.ButtonClick += new EventHandler(this.tabButton_Map_Click);
+			m_TabButton.Add(mapItem);
 		}
 
 		/// <summary>
@@ -489,10 +489,10 @@ namespace ObveDex.Mobile.App
 		/// </summary>
 		private void SetupDualPoints()
 		{
-			// m_flag chooses which intersection is being recorded. It is set after the first one
+			// m_RecordingSecond chooses which intersection is being recorded. It is set after the first one
 			// is recorded and cleared after the second, so the same dialog shows twice in
 			// sequence.
-			if (!m_flag)
+			if (!m_RecordingSecond)
 			{
 				// ポイントが1個目
 				// 1個目の交点を記録する
@@ -567,14 +567,14 @@ namespace ObveDex.Mobile.App
 			{
 				CoordinateControlEx form = (CoordinateControlEx)sender;
 
-				if (!m_flag)
+				if (!m_RecordingSecond)
 				{
 					// ダブルポイントの一個目の記録を行った
 					//1回目の交点座標を記録し、ダブルポイント2回目を記録するための再呼出しを行う
 					m_Data.CoordPT1.PointName = form.RecordedPointName;
 					// The flag must be set before the page is reopened, or SetupDualPoints would
 					// show PT1 again.
-					m_flag = true;
+					m_RecordingSecond = true;
 					Record_Coordinate_Page();		// ２回目の交点に対して記録ページを表示する
 				}
 				else
@@ -586,7 +586,7 @@ namespace ObveDex.Mobile.App
 					m_Data.LogCogo(string.Empty);
 
 					//FLAG無効にする
-					m_flag = false;
+					m_RecordingSecond = false;
 
 					//クリアする
 					m_Data.Clear();

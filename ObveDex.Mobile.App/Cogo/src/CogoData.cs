@@ -696,7 +696,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void CalcOffsetAngle()
         {
-            ObveDex.Mobile.Common.Coordinate coordP2 = new ObveDex.Mobile.Common.Coordinate();
+            ObveDex.Mobile.Common.Coordinate offsetCoord = new ObveDex.Mobile.Common.Coordinate();
             ObveDex.Mobile.Common.Calculation.AngleDist angleDist = new ObveDex.Mobile.Common.Calculation.AngleDist();
 
             if (this.AngleWay == AngleWay.HA)
@@ -704,25 +704,25 @@ namespace ObveDex.Mobile.App
                 angleDist.HaVal = BasicCalc2D.TurnHAngle(OffsetAngle);
                 angleDist.HdVal = OffsetLength;
                 angleDist.VdVal = OffsetHeight;
-                m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.GetCoordFromAngDist(CoordP1.Coordinate, angleDist, ref coordP2);
+                m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.GetCoordFromAngDist(CoordP1.Coordinate, angleDist, ref offsetCoord);
             }
             else
             {
                 angleDist.HaVal = OffsetAngle;
                 angleDist.HdVal = OffsetLength;
                 angleDist.VdVal = OffsetHeight;
-                m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.GetCoordFromAngDist(CoordP1.Coordinate, CoordP2.Coordinate, angleDist, ref coordP2);
+                m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.GetCoordFromAngDist(CoordP1.Coordinate, CoordP2.Coordinate, angleDist, ref offsetCoord);
             }
 
             // When P1 has no height, the result is stored as 2D even if the calculation produced a
             // Z.
             if (CoordP1.Coordinate.Z == Distance.DataEmpty)
             {
-                CoordPT1.Coordinate = new ObveDex.Mobile.Common.Coordinate(coordP2.N, coordP2.E, Distance.DataEmpty);
+                CoordPT1.Coordinate = new ObveDex.Mobile.Common.Coordinate(offsetCoord.N, offsetCoord.E, Distance.DataEmpty);
             }
             else
             {
-                CoordPT1.Coordinate = coordP2;
+                CoordPT1.Coordinate = offsetCoord;
             }
         }
 

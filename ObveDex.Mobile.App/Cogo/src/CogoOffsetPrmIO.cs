@@ -135,27 +135,27 @@ namespace ObveDex.Mobile.App
 		{
 			// Each value is unboxed straight to int or an enum, so a stored value of any other
 			// type throws InvalidCastException instead of falling back to the default.
-			int tmp = 0;
+			int storedValue = 0;
 
 			// 座標入力/角度・距離入力の読込
 			Dimention = (Dimention)RegistryMgr.GetValue(RegKeyName, RegDimention, 1);
 			// 観測方法の読込
-			tmp = (int)RegistryMgr.GetValue(RegKeyName, RegDirection, 1);
+			storedValue = (int)RegistryMgr.GetValue(RegKeyName, RegDirection, 1);
 			// A missing Direction value reads as 1, so it defaults to true, matching the field's
 			// initial value.
-			Direction = (IntToBool(tmp));
+			Direction = (IntToBool(storedValue));
 
 			// 勾配・高低選択の読込
 			SelectWayHeight = (DefSelectWayHeight)RegistryMgr.GetValue(RegKeyName, RegSelectWayHeight, 0);			
 			// 直線のときの指定点読込
-			tmp = (int)RegistryMgr.GetValue(RegKeyName, RegSelectWayRefPoint, 0);			
+			storedValue = (int)RegistryMgr.GetValue(RegKeyName, RegSelectWayRefPoint, 0);			
 			// Any nonzero stored value counts as true. For example, 2 reads as true and is written
 			// back as 1.
-			SelectWayRefPoint = (IntToBool(tmp));									
+			SelectWayRefPoint = (IntToBool(storedValue));									
 			
 			// P1の高さ固定読込
-			tmp = (int)RegistryMgr.GetValue(RegKeyName, RegP1HeightConst, 0);			
-			P1HeightConst = (IntToBool(tmp));									
+			storedValue = (int)RegistryMgr.GetValue(RegKeyName, RegP1HeightConst, 0);			
+			P1HeightConst = (IntToBool(storedValue));									
 		}
 
 		/// <summary>

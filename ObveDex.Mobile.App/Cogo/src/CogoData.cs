@@ -59,7 +59,7 @@ namespace ObveDex.Mobile.App
         /// Status from the last BasicCalc2D call. Each Calc method sets it, and the switch at the
         /// end of CalcCrossPoint, CalcOffset and CalcAngle decides whether to throw.
         /// </summary>
-        private ObveDex.Mobile.Common.Calculation.BasicCalc2D.Status m_Status = 0;
+        private ObveDex.Mobile.Common.Calculation.BasicCalc2D.Status m_Status = BasicCalc2D.Status.Normally;
         private AngleDistResult_dHa m_AngleDistResult_dHa = new AngleDistResult_dHa();
         private RdmResult m_AngleDistResult_Ha = new RdmResult();
 
@@ -668,9 +668,7 @@ namespace ObveDex.Mobile.App
 
             // A new SurveyCoordinate is used so CoordPT2 does not share the instance that is
             // modified on the next line.
-            SurveyCoordinate temp = new SurveyCoordinate(CoordPT1);
-
-            CoordPT2 = temp;
+            CoordPT2 = new SurveyCoordinate(CoordPT1);
 
             CoordPT1.Coordinate = p;
         }
@@ -698,7 +696,7 @@ namespace ObveDex.Mobile.App
         /// </summary>
         private void CalcOffsetAngle()
         {
-            ObveDex.Mobile.Common.Coordinate coordP2 = new ObveDex.Mobile.Common.Coordinate();
+            ObveDex.Mobile.Common.Coordinate offsetCoord = new ObveDex.Mobile.Common.Coordinate();
             ObveDex.Mobile.Common.Calculation.AngleDist angleDist = new ObveDex.Mobile.Common.Calculation.AngleDist();
 
             if (this.AngleWay == AngleWay.HA)
@@ -706,36 +704,36 @@ namespace ObveDex.Mobile.App
                 angleDist.HaVal = BasicCalc2D.TurnHAngle(OffsetAngle);
                 angleDist.HdVal = OffsetLength;
                 angleDist.VdVal = OffsetHeight;
-                m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.GetCoordFromAngDist(CoordP1.Coordinate, angleDist, ref coordP2);
+                m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.GetCoordFromAngDist(CoordP1.Coordinate, angleDist, ref offsetCoord);
             }
             else
             {
                 angleDist.HaVal = OffsetAngle;
                 angleDist.HdVal = OffsetLength;
                 angleDist.VdVal = OffsetHeight;
-                m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.GetCoordFromAngDist(CoordP1.Coordinate, CoordP2.Coordinate, angleDist, ref coordP2);
+                m_Status = ObveDex.Mobile.Common.Calculation.BasicCalc2D.GetCoordFromAngDist(CoordP1.Coordinate, CoordP2.Coordinate, angleDist, ref offsetCoord);
             }
 
             // When P1 has no height, the result is stored as 2D even if the calculation produced a
             // Z.
             if (CoordP1.Coordinate.Z == Distance.DataEmpty)
             {
-                CoordPT1.Coordinate = new ObveDex.Mobile.Common.Coordinate(coordP2.N, coordP2.E, Distance.DataEmpty);
+                CoordPT1.Coordinate = new ObveDex.Mobile.Common.Coordinate(offsetCoord.N, offsetCoord.E, Distance.DataEmpty);
             }
             else
             {
-                CoordPT1.Coordinate = coordP2;
+                CoordPT1.Coordinate = offsetCoord;
             }
         }
 
         #region ƒƒOo—ÍŠÖ˜A
         /// <summary>
         /// Each log writer opens a record with its TagNo, writes the inputs and then the results,
-        /// and closes it with LogEnd. DataCenter must be a BaseDataCenter or the cast throws.
+        /// and closes it with LogEnd.
         /// </summary>
         private void LogCrossPoint_4Point()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CrossPoint_4PointCalc);
 
@@ -753,7 +751,7 @@ namespace ObveDex.Mobile.App
 
         private void LogCrossPoint_LineLine()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CrossPoint_LineLineCalc);
 
@@ -814,7 +812,7 @@ namespace ObveDex.Mobile.App
 
         private void LogCrossPoint_LineCircle()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CrossPoint_LineCircleCalc);
 
@@ -853,7 +851,7 @@ namespace ObveDex.Mobile.App
 
         private void LogCrossPoint_CircleCircle()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CrossPoint_CircleCircleCalc);
 
@@ -870,7 +868,7 @@ namespace ObveDex.Mobile.App
 
         private void LogCrossPoint_Line_Perpendicurars()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CrossPoint_Line_PerpendicularsCalc);
 
@@ -906,7 +904,7 @@ namespace ObveDex.Mobile.App
 
         private void LogOffsetLength()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.OffsetCalc);
 
@@ -940,7 +938,7 @@ namespace ObveDex.Mobile.App
 
         private void LogAngleDistToCoord()
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.AngleDistToCoordCalc);
 
@@ -972,7 +970,7 @@ namespace ObveDex.Mobile.App
 
         private void LogCoordToAngleDist(string memo)
         {
-            LogRecord log = new LogRecord(((BaseDataCenter)DataCenter).LogWriter, ((BaseDataCenter)DataCenter).CurrentStation);
+            LogRecord log = new LogRecord(DataCenter.LogWriter, DataCenter.CurrentStation);
 
             log.LogStart(TagNo.CoordToAngleDistCalc);
 
